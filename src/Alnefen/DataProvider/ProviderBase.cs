@@ -13,7 +13,6 @@ using Newtonsoft.Json.Linq;
 using Alnefen.Bean;
 using System.Net;
 using Alnefen.Class;
-using Alnefen.Bean.Tou;
 using Android.Widget;
 
 namespace Alnefen.DataProvider

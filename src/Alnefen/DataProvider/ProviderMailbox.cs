@@ -160,7 +160,7 @@ namespace Alnefen.DataProvider
                 TableQuery<BeanMailbox> listCount = null;
                 if (ret)
                 {
-                    ret = this.UpdateMasterData<BeanMailbox>(listCount, true, 1000, false, false);
+                    ret = this.UpdateMasterData<BeanMailbox>(null, true, 1000, false, false);
                     if (!ret)
                     {
                         return ret;

@@ -454,7 +454,7 @@ namespace JalvoNo.Droid
 				return false;
 			}
 		}
-		public void ShowFragment(Android.App.FragmentManager fm, Android.App.Fragment fragToShow, string fragTag, int type)
+		public void ShowFragment(Android.App.FragmentManager fm, Android.App.Fragment fragToShow, string fragTag, int type = 0)
 		{
 			string nameInMgr = "";
 			Android.App.Fragment fragInMgr = null;

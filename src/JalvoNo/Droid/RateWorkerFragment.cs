@@ -13,7 +13,6 @@ using Alnefen.Class;
 using Alnefen.Bean;
 using Android.Graphics.Drawables;
 using Alnefen.DataProvider;
-using Alnefen.Droid.DataProvider;
 using Alnefen.Droid.Code.Class;
 using JalvoNo.Droid.Code.Class;
 using System.Globalization;

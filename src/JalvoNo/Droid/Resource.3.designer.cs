@@ -995,6 +995,146 @@ namespace JalvoNo.Droid {
 			
 			public const int zoom = 2130837989;
 			
+			public const int Flag_48px = 2130837998;
+			
+			public const int Icons_ic_dropoff_point = 2130837999;
+			
+			public const int Icons_ic_end_point = 2130838000;
+			
+			public const int Menu_right_button = 2130838001;
+			
+			public const int My_Location_48px = 2130838002;
+			
+			public const int OKIAFPAY_bg = 2130838003;
+			
+			public const int SimpleSpinerText = 2130838004;
+			
+			public const int alnefen08 = 2130838005;
+			
+			public const int alnefen09 = 2130838006;
+			
+			public const int avata_icon = 2130838007;
+			
+			public const int avatardefault = 2130838008;
+			
+			public const int back = 2130838009;
+			
+			public const int bf_1 = 2130838010;
+			
+			public const int bf_2 = 2130838011;
+			
+			public const int bf_3 = 2130838012;
+			
+			public const int c001 = 2130838013;
+			
+			public const int c002 = 2130838014;
+			
+			public const int custom_background_calendar = 2130838015;
+			
+			public const int driver_musiqi1 = 2130838016;
+			
+			public const int driver_musiqi2 = 2130838017;
+			
+			public const int exit_arrow = 2130838018;
+			
+			public const int giasu_onboarding_1 = 2130838019;
+			
+			public const int giasu_onboarding_2 = 2130838020;
+			
+			public const int giasu_onboarding_3 = 2130838021;
+			
+			public const int ic_032_Cash = 2130838022;
+			
+			public const int ic_avatar_cus = 2130838023;
+			
+			public const int ic_drawer = 2130838024;
+			
+			public const int ic_heart = 2130838025;
+			
+			public const int ic_heart1 = 2130838026;
+			
+			public const int iconMenu1 = 2130838027;
+			
+			public const int iconMenu10 = 2130838028;
+			
+			public const int iconMenu2 = 2130838029;
+			
+			public const int iconMenu3 = 2130838030;
+			
+			public const int iconMenu4 = 2130838031;
+			
+			public const int iconMenu6 = 2130838032;
+			
+			public const int iconMenu7 = 2130838033;
+			
+			public const int iconMenu8 = 2130838034;
+			
+			public const int iconMenu9 = 2130838035;
+			
+			public const int icon_arrow_up = 2130838036;
+			
+			public const int icon_avatar = 2130838037;
+			
+			public const int icon_hear_full = 2130838038;
+			
+			public const int icon_heart_empty = 2130838039;
+			
+			public const int icon_heart_full = 2130838040;
+			
+			public const int icon_sv = 2130838041;
+			
+			public const int iconfavouritew = 2130838042;
+			
+			public const int iconfavouritey = 2130838043;
+			
+			public const int iconhttienmat = 2130838044;
+			
+			public const int launcher_round = 2130838045;
+			
+			public const int logo_pay = 2130838046;
+			
+			public const int marker13 = 2130838047;
+			
+			public const int marker5 = 2130838048;
+			
+			public const int markerGo = 2130838049;
+			
+			public const int markerGreen = 2130838050;
+			
+			public const int marker_end = 2130838051;
+			
+			public const int marker_start = 2130838052;
+			
+			public const int noimage = 2130838053;
+			
+			public const int nowork = 2130838054;
+			
+			public const int payment_new = 2130838055;
+			
+			public const int payment_new_b = 2130838056;
+			
+			public const int pin_end = 2130838057;
+			
+			public const int pin_start = 2130838058;
+			
+			public const int spinerNoneSelectedItem3 = 2130838059;
+			
+			public const int spinner_vietten_gkl = 2130838060;
+			
+			public const int spinnerlayout = 2130838061;
+			
+			public const int transparent = 2130838062;
+			
+			public const int user_avatar = 2130838063;
+			
+			public const int userbusy = 2130838064;
+			
+			public const int usercustomer = 2130838065;
+			
+			public const int userfree = 2130838066;
+			
+			public const int work = 2130838067;
+			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}

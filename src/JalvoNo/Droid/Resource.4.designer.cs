@@ -4010,6 +4010,1434 @@ namespace JalvoNo.Droid {
             
             // aapt resource value: 2131428191
             public const int wvMailBoxDetailContent = 2131428191;
+            
+            // aapt resource value: 2131428663
+            public const int BtnSortDate = 2131428663;
+            
+            // aapt resource value: 2131428664
+            public const int CbAll = 2131428664;
+            
+            // aapt resource value: 2131428665
+            public const int CbCancel = 2131428665;
+            
+            // aapt resource value: 2131428666
+            public const int CbDone = 2131428666;
+            
+            // aapt resource value: 2131428667
+            public const int CbPending = 2131428667;
+            
+            // aapt resource value: 2131428668
+            public const int CbWorking = 2131428668;
+            
+            // aapt resource value: 2131428669
+            public const int IconRegMenuLeft = 2131428669;
+            
+            // aapt resource value: 2131428670
+            public const int ImgAvatarConfirmM = 2131428670;
+            
+            // aapt resource value: 2131428671
+            public const int ImgAvatarLeft = 2131428671;
+            
+            // aapt resource value: 2131428672
+            public const int ImgBack = 2131428672;
+            
+            // aapt resource value: 2131428673
+            public const int ImgMenu = 2131428673;
+            
+            // aapt resource value: 2131428674
+            public const int ImgMenuLeft = 2131428674;
+            
+            // aapt resource value: 2131428675
+            public const int ImgSupAvatar = 2131428675;
+            
+            // aapt resource value: 2131428676
+            public const int Layout4 = 2131428676;
+            
+            // aapt resource value: 2131428677
+            public const int Layout5 = 2131428677;
+            
+            // aapt resource value: 2131428678
+            public const int LayoutCalendar = 2131428678;
+            
+            // aapt resource value: 2131428679
+            public const int LblBanlanceValueLeft = 2131428679;
+            
+            // aapt resource value: 2131428680
+            public const int LblCountLoveM = 2131428680;
+            
+            // aapt resource value: 2131428681
+            public const int LblCusNameLeft = 2131428681;
+            
+            // aapt resource value: 2131428682
+            public const int LblIsMemberShipLeft = 2131428682;
+            
+            // aapt resource value: 2131428683
+            public const int LblNameWorkerM = 2131428683;
+            
+            // aapt resource value: 2131428684
+            public const int LblRateIndexM = 2131428684;
+            
+            // aapt resource value: 2131428685
+            public const int LblStartDateDetailCM = 2131428685;
+            
+            // aapt resource value: 2131428686
+            public const int List_Service = 2131428686;
+            
+            // aapt resource value: 2131428687
+            public const int LstHistory = 2131428687;
+            
+            // aapt resource value: 2131428688
+            public const int SwipeMenu = 2131428688;
+            
+            // aapt resource value: 2131428689
+            public const int WaitingCarFragment_btnBack = 2131428689;
+            
+            // aapt resource value: 2131428690
+            public const int WaitingCarFragment_btnCancelOrder = 2131428690;
+            
+            // aapt resource value: 2131428691
+            public const int WaitingCarFragment_gifImageView = 2131428691;
+            
+            // aapt resource value: 2131428692
+            public const int WaitingCarFragment_lblTitle = 2131428692;
+            
+            // aapt resource value: 2131428693
+            public const int WaitingCarFragment_lblValueCountdown = 2131428693;
+            
+            // aapt resource value: 2131428694
+            public const int autoCompleteTextView1 = 2131428694;
+            
+            // aapt resource value: 2131428695
+            public const int back = 2131428695;
+            
+            // aapt resource value: 2131428696
+            public const int banner = 2131428696;
+            
+            // aapt resource value: 2131428697
+            public const int blCostManageP = 2131428697;
+            
+            // aapt resource value: 2131428698
+            public const int bottomLayout = 2131428698;
+            
+            // aapt resource value: 2131428699
+            public const int bottom_layout = 2131428699;
+            
+            // aapt resource value: 2131428700
+            public const int btnCancel = 2131428700;
+            
+            // aapt resource value: 2131428701
+            public const int btnChange = 2131428701;
+            
+            // aapt resource value: 2131428702
+            public const int btnChangePassPro = 2131428702;
+            
+            // aapt resource value: 2131428703
+            public const int btnChooseVoucher = 2131428703;
+            
+            // aapt resource value: 2131428704
+            public const int btnClose = 2131428704;
+            
+            // aapt resource value: 2131428705
+            public const int btnCloseDetai = 2131428705;
+            
+            // aapt resource value: 2131428706
+            public const int btnClosePop = 2131428706;
+            
+            // aapt resource value: 2131428707
+            public const int btnClosePopFav = 2131428707;
+            
+            // aapt resource value: 2131428708
+            public const int btnContinueFav = 2131428708;
+            
+            // aapt resource value: 2131428709
+            public const int btnDiscountPrice = 2131428709;
+            
+            // aapt resource value: 2131428710
+            public const int btnDongMGC = 2131428710;
+            
+            // aapt resource value: 2131428711
+            public const int btnFeedback = 2131428711;
+            
+            // aapt resource value: 2131428712
+            public const int btnFindAgain = 2131428712;
+            
+            // aapt resource value: 2131428713
+            public const int btnOk = 2131428713;
+            
+            // aapt resource value: 2131428714
+            public const int btnSendRate = 2131428714;
+            
+            // aapt resource value: 2131428715
+            public const int btnShareCos = 2131428715;
+            
+            // aapt resource value: 2131428716
+            public const int btnWatingP = 2131428716;
+            
+            // aapt resource value: 2131428717
+            public const int btnXShareUser = 2131428717;
+            
+            // aapt resource value: 2131428718
+            public const int btn_close = 2131428718;
+            
+            // aapt resource value: 2131428719
+            public const int btn_dongy = 2131428719;
+            
+            // aapt resource value: 2131428720
+            public const int btn_download = 2131428720;
+            
+            // aapt resource value: 2131428721
+            public const int btn_epaytienmat = 2131428721;
+            
+            // aapt resource value: 2131428722
+            public const int btn_gui = 2131428722;
+            
+            // aapt resource value: 2131428723
+            public const int btn_huy = 2131428723;
+            
+            // aapt resource value: 2131428724
+            public const int btn_login = 2131428724;
+            
+            // aapt resource value: 2131428725
+            public const int btn_mathe = 2131428725;
+            
+            // aapt resource value: 2131428726
+            public const int btn_nap = 2131428726;
+            
+            // aapt resource value: 2131428727
+            public const int btn_napthemthenoidia = 2131428727;
+            
+            // aapt resource value: 2131428728
+            public const int btn_no = 2131428728;
+            
+            // aapt resource value: 2131428729
+            public const int btn_ok = 2131428729;
+            
+            // aapt resource value: 2131428730
+            public const int btn_reg_next = 2131428730;
+            
+            // aapt resource value: 2131428731
+            public const int btn_register = 2131428731;
+            
+            // aapt resource value: 2131428732
+            public const int btn_send = 2131428732;
+            
+            // aapt resource value: 2131428733
+            public const int btn_seri = 2131428733;
+            
+            // aapt resource value: 2131428734
+            public const int btn_share_link = 2131428734;
+            
+            // aapt resource value: 2131428735
+            public const int btn_watting = 2131428735;
+            
+            // aapt resource value: 2131428736
+            public const int btn_yes = 2131428736;
+            
+            // aapt resource value: 2131428737
+            public const int button_capture = 2131428737;
+            
+            // aapt resource value: 2131428738
+            public const int cameraPreview = 2131428738;
+            
+            // aapt resource value: 2131428739
+            public const int car_info = 2131428739;
+            
+            // aapt resource value: 2131428740
+            public const int cbCategory = 2131428740;
+            
+            // aapt resource value: 2131428741
+            public const int cbPerNumOrder = 2131428741;
+            
+            // aapt resource value: 2131428742
+            public const int close = 2131428742;
+            
+            // aapt resource value: 2131428743
+            public const int compant_service_address = 2131428743;
+            
+            // aapt resource value: 2131428744
+            public const int compant_service_avat = 2131428744;
+            
+            // aapt resource value: 2131428745
+            public const int compant_service_back = 2131428745;
+            
+            // aapt resource value: 2131428746
+            public const int compant_service_like = 2131428746;
+            
+            // aapt resource value: 2131428747
+            public const int compant_service_lunch = 2131428747;
+            
+            // aapt resource value: 2131428748
+            public const int compant_service_lunch_1 = 2131428748;
+            
+            // aapt resource value: 2131428749
+            public const int compant_service_money = 2131428749;
+            
+            // aapt resource value: 2131428750
+            public const int compant_service_name = 2131428750;
+            
+            // aapt resource value: 2131428751
+            public const int compant_service_other = 2131428751;
+            
+            // aapt resource value: 2131428752
+            public const int compant_service_star = 2131428752;
+            
+            // aapt resource value: 2131428753
+            public const int compant_service_takephoto = 2131428753;
+            
+            // aapt resource value: 2131428754
+            public const int compant_service_time = 2131428754;
+            
+            // aapt resource value: 2131428755
+            public const int content_frame = 2131428755;
+            
+            // aapt resource value: 2131428756
+            public const int crop_button = 2131428756;
+            
+            // aapt resource value: 2131428757
+            public const int crop_hinh = 2131428757;
+            
+            // aapt resource value: 2131428758
+            public const int crop_huy = 2131428758;
+            
+            // aapt resource value: 2131428759
+            public const int crop_refesh = 2131428759;
+            
+            // aapt resource value: 2131428760
+            public const int crop_xoay = 2131428760;
+            
+            // aapt resource value: 2131428761
+            public const int datePicker = 2131428761;
+            
+            // aapt resource value: 2131428762
+            public const int descriptionText = 2131428762;
+            
+            // aapt resource value: 2131428763
+            public const int drawerlayoutright = 2131428763;
+            
+            // aapt resource value: 2131428764
+            public const int edt_bound = 2131428764;
+            
+            // aapt resource value: 2131428765
+            public const int edt_from = 2131428765;
+            
+            // aapt resource value: 2131428766
+            public const int edt_note = 2131428766;
+            
+            // aapt resource value: 2131428767
+            public const int edt_otp1 = 2131428767;
+            
+            // aapt resource value: 2131428768
+            public const int edt_otp2 = 2131428768;
+            
+            // aapt resource value: 2131428769
+            public const int edt_otp3 = 2131428769;
+            
+            // aapt resource value: 2131428770
+            public const int edt_otp4 = 2131428770;
+            
+            // aapt resource value: 2131428771
+            public const int edt_otp5 = 2131428771;
+            
+            // aapt resource value: 2131428772
+            public const int edt_otp6 = 2131428772;
+            
+            // aapt resource value: 2131428773
+            public const int edt_sdt = 2131428773;
+            
+            // aapt resource value: 2131428774
+            public const int edt_text = 2131428774;
+            
+            // aapt resource value: 2131428775
+            public const int edt_to = 2131428775;
+            
+            // aapt resource value: 2131428776
+            public const int empSup = 2131428776;
+            
+            // aapt resource value: 2131428777
+            public const int etCamera = 2131428777;
+            
+            // aapt resource value: 2131428778
+            public const int giamgia = 2131428778;
+            
+            // aapt resource value: 2131428779
+            public const int gifView = 2131428779;
+            
+            // aapt resource value: 2131428780
+            public const int gif_Welcome = 2131428780;
+            
+            // aapt resource value: 2131428781
+            public const int group = 2131428781;
+            
+            // aapt resource value: 2131428782
+            public const int imageViewMenu = 2131428782;
+            
+            // aapt resource value: 2131428783
+            public const int imgAccountCus = 2131428783;
+            
+            // aapt resource value: 2131428784
+            public const int imgAccountCustomer = 2131428784;
+            
+            // aapt resource value: 2131428785
+            public const int imgAvaRater = 2131428785;
+            
+            // aapt resource value: 2131428786
+            public const int imgBackLogin = 2131428786;
+            
+            // aapt resource value: 2131428787
+            public const int imgBackMailBox = 2131428787;
+            
+            // aapt resource value: 2131428788
+            public const int imgBackOrder = 2131428788;
+            
+            // aapt resource value: 2131428789
+            public const int imgBackPro = 2131428789;
+            
+            // aapt resource value: 2131428790
+            public const int imgBefore = 2131428790;
+            
+            // aapt resource value: 2131428791
+            public const int imgBtnBackWait = 2131428791;
+            
+            // aapt resource value: 2131428792
+            public const int imgCloseRe = 2131428792;
+            
+            // aapt resource value: 2131428793
+            public const int imgDesDiscountP = 2131428793;
+            
+            // aapt resource value: 2131428794
+            public const int imgGift = 2131428794;
+            
+            // aapt resource value: 2131428795
+            public const int imgHisCustomer = 2131428795;
+            
+            // aapt resource value: 2131428796
+            public const int imgHome = 2131428796;
+            
+            // aapt resource value: 2131428797
+            public const int imgMap = 2131428797;
+            
+            // aapt resource value: 2131428798
+            public const int imgMenuRight = 2131428798;
+            
+            // aapt resource value: 2131428799
+            public const int imgNext = 2131428799;
+            
+            // aapt resource value: 2131428800
+            public const int imgReg2MenuLeft = 2131428800;
+            
+            // aapt resource value: 2131428801
+            public const int img_The = 2131428801;
+            
+            // aapt resource value: 2131428802
+            public const int img_anh = 2131428802;
+            
+            // aapt resource value: 2131428803
+            public const int img_avata = 2131428803;
+            
+            // aapt resource value: 2131428804
+            public const int img_back = 2131428804;
+            
+            // aapt resource value: 2131428805
+            public const int img_backmap = 2131428805;
+            
+            // aapt resource value: 2131428806
+            public const int img_bien = 2131428806;
+            
+            // aapt resource value: 2131428807
+            public const int img_calenderHourBack = 2131428807;
+            
+            // aapt resource value: 2131428808
+            public const int img_calenderHourNext = 2131428808;
+            
+            // aapt resource value: 2131428809
+            public const int img_close = 2131428809;
+            
+            // aapt resource value: 2131428810
+            public const int img_heat = 2131428810;
+            
+            // aapt resource value: 2131428811
+            public const int img_huy = 2131428811;
+            
+            // aapt resource value: 2131428812
+            public const int img_info = 2131428812;
+            
+            // aapt resource value: 2131428813
+            public const int img_left_avata = 2131428813;
+            
+            // aapt resource value: 2131428814
+            public const int img_location = 2131428814;
+            
+            // aapt resource value: 2131428815
+            public const int img_okiafpay = 2131428815;
+            
+            // aapt resource value: 2131428816
+            public const int img_ordernew_infocancel = 2131428816;
+            
+            // aapt resource value: 2131428817
+            public const int img_payment = 2131428817;
+            
+            // aapt resource value: 2131428818
+            public const int img_paymenthistory = 2131428818;
+            
+            // aapt resource value: 2131428819
+            public const int img_qua = 2131428819;
+            
+            // aapt resource value: 2131428820
+            public const int img_return = 2131428820;
+            
+            // aapt resource value: 2131428821
+            public const int img_tienmat = 2131428821;
+            
+            // aapt resource value: 2131428822
+            public const int img_type = 2131428822;
+            
+            // aapt resource value: 2131428823
+            public const int img_voucher_close = 2131428823;
+            
+            // aapt resource value: 2131428824
+            public const int km = 2131428824;
+            
+            // aapt resource value: 2131428825
+            public const int km1 = 2131428825;
+            
+            // aapt resource value: 2131428826
+            public const int km2 = 2131428826;
+            
+            // aapt resource value: 2131428827
+            public const int later = 2131428827;
+            
+            // aapt resource value: 2131428828
+            public const int layoutBonusPromotion1 = 2131428828;
+            
+            // aapt resource value: 2131428829
+            public const int layoutBonusPromotion2 = 2131428829;
+            
+            // aapt resource value: 2131428830
+            public const int layoutComplainC = 2131428830;
+            
+            // aapt resource value: 2131428831
+            public const int layoutDespWoker = 2131428831;
+            
+            // aapt resource value: 2131428832
+            public const int layoutDetailK = 2131428832;
+            
+            // aapt resource value: 2131428833
+            public const int layoutDetailK1 = 2131428833;
+            
+            // aapt resource value: 2131428834
+            public const int layoutDetailK2 = 2131428834;
+            
+            // aapt resource value: 2131428835
+            public const int layoutDetailK3 = 2131428835;
+            
+            // aapt resource value: 2131428836
+            public const int layoutManyPer = 2131428836;
+            
+            // aapt resource value: 2131428837
+            public const int layoutNote = 2131428837;
+            
+            // aapt resource value: 2131428838
+            public const int layoutNoteFile = 2131428838;
+            
+            // aapt resource value: 2131428839
+            public const int layoutNoteex2 = 2131428839;
+            
+            // aapt resource value: 2131428840
+            public const int layoutOrderMoreC = 2131428840;
+            
+            // aapt resource value: 2131428841
+            public const int layoutPromotionOrder2 = 2131428841;
+            
+            // aapt resource value: 2131428842
+            public const int layoutRatingWorker = 2131428842;
+            
+            // aapt resource value: 2131428843
+            public const int layoutRecurrence = 2131428843;
+            
+            // aapt resource value: 2131428844
+            public const int lblAttachFile = 2131428844;
+            
+            // aapt resource value: 2131428845
+            public const int lblCalendarChooseService = 2131428845;
+            
+            // aapt resource value: 2131428846
+            public const int lblComeToWorks = 2131428846;
+            
+            // aapt resource value: 2131428847
+            public const int lblDateWorkMenu = 2131428847;
+            
+            // aapt resource value: 2131428848
+            public const int lblDayOfWeekMenu = 2131428848;
+            
+            // aapt resource value: 2131428849
+            public const int lblDetail = 2131428849;
+            
+            // aapt resource value: 2131428850
+            public const int lblDetail1 = 2131428850;
+            
+            // aapt resource value: 2131428851
+            public const int lblDistance = 2131428851;
+            
+            // aapt resource value: 2131428852
+            public const int lblDueDate = 2131428852;
+            
+            // aapt resource value: 2131428853
+            public const int lblMarriedStatus = 2131428853;
+            
+            // aapt resource value: 2131428854
+            public const int lblMessRater = 2131428854;
+            
+            // aapt resource value: 2131428855
+            public const int lblProccessStatusC = 2131428855;
+            
+            // aapt resource value: 2131428856
+            public const int lblProccessStatusC1 = 2131428856;
+            
+            // aapt resource value: 2131428857
+            public const int lblProfileLeft = 2131428857;
+            
+            // aapt resource value: 2131428858
+            public const int lblPromotion = 2131428858;
+            
+            // aapt resource value: 2131428859
+            public const int lblSupportLeft = 2131428859;
+            
+            // aapt resource value: 2131428860
+            public const int lblTimeRater = 2131428860;
+            
+            // aapt resource value: 2131428861
+            public const int lblTitle = 2131428861;
+            
+            // aapt resource value: 2131428862
+            public const int lblTotalBanlance = 2131428862;
+            
+            // aapt resource value: 2131428863
+            public const int lblVoucher = 2131428863;
+            
+            // aapt resource value: 2131428864
+            public const int lblWorkerNameMenu = 2131428864;
+            
+            // aapt resource value: 2131428865
+            public const int lblWorkerNameShare = 2131428865;
+            
+            // aapt resource value: 2131428866
+            public const int lbl_dateCalenda = 2131428866;
+            
+            // aapt resource value: 2131428867
+            public const int lbl_serviceselected = 2131428867;
+            
+            // aapt resource value: 2131428868
+            public const int lbl_title_sk = 2131428868;
+            
+            // aapt resource value: 2131428869
+            public const int leftmenu = 2131428869;
+            
+            // aapt resource value: 2131428870
+            public const int linearOrderMorePerson = 2131428870;
+            
+            // aapt resource value: 2131428871
+            public const int linear_2 = 2131428871;
+            
+            // aapt resource value: 2131428872
+            public const int linear_3 = 2131428872;
+            
+            // aapt resource value: 2131428873
+            public const int linear_addlike = 2131428873;
+            
+            // aapt resource value: 2131428874
+            public const int linear_bodydanhgia = 2131428874;
+            
+            // aapt resource value: 2131428875
+            public const int linear_bodyhoadon = 2131428875;
+            
+            // aapt resource value: 2131428876
+            public const int linear_bodykhieunai = 2131428876;
+            
+            // aapt resource value: 2131428877
+            public const int linear_bottom = 2131428877;
+            
+            // aapt resource value: 2131428878
+            public const int linear_call = 2131428878;
+            
+            // aapt resource value: 2131428879
+            public const int linear_chon = 2131428879;
+            
+            // aapt resource value: 2131428880
+            public const int linear_choose = 2131428880;
+            
+            // aapt resource value: 2131428881
+            public const int linear_choosefrom = 2131428881;
+            
+            // aapt resource value: 2131428882
+            public const int linear_choosetimego = 2131428882;
+            
+            // aapt resource value: 2131428883
+            public const int linear_chooseto = 2131428883;
+            
+            // aapt resource value: 2131428884
+            public const int linear_close = 2131428884;
+            
+            // aapt resource value: 2131428885
+            public const int linear_dangky = 2131428885;
+            
+            // aapt resource value: 2131428886
+            public const int linear_dangnhap = 2131428886;
+            
+            // aapt resource value: 2131428887
+            public const int linear_danhgia = 2131428887;
+            
+            // aapt resource value: 2131428888
+            public const int linear_dichvu = 2131428888;
+            
+            // aapt resource value: 2131428889
+            public const int linear_from = 2131428889;
+            
+            // aapt resource value: 2131428890
+            public const int linear_hoadon = 2131428890;
+            
+            // aapt resource value: 2131428891
+            public const int linear_huy = 2131428891;
+            
+            // aapt resource value: 2131428892
+            public const int linear_huy0 = 2131428892;
+            
+            // aapt resource value: 2131428893
+            public const int linear_huy1 = 2131428893;
+            
+            // aapt resource value: 2131428894
+            public const int linear_img = 2131428894;
+            
+            // aapt resource value: 2131428895
+            public const int linear_khieunai = 2131428895;
+            
+            // aapt resource value: 2131428896
+            public const int linear_khuhoi = 2131428896;
+            
+            // aapt resource value: 2131428897
+            public const int linear_lv = 2131428897;
+            
+            // aapt resource value: 2131428898
+            public const int linear_lydotanggia = 2131428898;
+            
+            // aapt resource value: 2131428899
+            public const int linear_makhuyenmai = 2131428899;
+            
+            // aapt resource value: 2131428900
+            public const int linear_money = 2131428900;
+            
+            // aapt resource value: 2131428901
+            public const int linear_note = 2131428901;
+            
+            // aapt resource value: 2131428902
+            public const int linear_notes = 2131428902;
+            
+            // aapt resource value: 2131428903
+            public const int linear_serviece = 2131428903;
+            
+            // aapt resource value: 2131428904
+            public const int linear_sos0 = 2131428904;
+            
+            // aapt resource value: 2131428905
+            public const int linear_sos1 = 2131428905;
+            
+            // aapt resource value: 2131428906
+            public const int linear_thahtoan = 2131428906;
+            
+            // aapt resource value: 2131428907
+            public const int linear_themgichu = 2131428907;
+            
+            // aapt resource value: 2131428908
+            public const int linear_timedi = 2131428908;
+            
+            // aapt resource value: 2131428909
+            public const int linear_timeve = 2131428909;
+            
+            // aapt resource value: 2131428910
+            public const int linear_to = 2131428910;
+            
+            // aapt resource value: 2131428911
+            public const int linear_top = 2131428911;
+            
+            // aapt resource value: 2131428912
+            public const int linear_voucher = 2131428912;
+            
+            // aapt resource value: 2131428913
+            public const int linear_xoafrom = 2131428913;
+            
+            // aapt resource value: 2131428914
+            public const int linear_xoato = 2131428914;
+            
+            // aapt resource value: 2131428915
+            public const int linner_t2 = 2131428915;
+            
+            // aapt resource value: 2131428916
+            public const int listLeftMenu = 2131428916;
+            
+            // aapt resource value: 2131428917
+            public const int listSupHistory = 2131428917;
+            
+            // aapt resource value: 2131428918
+            public const int lnBonusPromo = 2131428918;
+            
+            // aapt resource value: 2131428919
+            public const int lnCountLoveO = 2131428919;
+            
+            // aapt resource value: 2131428920
+            public const int lnOrderInfo = 2131428920;
+            
+            // aapt resource value: 2131428921
+            public const int ln_diemhang = 2131428921;
+            
+            // aapt resource value: 2131428922
+            public const int lnl = 2131428922;
+            
+            // aapt resource value: 2131428923
+            public const int loaixe = 2131428923;
+            
+            // aapt resource value: 2131428924
+            public const int lstListService = 2131428924;
+            
+            // aapt resource value: 2131428925
+            public const int lst_chossenParentServices = 2131428925;
+            
+            // aapt resource value: 2131428926
+            public const int lst_chossenServices = 2131428926;
+            
+            // aapt resource value: 2131428927
+            public const int lv = 2131428927;
+            
+            // aapt resource value: 2131428928
+            public const int lvMonHoc = 2131428928;
+            
+            // aapt resource value: 2131428929
+            public const int lv_his = 2131428929;
+            
+            // aapt resource value: 2131428930
+            public const int mapFragment = 2131428930;
+            
+            // aapt resource value: 2131428931
+            public const int mapNewOrderS2 = 2131428931;
+            
+            // aapt resource value: 2131428932
+            public const int mapfragment = 2131428932;
+            
+            // aapt resource value: 2131428933
+            public const int menu_indicator = 2131428933;
+            
+            // aapt resource value: 2131428934
+            public const int menu_viewpager = 2131428934;
+            
+            // aapt resource value: 2131428935
+            public const int mobile = 2131428935;
+            
+            // aapt resource value: 2131428936
+            public const int nhap = 2131428936;
+            
+            // aapt resource value: 2131428937
+            public const int now = 2131428937;
+            
+            // aapt resource value: 2131428938
+            public const int pagerDateCalendaA = 2131428938;
+            
+            // aapt resource value: 2131428939
+            public const int pagerService = 2131428939;
+            
+            // aapt resource value: 2131428940
+            public const int paste = 2131428940;
+            
+            // aapt resource value: 2131428941
+            public const int phi = 2131428941;
+            
+            // aapt resource value: 2131428942
+            public const int phiduong = 2131428942;
+            
+            // aapt resource value: 2131428943
+            public const int phivuotduong = 2131428943;
+            
+            // aapt resource value: 2131428944
+            public const int popup_btn_text = 2131428944;
+            
+            // aapt resource value: 2131428945
+            public const int popup_btn_text2 = 2131428945;
+            
+            // aapt resource value: 2131428946
+            public const int probar = 2131428946;
+            
+            // aapt resource value: 2131428947
+            public const int promotion2 = 2131428947;
+            
+            // aapt resource value: 2131428948
+            public const int r_carmove_edt_from = 2131428948;
+            
+            // aapt resource value: 2131428949
+            public const int r_carmove_edt_to = 2131428949;
+            
+            // aapt resource value: 2131428950
+            public const int r_carmove_linear_choosefrom = 2131428950;
+            
+            // aapt resource value: 2131428951
+            public const int r_carmove_linear_chooseto = 2131428951;
+            
+            // aapt resource value: 2131428952
+            public const int r_carmove_linear_from = 2131428952;
+            
+            // aapt resource value: 2131428953
+            public const int r_carmove_linear_listview = 2131428953;
+            
+            // aapt resource value: 2131428954
+            public const int r_carmove_linear_to = 2131428954;
+            
+            // aapt resource value: 2131428955
+            public const int r_carmove_linear_xoafrom = 2131428955;
+            
+            // aapt resource value: 2131428956
+            public const int r_carmove_linear_xoato = 2131428956;
+            
+            // aapt resource value: 2131428957
+            public const int r_placeAC_lv_searchresults = 2131428957;
+            
+            // aapt resource value: 2131428958
+            public const int r_reservation_back = 2131428958;
+            
+            // aapt resource value: 2131428959
+            public const int r_reservation_googlemap = 2131428959;
+            
+            // aapt resource value: 2131428960
+            public const int r_reservation_info = 2131428960;
+            
+            // aapt resource value: 2131428961
+            public const int rating_big = 2131428961;
+            
+            // aapt resource value: 2131428962
+            public const int rating_danhgia = 2131428962;
+            
+            // aapt resource value: 2131428963
+            public const int rating_small = 2131428963;
+            
+            // aapt resource value: 2131428964
+            public const int rbRater = 2131428964;
+            
+            // aapt resource value: 2131428965
+            public const int rcFile = 2131428965;
+            
+            // aapt resource value: 2131428966
+            public const int recycle = 2131428966;
+            
+            // aapt resource value: 2131428967
+            public const int relafee = 2131428967;
+            
+            // aapt resource value: 2131428968
+            public const int relative_back = 2131428968;
+            
+            // aapt resource value: 2131428969
+            public const int relative_chieudi = 2131428969;
+            
+            // aapt resource value: 2131428970
+            public const int relative_chieuve = 2131428970;
+            
+            // aapt resource value: 2131428971
+            public const int relative_chothuchien = 2131428971;
+            
+            // aapt resource value: 2131428972
+            public const int relative_chuyengiachenh = 2131428972;
+            
+            // aapt resource value: 2131428973
+            public const int relative_close = 2131428973;
+            
+            // aapt resource value: 2131428974
+            public const int relative_dahoanthanh = 2131428974;
+            
+            // aapt resource value: 2131428975
+            public const int relative_khieunai1 = 2131428975;
+            
+            // aapt resource value: 2131428976
+            public const int relative_khieunai2 = 2131428976;
+            
+            // aapt resource value: 2131428977
+            public const int relative_khieunai3 = 2131428977;
+            
+            // aapt resource value: 2131428978
+            public const int relative_khieunai4 = 2131428978;
+            
+            // aapt resource value: 2131428979
+            public const int relative_no_discount = 2131428979;
+            
+            // aapt resource value: 2131428980
+            public const int relayokiafpay = 2131428980;
+            
+            // aapt resource value: 2131428981
+            public const int relaytienmat = 2131428981;
+            
+            // aapt resource value: 2131428982
+            public const int sao = 2131428982;
+            
+            // aapt resource value: 2131428983
+            public const int sdasd = 2131428983;
+            
+            // aapt resource value: 2131428984
+            public const int set_tv_pop_dong = 2131428984;
+            
+            // aapt resource value: 2131428985
+            public const int set_tv_pop_manhinh = 2131428985;
+            
+            // aapt resource value: 2131428986
+            public const int set_tv_pop_noidung = 2131428986;
+            
+            // aapt resource value: 2131428987
+            public const int set_tv_pop_tb = 2131428987;
+            
+            // aapt resource value: 2131428988
+            public const int share_code = 2131428988;
+            
+            // aapt resource value: 2131428989
+            public const int skipLogin = 2131428989;
+            
+            // aapt resource value: 2131428990
+            public const int sprCalendar = 2131428990;
+            
+            // aapt resource value: 2131428991
+            public const int stara = 2131428991;
+            
+            // aapt resource value: 2131428992
+            public const int swipe_layout_mainmenu = 2131428992;
+            
+            // aapt resource value: 2131428993
+            public const int swit = 2131428993;
+            
+            // aapt resource value: 2131428994
+            public const int tabLayout = 2131428994;
+            
+            // aapt resource value: 2131428995
+            public const int tab_layout = 2131428995;
+            
+            // aapt resource value: 2131428996
+            public const int ten = 2131428996;
+            
+            // aapt resource value: 2131428997
+            public const int textview_lichsugiaodich = 2131428997;
+            
+            // aapt resource value: 2131428998
+            public const int thuong = 2131428998;
+            
+            // aapt resource value: 2131428999
+            public const int timePicker = 2131428999;
+            
+            // aapt resource value: 2131429000
+            public const int timePicker_to = 2131429000;
+            
+            // aapt resource value: 2131429001
+            public const int titlefragmentCommom = 2131429001;
+            
+            // aapt resource value: 2131429002
+            public const int tt = 2131429002;
+            
+            // aapt resource value: 2131429003
+            public const int tvCode = 2131429003;
+            
+            // aapt resource value: 2131429004
+            public const int tvDesc = 2131429004;
+            
+            // aapt resource value: 2131429005
+            public const int tvDescription = 2131429005;
+            
+            // aapt resource value: 2131429006
+            public const int tv_BookingDate_Day = 2131429006;
+            
+            // aapt resource value: 2131429007
+            public const int tv_BookingDate_Time = 2131429007;
+            
+            // aapt resource value: 2131429008
+            public const int tv_Notes = 2131429008;
+            
+            // aapt resource value: 2131429009
+            public const int tv_addlike = 2131429009;
+            
+            // aapt resource value: 2131429010
+            public const int tv_address = 2131429010;
+            
+            // aapt resource value: 2131429011
+            public const int tv_addressCar = 2131429011;
+            
+            // aapt resource value: 2131429012
+            public const int tv_adress = 2131429012;
+            
+            // aapt resource value: 2131429013
+            public const int tv_amount = 2131429013;
+            
+            // aapt resource value: 2131429014
+            public const int tv_bienso = 2131429014;
+            
+            // aapt resource value: 2131429015
+            public const int tv_bound = 2131429015;
+            
+            // aapt resource value: 2131429016
+            public const int tv_cancel = 2131429016;
+            
+            // aapt resource value: 2131429017
+            public const int tv_capdo = 2131429017;
+            
+            // aapt resource value: 2131429018
+            public const int tv_cartype = 2131429018;
+            
+            // aapt resource value: 2131429019
+            public const int tv_chon = 2131429019;
+            
+            // aapt resource value: 2131429020
+            public const int tv_chothuchien = 2131429020;
+            
+            // aapt resource value: 2131429021
+            public const int tv_ck = 2131429021;
+            
+            // aapt resource value: 2131429022
+            public const int tv_ck_t = 2131429022;
+            
+            // aapt resource value: 2131429023
+            public const int tv_count = 2131429023;
+            
+            // aapt resource value: 2131429024
+            public const int tv_count_total = 2131429024;
+            
+            // aapt resource value: 2131429025
+            public const int tv_dahoanthanh = 2131429025;
+            
+            // aapt resource value: 2131429026
+            public const int tv_danhgia = 2131429026;
+            
+            // aapt resource value: 2131429027
+            public const int tv_danhgia1 = 2131429027;
+            
+            // aapt resource value: 2131429028
+            public const int tv_danhgia2 = 2131429028;
+            
+            // aapt resource value: 2131429029
+            public const int tv_date = 2131429029;
+            
+            // aapt resource value: 2131429030
+            public const int tv_datxe = 2131429030;
+            
+            // aapt resource value: 2131429031
+            public const int tv_day = 2131429031;
+            
+            // aapt resource value: 2131429032
+            public const int tv_deal = 2131429032;
+            
+            // aapt resource value: 2131429033
+            public const int tv_deal_t = 2131429033;
+            
+            // aapt resource value: 2131429034
+            public const int tv_diem = 2131429034;
+            
+            // aapt resource value: 2131429035
+            public const int tv_dvuop = 2131429035;
+            
+            // aapt resource value: 2131429036
+            public const int tv_from = 2131429036;
+            
+            // aapt resource value: 2131429037
+            public const int tv_giam_total = 2131429037;
+            
+            // aapt resource value: 2131429038
+            public const int tv_gichu = 2131429038;
+            
+            // aapt resource value: 2131429039
+            public const int tv_gui = 2131429039;
+            
+            // aapt resource value: 2131429040
+            public const int tv_guilaiOTP = 2131429040;
+            
+            // aapt resource value: 2131429041
+            public const int tv_hoadon = 2131429041;
+            
+            // aapt resource value: 2131429042
+            public const int tv_huy = 2131429042;
+            
+            // aapt resource value: 2131429043
+            public const int tv_khieunai = 2131429043;
+            
+            // aapt resource value: 2131429044
+            public const int tv_km = 2131429044;
+            
+            // aapt resource value: 2131429045
+            public const int tv_left_diem = 2131429045;
+            
+            // aapt resource value: 2131429046
+            public const int tv_left_hang = 2131429046;
+            
+            // aapt resource value: 2131429047
+            public const int tv_left_name = 2131429047;
+            
+            // aapt resource value: 2131429048
+            public const int tv_like = 2131429048;
+            
+            // aapt resource value: 2131429049
+            public const int tv_linhvuc = 2131429049;
+            
+            // aapt resource value: 2131429050
+            public const int tv_loaidv = 2131429050;
+            
+            // aapt resource value: 2131429051
+            public const int tv_lydotanggia = 2131429051;
+            
+            // aapt resource value: 2131429052
+            public const int tv_madatxe = 2131429052;
+            
+            // aapt resource value: 2131429053
+            public const int tv_mess = 2131429053;
+            
+            // aapt resource value: 2131429054
+            public const int tv_money = 2131429054;
+            
+            // aapt resource value: 2131429055
+            public const int tv_moneybound = 2131429055;
+            
+            // aapt resource value: 2131429056
+            public const int tv_moneychietkhau = 2131429056;
+            
+            // aapt resource value: 2131429057
+            public const int tv_moneychuathanhtoan = 2131429057;
+            
+            // aapt resource value: 2131429058
+            public const int tv_moneydi = 2131429058;
+            
+            // aapt resource value: 2131429059
+            public const int tv_moneyphutroi = 2131429059;
+            
+            // aapt resource value: 2131429060
+            public const int tv_moneyve = 2131429060;
+            
+            // aapt resource value: 2131429061
+            public const int tv_moneyvoucher = 2131429061;
+            
+            // aapt resource value: 2131429062
+            public const int tv_name = 2131429062;
+            
+            // aapt resource value: 2131429063
+            public const int tv_name_service = 2131429063;
+            
+            // aapt resource value: 2131429064
+            public const int tv_nameworker = 2131429064;
+            
+            // aapt resource value: 2131429065
+            public const int tv_nap = 2131429065;
+            
+            // aapt resource value: 2131429066
+            public const int tv_ngay = 2131429066;
+            
+            // aapt resource value: 2131429067
+            public const int tv_note = 2131429067;
+            
+            // aapt resource value: 2131429068
+            public const int tv_notes = 2131429068;
+            
+            // aapt resource value: 2131429069
+            public const int tv_notify_count = 2131429069;
+            
+            // aapt resource value: 2131429070
+            public const int tv_okiafpay = 2131429070;
+            
+            // aapt resource value: 2131429071
+            public const int tv_periodic = 2131429071;
+            
+            // aapt resource value: 2131429072
+            public const int tv_periodic_date = 2131429072;
+            
+            // aapt resource value: 2131429073
+            public const int tv_phutroi = 2131429073;
+            
+            // aapt resource value: 2131429074
+            public const int tv_price = 2131429074;
+            
+            // aapt resource value: 2131429075
+            public const int tv_qbk = 2131429075;
+            
+            // aapt resource value: 2131429076
+            public const int tv_qbk_t = 2131429076;
+            
+            // aapt resource value: 2131429077
+            public const int tv_sdt = 2131429077;
+            
+            // aapt resource value: 2131429078
+            public const int tv_service = 2131429078;
+            
+            // aapt resource value: 2131429079
+            public const int tv_service_type = 2131429079;
+            
+            // aapt resource value: 2131429080
+            public const int tv_sothe = 2131429080;
+            
+            // aapt resource value: 2131429081
+            public const int tv_sothongbao = 2131429081;
+            
+            // aapt resource value: 2131429082
+            public const int tv_star = 2131429082;
+            
+            // aapt resource value: 2131429083
+            public const int tv_starworker = 2131429083;
+            
+            // aapt resource value: 2131429084
+            public const int tv_status = 2131429084;
+            
+            // aapt resource value: 2131429085
+            public const int tv_tatca = 2131429085;
+            
+            // aapt resource value: 2131429086
+            public const int tv_thanhtien = 2131429086;
+            
+            // aapt resource value: 2131429087
+            public const int tv_thanhtoan = 2131429087;
+            
+            // aapt resource value: 2131429088
+            public const int tv_tiencon = 2131429088;
+            
+            // aapt resource value: 2131429089
+            public const int tv_tientoithieu = 2131429089;
+            
+            // aapt resource value: 2131429090
+            public const int tv_tienxe = 2131429090;
+            
+            // aapt resource value: 2131429091
+            public const int tv_tieptheo = 2131429091;
+            
+            // aapt resource value: 2131429092
+            public const int tv_time = 2131429092;
+            
+            // aapt resource value: 2131429093
+            public const int tv_timedi = 2131429093;
+            
+            // aapt resource value: 2131429094
+            public const int tv_timego = 2131429094;
+            
+            // aapt resource value: 2131429095
+            public const int tv_timeve = 2131429095;
+            
+            // aapt resource value: 2131429096
+            public const int tv_title = 2131429096;
+            
+            // aapt resource value: 2131429097
+            public const int tv_to = 2131429097;
+            
+            // aapt resource value: 2131429098
+            public const int tv_tong = 2131429098;
+            
+            // aapt resource value: 2131429099
+            public const int tv_total = 2131429099;
+            
+            // aapt resource value: 2131429100
+            public const int tv_type = 2131429100;
+            
+            // aapt resource value: 2131429101
+            public const int tv_typecar = 2131429101;
+            
+            // aapt resource value: 2131429102
+            public const int tv_typeservice = 2131429102;
+            
+            // aapt resource value: 2131429103
+            public const int tv_version = 2131429103;
+            
+            // aapt resource value: 2131429104
+            public const int tv_wellcome = 2131429104;
+            
+            // aapt resource value: 2131429105
+            public const int tv_xoa = 2131429105;
+            
+            // aapt resource value: 2131429106
+            public const int tvversion = 2131429106;
+            
+            // aapt resource value: 2131429107
+            public const int txtLoginForgot = 2131429107;
+            
+            // aapt resource value: 2131429108
+            public const int txtNamePro = 2131429108;
+            
+            // aapt resource value: 2131429109
+            public const int txtNoteEx2 = 2131429109;
+            
+            // aapt resource value: 2131429110
+            public const int txtNoteFav = 2131429110;
+            
+            // aapt resource value: 2131429111
+            public const int txtPhoneForgotN = 2131429111;
+            
+            // aapt resource value: 2131429112
+            public const int txtSearch = 2131429112;
+            
+            // aapt resource value: 2131429113
+            public const int txtServicesTitle = 2131429113;
+            
+            // aapt resource value: 2131429114
+            public const int txtWorkerAdressOrder = 2131429114;
+            
+            // aapt resource value: 2131429115
+            public const int txtWorkerDescrip = 2131429115;
+            
+            // aapt resource value: 2131429116
+            public const int txtWorkerIDDateOrder = 2131429116;
+            
+            // aapt resource value: 2131429117
+            public const int txtWorkerIDEndDateOrder = 2131429117;
+            
+            // aapt resource value: 2131429118
+            public const int txtWorkerIDTimeOrder = 2131429118;
+            
+            // aapt resource value: 2131429119
+            public const int txt_luumap = 2131429119;
+            
+            // aapt resource value: 2131429120
+            public const int txt_welcome = 2131429120;
+            
+            // aapt resource value: 2131429121
+            public const int txtnBonusCustomer = 2131429121;
+            
+            // aapt resource value: 2131429122
+            public const int viewPager = 2131429122;
+            
+            // aapt resource value: 2131429123
+            public const int view_chothuchien = 2131429123;
+            
+            // aapt resource value: 2131429124
+            public const int view_dahoanthanh = 2131429124;
+            
+            // aapt resource value: 2131429125
+            public const int view_danhgia = 2131429125;
+            
+            // aapt resource value: 2131429126
+            public const int view_gachan = 2131429126;
+            
+            // aapt resource value: 2131429127
+            public const int view_hoadon = 2131429127;
+            
+            // aapt resource value: 2131429128
+            public const int view_khieunai = 2131429128;
+            
+            // aapt resource value: 2131429129
+            public const int view_tatca = 2131429129;
+            
+            // aapt resource value: 2131429130
+            public const int viewpager = 2131429130;
+            
+            // aapt resource value: 2131429131
+            public const int vuotduong = 2131429131;
+            
+            // aapt resource value: 2131429132
+            public const int webViewMailDetail = 2131429132;
+            
+            // aapt resource value: 2131429133
+            public const int webViewReg = 2131429133;
+            
+            // aapt resource value: 2131429134
+            public const int webView_sk = 2131429134;
+            
+            // aapt resource value: 2131429135
+            public const int web_view = 2131429135;
+            
+            // aapt resource value: 2131429136
+            public const int web_voucher = 2131429136;
+            
+            // aapt resource value: 2131429137
+            public const int win_content = 2131429137;
+            
+            // aapt resource value: 2131429138
+            public const int win_title = 2131429138;
         }
     }
 }

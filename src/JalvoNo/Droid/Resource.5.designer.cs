@@ -699,6 +699,294 @@ namespace JalvoNo.Droid {
             // aapt resource value: 0x7f0300cd
             public const int WorkChat = 2130903245;
             
+            // aapt resource value: 0x7f0300ce
+            public const int AA03_nhapotp = 2130903246;
+            
+            // aapt resource value: 0x7f0300cf
+            public const int CalendarWorkerServicesPanelMain = 2130903247;
+            
+            // aapt resource value: 0x7f0300d0
+            public const int CarChooseAdressB2Layout = 2130903248;
+            
+            // aapt resource value: 0x7f0300d1
+            public const int CarChooseAdress_B1 = 2130903249;
+            
+            // aapt resource value: 0x7f0300d2
+            public const int ChangePassLayout = 2130903250;
+            
+            // aapt resource value: 0x7f0300d3
+            public const int ChooseAdressCarFragmentView = 2130903251;
+            
+            // aapt resource value: 0x7f0300d4
+            public const int CmmChooseVoucherSuccessLayout = 2130903252;
+            
+            // aapt resource value: 0x7f0300d5
+            public const int CmmNoteOrderLayout = 2130903253;
+            
+            // aapt resource value: 0x7f0300d6
+            public const int DrawerLayoutLeft = 2130903254;
+            
+            // aapt resource value: 0x7f0300d7
+            public const int Fragment_Main_new = 2130903255;
+            
+            // aapt resource value: 0x7f0300d8
+            public const int History_item = 2130903256;
+            
+            // aapt resource value: 0x7f0300d9
+            public const int History_item_new = 2130903257;
+            
+            // aapt resource value: 0x7f0300da
+            public const int Item_AttachFile = 2130903258;
+            
+            // aapt resource value: 0x7f0300db
+            public const int MyServicesDetailPopup = 2130903259;
+            
+            // aapt resource value: 0x7f0300dc
+            public const int NotEnoughFragmentLayout = 2130903260;
+            
+            // aapt resource value: 0x7f0300dd
+            public const int NotFoundFavLayout = 2130903261;
+            
+            // aapt resource value: 0x7f0300de
+            public const int OneButtonImageWindowLayout = 2130903262;
+            
+            // aapt resource value: 0x7f0300df
+            public const int OneButtonWindowLayout = 2130903263;
+            
+            // aapt resource value: 0x7f0300e0
+            public const int OrderService2Layout = 2130903264;
+            
+            // aapt resource value: 0x7f0300e1
+            public const int PopupCancelOrder = 2130903265;
+            
+            // aapt resource value: 0x7f0300e2
+            public const int PopupShareWorker = 2130903266;
+            
+            // aapt resource value: 0x7f0300e3
+            public const int Popup_Rating_Worker = 2130903267;
+            
+            // aapt resource value: 0x7f0300e4
+            public const int Reg1 = 2130903268;
+            
+            // aapt resource value: 0x7f0300e5
+            public const int Reg2 = 2130903269;
+            
+            // aapt resource value: 0x7f0300e6
+            public const int Ride = 2130903270;
+            
+            // aapt resource value: 0x7f0300e7
+            public const int TKHT_ChonAndGui_MultiCloseOrder = 2130903271;
+            
+            // aapt resource value: 0x7f0300e8
+            public const int TKHT_ChonAndGui_MultiPer = 2130903272;
+            
+            // aapt resource value: 0x7f0300e9
+            public const int TakePhotoFragment = 2130903273;
+            
+            // aapt resource value: 0x7f0300ea
+            public const int TwoButtonChangeWokerLayout = 2130903274;
+            
+            // aapt resource value: 0x7f0300eb
+            public const int TwoButtonWindowLayout = 2130903275;
+            
+            // aapt resource value: 0x7f0300ec
+            public const int WaitingCarFragment = 2130903276;
+            
+            // aapt resource value: 0x7f0300ed
+            public const int autologin = 2130903277;
+            
+            // aapt resource value: 0x7f0300ee
+            public const int banner = 2130903278;
+            
+            // aapt resource value: 0x7f0300ef
+            public const int carInfoServiceFragment = 2130903279;
+            
+            // aapt resource value: 0x7f0300f0
+            public const int custom_dialog_cam_on = 2130903280;
+            
+            // aapt resource value: 0x7f0300f1
+            public const int custom_tab = 2130903281;
+            
+            // aapt resource value: 0x7f0300f2
+            public const int customer_grade_frag = 2130903282;
+            
+            // aapt resource value: 0x7f0300f3
+            public const int desc_service_frag = 2130903283;
+            
+            // aapt resource value: 0x7f0300f4
+            public const int dialog_googleplace = 2130903284;
+            
+            // aapt resource value: 0x7f0300f5
+            public const int dlg_popup_promotion = 2130903285;
+            
+            // aapt resource value: 0x7f0300f6
+            public const int dlg_popup_voucher_mgc = 2130903286;
+            
+            // aapt resource value: 0x7f0300f7
+            public const int f_history = 2130903287;
+            
+            // aapt resource value: 0x7f0300f8
+            public const int favorite = 2130903288;
+            
+            // aapt resource value: 0x7f0300f9
+            public const int fm_complain = 2130903289;
+            
+            // aapt resource value: 0x7f0300fa
+            public const int fm_crop = 2130903290;
+            
+            // aapt resource value: 0x7f0300fb
+            public const int forgot1 = 2130903291;
+            
+            // aapt resource value: 0x7f0300fc
+            public const int forgot2 = 2130903292;
+            
+            // aapt resource value: 0x7f0300fd
+            public const int fr_CarDetailService = 2130903293;
+            
+            // aapt resource value: 0x7f0300fe
+            public const int fragment_chokhetnoi = 2130903294;
+            
+            // aapt resource value: 0x7f0300ff
+            public const int fragment_chossen = 2130903295;
+            
+            // aapt resource value: 0x7f030100
+            public const int fragment_orderService1 = 2130903296;
+            
+            // aapt resource value: 0x7f030101
+            public const int fragment_payment_info = 2130903297;
+            
+            // aapt resource value: 0x7f030102
+            public const int fragment_serivce_page = 2130903298;
+            
+            // aapt resource value: 0x7f030103
+            public const int frm_waitting_chuyengia = 2130903299;
+            
+            // aapt resource value: 0x7f030104
+            public const int giasu_layout_main = 2130903300;
+            
+            // aapt resource value: 0x7f030105
+            public const int historyFragment2 = 2130903301;
+            
+            // aapt resource value: 0x7f030106
+            public const int historylistfragment = 2130903302;
+            
+            // aapt resource value: 0x7f030107
+            public const int historyview_layout_new = 2130903303;
+            
+            // aapt resource value: 0x7f030108
+            public const int historyview_layout_serivece_new = 2130903304;
+            
+            // aapt resource value: 0x7f030109
+            public const int historyview_sup = 2130903305;
+            
+            // aapt resource value: 0x7f03010a
+            public const int itemHistoryList_popup = 2130903306;
+            
+            // aapt resource value: 0x7f03010b
+            public const int item_account = 2130903307;
+            
+            // aapt resource value: 0x7f03010c
+            public const int item_search_map = 2130903308;
+            
+            // aapt resource value: 0x7f03010d
+            public const int khieunai_step2 = 2130903309;
+            
+            // aapt resource value: 0x7f03010e
+            public const int layout_change_lang = 2130903310;
+            
+            // aapt resource value: 0x7f03010f
+            public const int layout_menu_service = 2130903311;
+            
+            // aapt resource value: 0x7f030110
+            public const int layout_popup_bill = 2130903312;
+            
+            // aapt resource value: 0x7f030111
+            public const int layout_ratingworker = 2130903313;
+            
+            // aapt resource value: 0x7f030112
+            public const int layout_send_service = 2130903314;
+            
+            // aapt resource value: 0x7f030113
+            public const int layout_share = 2130903315;
+            
+            // aapt resource value: 0x7f030114
+            public const int layout_thanhtoanantoan = 2130903316;
+            
+            // aapt resource value: 0x7f030115
+            public const int layout_thecaodienthoai = 2130903317;
+            
+            // aapt resource value: 0x7f030116
+            public const int layout_thegchu = 2130903318;
+            
+            // aapt resource value: 0x7f030117
+            public const int left_menu2 = 2130903319;
+            
+            // aapt resource value: 0x7f030118
+            public const int list_address = 2130903320;
+            
+            // aapt resource value: 0x7f030119
+            public const int login_layout = 2130903321;
+            
+            // aapt resource value: 0x7f03011a
+            public const int mailbox_layout = 2130903322;
+            
+            // aapt resource value: 0x7f03011b
+            public const int mailboxdetail_layout = 2130903323;
+            
+            // aapt resource value: 0x7f03011c
+            public const int new_order_detail_frag = 2130903324;
+            
+            // aapt resource value: 0x7f03011d
+            public const int nhapsdt = 2130903325;
+            
+            // aapt resource value: 0x7f03011e
+            public const int pop_notification = 2130903326;
+            
+            // aapt resource value: 0x7f03011f
+            public const int pop_ordercancel = 2130903327;
+            
+            // aapt resource value: 0x7f030120
+            public const int pop_payment = 2130903328;
+            
+            // aapt resource value: 0x7f030121
+            public const int popup_bill = 2130903329;
+            
+            // aapt resource value: 0x7f030122
+            public const int popup_choosetime = 2130903330;
+            
+            // aapt resource value: 0x7f030123
+            public const int popup_note = 2130903331;
+            
+            // aapt resource value: 0x7f030124
+            public const int popup_payment = 2130903332;
+            
+            // aapt resource value: 0x7f030125
+            public const int popup_workTime = 2130903333;
+            
+            // aapt resource value: 0x7f030126
+            public const int profilecusfragment = 2130903334;
+            
+            // aapt resource value: 0x7f030127
+            public const int search_item_search = 2130903335;
+            
+            // aapt resource value: 0x7f030128
+            public const int start_view_layout = 2130903336;
+            
+            // aapt resource value: 0x7f030129
+            public const int start_view_layout_new = 2130903337;
+            
+            // aapt resource value: 0x7f03012a
+            public const int tab_account_info = 2130903338;
+            
+            // aapt resource value: 0x7f03012b
+            public const int tab_bonus_info = 2130903339;
+            
+            // aapt resource value: 0x7f03012c
+            public const int voucher_fragment = 2130903340;
+            
+            // aapt resource value: 0x7f03012d
+            public const int waiting_worker = 2130903341;
+            
             static Layout() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }
@@ -771,6 +1059,15 @@ namespace JalvoNo.Droid {
             
             // aapt resource value: 0x7f060014
             public const int googlemap_mutedblue = 2131099668;
+            
+            // aapt resource value: 0x7f060015
+            public const int map_style_config = 2131099669;
+            
+            // aapt resource value: 0x7f060016
+            public const int mapstyle = 2131099670;
+            
+            // aapt resource value: 0x7f060017
+            public const int mapstyle_night = 2131099671;
             
             static Raw() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -982,6 +1279,15 @@ namespace JalvoNo.Droid {
             
             // aapt resource value: 0x7f090027
             public const int status_bar_notification_info_overflow = 2131296295;
+            
+            // aapt resource value: 0x7f090043
+            public const int close_drawer = 2131296323;
+            
+            // aapt resource value: 0x7f090044
+            public const int cmm_order_notehintb = 2131296324;
+            
+            // aapt resource value: 0x7f090045
+            public const int open_drawer = 2131296325;
             
             static String() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();

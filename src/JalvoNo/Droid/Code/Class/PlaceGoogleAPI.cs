@@ -23,7 +23,6 @@ namespace JalvoNo.Droid.Code.Class
 {
     using System.Text;
     using JalvoNo.Droid.Code.Fragment;
-    using JalvoNo.Droid.Helper;
 
     public class PlaceGoogleAPI
     {

@@ -15,7 +15,6 @@ using Android.Content.Res;
 using Java.Lang;
 using Android.Util;
 using Android.Graphics.Drawables;
-using JalvoNo.Droid.Code.UI;
 using Android.Content;
 
 namespace JalvoNo.Droid.Code.Class

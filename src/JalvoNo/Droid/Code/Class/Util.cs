@@ -9,9 +9,6 @@ namespace JalvoNo.Droid.Code.Class
 {
     using System;
     using JalvoNo.Droid.Code.Fragment;
-    using JalvoNo.Droid.Code.UI;
-    using JalvoNo.Droid.Custom;
-    using JalvoNo.Droid.Helper;
 
     public class Util
     {

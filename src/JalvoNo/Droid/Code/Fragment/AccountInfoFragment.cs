@@ -11,13 +11,10 @@ using Android.Support.V7.Widget;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Alnefen.API;
-using Alnefen.API.JsonP;
 using Alnefen.Bean;
 using Alnefen.Class;
 using Alnefen.DataProvider;
 using Alnefen.Droid.Code.Class;
-using Alnefen.Resource;
 using JalvoNo.Droid.Code.Adapter;
 
 namespace JalvoNo.Droid.Code.Fragment

@@ -307,7 +307,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     if (f > 0 && f < 60)
                     {
                         f = r.Next(180);
-                        LatLng postiondriver = new LatLng(item.AdLat.Value, (double)item.AdLong.Value);
+                        LatLng postiondriver = new LatLng(item.AdLat, (double)item.AdLong);
                         var optionsDri = new MarkerOptions().SetPosition(postiondriver).SetRotation(f).InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.marker5));
                         driver_marker = mMap.AddMarker(optionsDri);
                         lst_markerop.Add(optionsDri);
@@ -316,7 +316,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     else if (f > 60 && f < 120)
                     {
                         f = r.Next(180);
-                        LatLng postiondriver = new LatLng(item.AdLat.Value, (double)item.AdLong.Value);
+                        LatLng postiondriver = new LatLng(item.AdLat, (double)item.AdLong);
                         var optionsDri = new MarkerOptions().SetPosition(postiondriver).SetRotation(f).InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.marker13));
                         driver_marker = mMap.AddMarker(optionsDri);
                         lst_markerop.Add(optionsDri);
@@ -325,7 +325,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     else if (f > 120 && f < 180)
                     {
                         f = r.Next(180);
-                        LatLng postiondriver = new LatLng(item.AdLat.Value, (double)item.AdLong.Value);
+                        LatLng postiondriver = new LatLng(item.AdLat, (double)item.AdLong);
                         var optionsDri = new MarkerOptions().SetPosition(postiondriver).SetRotation(f).InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.marker5));
                         driver_marker = mMap.AddMarker(optionsDri);
                         lst_markerop.Add(optionsDri);

@@ -22,7 +22,6 @@ using DK.Ostebaronen.Droid.ViewPagerIndicator;
 using Newtonsoft.Json;
 using Alnefen.Bean;
 using JalvoNo.Droid.Code.Class;
-using JalvoNo.Droid.Code.Activity;
 using Refractored.Controls;
 using System.Threading;
 using Android.Gms.Maps;

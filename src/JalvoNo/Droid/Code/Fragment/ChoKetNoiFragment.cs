@@ -17,7 +17,6 @@ using Alnefen.Bean;
 using Alnefen.Class;
 using Alnefen.DataProvider;
 using JalvoNo.Droid.Code.Class;
-using JalvoNo.Droid.Code.Controls;
 
 namespace JalvoNo.Droid.Code.Fragment
 {
@@ -184,7 +183,7 @@ namespace JalvoNo.Droid.Code.Fragment
         private async void SetImage()
         {
 
-            var listFile = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Files>>(order.Files);
+            var listFile = Newtonsoft.Json.JsonConvert.DeserializeObject<List<BeanFile>>(order.Files);
             string url_hinh_anh = listFile[0].Path.Replace('\\', '/');
 
             Android.Net.Uri uri = Android.Net.Uri.Parse(CmmVariable.sysConfig.Domain + url_hinh_anh);

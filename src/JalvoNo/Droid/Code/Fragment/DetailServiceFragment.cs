@@ -42,7 +42,6 @@ using System.Threading.Tasks;
 using Plugin.Share;
 using Plugin.Share.Abstractions;
 using Android.Support.V4.View;
-using Alnefen.Droid.Code.Adapter;
 using DK.Ostebaronen.Droid.ViewPagerIndicator;
 using Android.Support.V4.App;
 

@@ -8,7 +8,6 @@ using Android.Widget;
 using Alnefen.Class;
 using Alnefen.Bean;
 using Alnefen.DataProvider;
-using Alnefen.Droid.Code.Interface;
 using Android.Views.InputMethods;
 using Android.Util;
 using Alnefen.Droid.Code.Class;

@@ -29,7 +29,6 @@ using SQLite;
 using System.Globalization;
 using Alnefen.DataProvider;
 using Android.Content;
-using JalvoNo.Droid.Code.GlobalHelper;
 using Android.Telephony;
 using DK.Ostebaronen.Droid.ViewPagerIndicator;
 

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using JalvoNo.Droid.Code.Class;
 using JalvoNo.Droid.Code.Adapter;
-using JalvoNo.Droid.Code.Receiver;
 using Android.Media;
 using Alnefen.Class;
 using System.Collections.Generic;

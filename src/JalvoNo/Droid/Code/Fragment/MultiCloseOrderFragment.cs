@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using JalvoNo.Droid.Code.Adapter;
 using JalvoNo.Droid.Code.Class;
-using JalvoNo.Droid.Code.Model;
 using Alnefen.Bean;
 using Alnefen.Class;
 using Alnefen.DataProvider;

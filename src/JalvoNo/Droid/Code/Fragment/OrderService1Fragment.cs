@@ -24,7 +24,6 @@ using Java.Lang.Reflect;
 using Android.App;
 using Android.Locations;
 using System.Net.Http;
-using Alnefen.Api;
 using Android.Gms.Common.Apis;
 
 namespace JalvoNo.Droid.Code.Fragment
@@ -53,7 +52,7 @@ namespace JalvoNo.Droid.Code.Fragment
         HandlerThread mHandlerThread;
         Handler mThreadHandler;
 
-        public OrderService1Fragment(BeanOrder order, BeanServiceCategory obj, BeanService obj1, bool _isReOrder = false, bool _isJustOne = false,string _justOneID = null)
+        public OrderService1Fragment(BeanOrder order, BeanServiceCategory obj, BeanService obj1 = null, bool _isReOrder = false, bool _isJustOne = false,string _justOneID = null)
         {
             this.order = order;
             this.obj = obj;

@@ -27,7 +27,6 @@ using Alnefen.Droid.Code.Class;
 using JalvoNo.Droid.Code.Adapter;
 using JalvoNo.Droid.Code.Class;
 using Xamarin.Android.GestureImageView;
-using Alnefen.Droid.Code.Fragment;
 using Refractored.Controls;
 using Java.IO;
 using SQLite;
@@ -661,7 +660,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         }
 
 
-                        result = voucherOrder.GetOrderDelail(order, out suborder);
+                        result = voucherOrder.GetOrderDelail(order, ref suborder);
 
                         myActivity.RunOnUiThread(() =>
                         {
@@ -861,7 +860,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         }
 
 
-                        result = voucherOrder.GetOrderDelail(order, out suborder);
+                        result = voucherOrder.GetOrderDelail(order, ref suborder);
 
                         myActivity.RunOnUiThread(() =>
                         {
@@ -1503,11 +1502,11 @@ namespace JalvoNo.Droid.Code.Fragment
                         BeanUser user = new BeanUser();
                         user.ID = justOneID;
                         lstOne.Add(user);
-                        result = pro.OfferOrder(order, out this.sub, lstFiles, lstOne);
+                        result = pro.OfferOrder(order, ref this.sub, lstFiles, lstOne);
                     }
                     else
                     {
-                        result = pro.OfferOrder(order, out this.sub, lstFiles, null);
+                        result = pro.OfferOrder(order, ref this.sub, lstFiles, null);
                     }
                 });
                 CmmDroidFunction.hideProcessingDialog();

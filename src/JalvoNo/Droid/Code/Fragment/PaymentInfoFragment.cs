@@ -24,8 +24,6 @@ using Android.Text.Method;
 using Android.Gms.Common;
 using Android.Gms.Maps;
 using Android.Gms.Maps.Model;
-using DataProvider;
-using Alnefen.Bean.Objects;
 using Android.Locations;
 using Android.Views.InputMethods;
 using Android.Gms.Maps.Android;

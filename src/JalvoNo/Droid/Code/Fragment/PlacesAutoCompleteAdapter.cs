@@ -4,7 +4,6 @@ using Android.Widget;
 using System.Collections.Generic;
 using Android.Views;
 using Android.Runtime;
-using JalvoNo.Droid.Code.Activity;
 using Android.Gms.Maps.Model;
 
 namespace JalvoNo.Droid.Code.Fragment

@@ -22,7 +22,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using Android.Views.Animations;
-using JalvoNo.Droid.Code.Dialog;
 using JalvoNo.Droid.Code.Adapter;
 using Java.Lang.Reflect;
 using SQLite;
@@ -388,7 +387,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     }
                     else
                     {
-                        var alertDialog = CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
+                        CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
                     }
                 });
             }
