@@ -2,28 +2,31 @@
 // as text after each command a person types, and hands the app the pushes the server queued for it.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net.Http;
 using System.Threading;
 using Android.Host;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace Phone
 {
 	public static class Program
 	{
+		/// <summary>The line that ends each screen, so that a program driving the phone knows the screen is whole.</summary>
+		public const string EndOfScreen = "-- end of screen --";
 		const string Help = "commands: tap <id> | type <id> <text> | item <id> <n> | button <text> | back | answer <path|place> | notification <n> | wait <seconds> | screen | quit";
 
 		public static int Main(string[] args)
 		{
 			var app = typeof(JalvoNo.Droid.MainActivity).Assembly;
-			Host.Start(app, args.Length > 0 ? args[0] : "appdata");
+			var server = Array.IndexOf(args, "--server");
+			if (server >= 0) Alnefen.Class.CmmVariable.M_Domain = args[server + 1];
+			Host.Start(app, args.Length > 0 && server != 0 ? args[0] : "appdata");
 			using (var poll = new Timer(_ => PollPushes(app), null, 2000, 2000))
 			{
 				Host.WaitIdle(TimeSpan.FromSeconds(15));
 				Console.WriteLine(Host.Screen());
 				Console.WriteLine(Help);
+				Console.WriteLine(EndOfScreen);
 				string line;
 				while ((line = Console.ReadLine()) != null)
 				{
@@ -34,6 +37,7 @@ namespace Phone
 					catch (Exception e) { Console.WriteLine("! " + e.Message); }
 					Host.WaitIdle(TimeSpan.FromSeconds(15));
 					Console.WriteLine(Host.Screen());
+					Console.WriteLine(EndOfScreen);
 				}
 			}
 			return 0;
@@ -67,10 +71,8 @@ namespace Phone
 		{
 			try
 			{
-				string domain;
-				using (var s = app.GetManifestResourceStream("Assets/settings.json"))
-					domain = JObject.Parse(new StreamReader(s).ReadToEnd())["Domain"].ToString().TrimEnd('/');
-				var token = Host.Invoke(() => Android.Gms.Iid.InstanceID.GetInstance(Android.App.Application.Context).GetToken(null, "GCM"));
+				var domain = Alnefen.Class.CmmVariable.M_Domain.TrimEnd('/');
+				var token = Host.Invoke(() => Android.Gms.Iid.InstanceID.GetInstance(Android.App.Application.Context).GetToken(null, "GCM", null));
 				var json = http.GetStringAsync(domain + "/push/poll?token=" + Uri.EscapeDataString(token)).Result;
 				foreach (var push in JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(json))
 					Host.Push(push);

@@ -70,6 +70,7 @@ namespace JalvoNo.Droid
             {
                 proLangs = new ProviderAppLang();
                 base.OnCreate(bundle);
+                if (string.IsNullOrEmpty(CmmVariable.M_Domain)) using (var sr = new StreamReader(Assets.Open("settings.json"))) CmmVariable.M_Domain = (string)Newtonsoft.Json.Linq.JObject.Parse(sr.ReadToEnd())["Domain"];
                 RequestedOrientation = ScreenOrientation.Portrait;
                 imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
                 leftMenu = new LeftMenuNewFragment();

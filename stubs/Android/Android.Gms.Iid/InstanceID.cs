@@ -1,4 +1,4 @@
-// Stand-in of Android.Gms.Iid (Google Play Services instance id): one stable push token per install, kept in the app's files dir.
+// Stand-in of Android.Gms.Iid (Google Play Services instance id): one stable push token per install, kept in the app's files dir and told to the host (it polls the server's pushes for it).
 using System;
 using System.IO;
 using Android.Content;
@@ -13,17 +13,14 @@ namespace Android.Gms.Iid
 
         public static InstanceID GetInstance(Context context) => new InstanceID(System.IO.Path.Combine(context.FilesDir.AbsolutePath, "gcm_token"));
 
-        public string GetToken(string authorizedEntity, string scope) => GetToken(authorizedEntity, scope, null);
-
         public string GetToken(string authorizedEntity, string scope, Bundle extras)
         {
             lock (typeof(InstanceID))
             {
-                if (File.Exists(file)) return File.ReadAllText(file).Trim();
-                var token = "tok-" + Guid.NewGuid().ToString("N");
+                var token = File.Exists(file) ? File.ReadAllText(file).Trim() : "tok-" + Guid.NewGuid().ToString("N");
                 Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
                 File.WriteAllText(file, token);
-                return token;
+                return Host.Host.PushToken = token;
             }
         }
     }

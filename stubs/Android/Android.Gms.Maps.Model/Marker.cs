@@ -6,20 +6,18 @@ namespace Android.Gms.Maps.Model
 {
     public sealed class BitmapDescriptor : Java.Lang.Object
     {
-        internal readonly int ResourceId;
-        internal BitmapDescriptor(int resourceId) { ResourceId = resourceId; }
+        internal BitmapDescriptor() { }
     }
 
     public sealed class BitmapDescriptorFactory : Java.Lang.Object
     {
-        public static BitmapDescriptor FromResource(int resourceId) => new BitmapDescriptor(resourceId);
+        public static BitmapDescriptor FromResource(int resourceId) => new BitmapDescriptor();
     }
 
     public sealed class MapStyleOptions : Java.Lang.Object
     {
-        internal readonly int ResourceId;
-        MapStyleOptions(int resourceId) { ResourceId = resourceId; }
-        public static MapStyleOptions LoadRawResourceStyle(global::Android.Content.Context context, int resourceId) => new MapStyleOptions(resourceId);
+        MapStyleOptions() { }
+        public static MapStyleOptions LoadRawResourceStyle(global::Android.Content.Context context, int resourceId) => new MapStyleOptions();
     }
 
     public sealed class CameraPosition : Java.Lang.Object
@@ -33,13 +31,11 @@ namespace Android.Gms.Maps.Model
     {
         internal LatLng position;
         internal string title, snippet;
-        internal float rotation;
-        internal BitmapDescriptor icon;
         public MarkerOptions SetPosition(LatLng latlng) { position = latlng; return this; }
         public MarkerOptions SetTitle(string title) { this.title = title; return this; }
         public MarkerOptions SetSnippet(string snippet) { this.snippet = snippet; return this; }
-        public MarkerOptions SetRotation(float rotation) { this.rotation = rotation; return this; }
-        public MarkerOptions InvokeIcon(BitmapDescriptor iconDescriptor) { icon = iconDescriptor; return this; }
+        public MarkerOptions SetRotation(float rotation) => this;
+        public MarkerOptions InvokeIcon(BitmapDescriptor iconDescriptor) => this;
     }
 
     public sealed class Marker : Java.Lang.Object
@@ -54,7 +50,7 @@ namespace Android.Gms.Maps.Model
         public string Snippet { get; }
         public bool Visible { get; set; } = true;
         public void Remove() => owner.Remove(this);
-        public override string ToString() => $"marker {Title} {Position}{(Visible ? "" : " (hidden)")}";
+        public override string ToString() => $"marker {Title}{(string.IsNullOrEmpty(Snippet) ? "" : " (" + Snippet + ")")} {Position}{(Visible ? "" : " hidden")}";
     }
 
     public sealed class PolylineOptions : Java.Lang.Object

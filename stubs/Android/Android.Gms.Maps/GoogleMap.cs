@@ -49,16 +49,14 @@ namespace Android.Gms.Maps
         public bool MyLocationEnabled { get; set; }
         public IList<Marker> Markers => markers.AsReadOnly();
         public IList<Polyline> Polylines => polylines.AsReadOnly();
-        internal MapStyleOptions Style;
-        internal int[] Padding = new int[4];
 
         public event EventHandler<MapClickEventArgs> MapClick;
 
         public Marker AddMarker(MarkerOptions options) { var m = new Marker(options, markers); markers.Add(m); return m; }
         public Polyline AddPolyline(PolylineOptions options) { var p = new Polyline(options, polylines); polylines.Add(p); return p; }
         public void Clear() { markers.Clear(); polylines.Clear(); }
-        public bool SetMapStyle(MapStyleOptions style) { Style = style; return true; }
-        public void SetPadding(int left, int top, int right, int bottom) => Padding = new[] { left, top, right, bottom };
+        public bool SetMapStyle(MapStyleOptions style) => true;
+        public void SetPadding(int left, int top, int right, int bottom) { }
         public void SetOnCameraChangeListener(IOnCameraChangeListener listener) => cameraListener = listener;
         public void MoveCamera(CameraUpdate update) => SetCamera(update.Apply(CameraPosition));
         public void AnimateCamera(CameraUpdate update) => SetCamera(update.Apply(CameraPosition));

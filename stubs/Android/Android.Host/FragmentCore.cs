@@ -62,7 +62,7 @@ namespace Android.Host
 		internal FragmentManagerCore Children => ChildCore ??= new FragmentManagerCore(Manager.Activity, this);
 		internal virtual LayoutInflater GetLayoutInflater(Bundle savedInstanceState) => LayoutInflater.From(HostActivity);
 		internal virtual void AfterStart() { }
-		internal virtual string ScreenName => GetType().Name + (Tag != null ? " tag=" + Tag : "");
+		internal virtual string ScreenName => GetType().Name + (string.IsNullOrEmpty(Tag) || Tag.StartsWith("android:") ? "" : " tag=" + Tag);
 	}
 
 	internal enum OpKind { Add, Remove, Hide, Show, Attach, Detach }

@@ -86,8 +86,10 @@ namespace Android.Host
 		{
 			lock (gate)
 			{
+				if (Environment.GetEnvironmentVariable("PHONE_DEBUG_IDLE") != null) Console.Error.WriteLine($"[idle] running={running} queue={queue.Count} next={(queue.Count > 0 ? queue[0].Due - Now : -1)} {(queue.Count > 0 ? queue[0].Action.Method.DeclaringType + "." + queue[0].Action.Method.Name : "")}");
 				if (running || (queue.Count > 0 && queue[0].Due <= Now + horizonMs)) return false;
 			}
+			if (Environment.GetEnvironmentVariable("PHONE_DEBUG_IDLE") != null) Console.Error.WriteLine($"[idle] tasks={Work.Tasks} http={Work.Busy - Work.Tasks} pending={ThreadPool.PendingWorkItemCount} queue={queue.Count} next={(queue.Count > 0 ? queue[0].Due - Now : -1)}");
 			return Work.Busy == 0 && ThreadPool.PendingWorkItemCount == 0;
 		}
 
@@ -102,8 +104,10 @@ namespace Android.Host
 	/// <summary>Counts background work in flight: running TPL tasks and outgoing HTTP requests (seen through their event sources).</summary>
 	internal sealed class Work : EventListener, IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
 	{
-		static int tasks, http;
-		internal static int Busy => Volatile.Read(ref tasks) + Volatile.Read(ref http);
+		static readonly HashSet<int> running = new HashSet<int>();
+		static int http;
+		internal static int Tasks { get { lock (running) return running.Count; } }
+		internal static int Busy => Tasks + Volatile.Read(ref http);
 		static Work instance;
 		internal static void Watch()
 		{
@@ -113,12 +117,13 @@ namespace Android.Host
 		}
 		protected override void OnEventSourceCreated(EventSource source)
 		{
-			if (source.Name == "System.Threading.Tasks.TplEventSource") EnableEvents(source, EventLevel.Informational, (EventKeywords)0x2);
+			if (source.Name == "System.Threading.Tasks.TplEventSource") EnableEvents(source, EventLevel.Informational, (EventKeywords)0x42);
 		}
 		protected override void OnEventWritten(EventWrittenEventArgs e)
 		{
-			if (e.EventName == "TaskStarted") Interlocked.Increment(ref tasks);
-			else if (e.EventName == "TaskCompleted") Interlocked.Decrement(ref tasks);
+			if (e.EventName != "TaskStarted" && e.EventName != "TaskCompleted" || e.Payload == null || e.Payload.Count < 3) return;
+			var id = Convert.ToInt32(e.Payload[2]);
+			lock (running) { if (e.EventName == "TaskStarted") running.Add(id); else running.Remove(id); }
 		}
 		public void OnNext(DiagnosticListener listener)
 		{

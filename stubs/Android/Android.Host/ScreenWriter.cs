@@ -17,15 +17,17 @@ namespace Android.Host
 			else
 			{
 				sb.AppendLine("== " + a.GetType().Name + " ==");
-				var shown = a.FragmentManagerCore.Shown().Concat((a as Android.Support.V4.App.FragmentActivity)?.SupportCore.Shown() ?? Enumerable.Empty<FragmentBase>()).ToList();
+				var visible = new System.Collections.Generic.HashSet<View>(Host.Visible(a.ContentRoot));
+				var shown = a.FragmentManagerCore.Shown().Concat((a as Android.Support.V4.App.FragmentActivity)?.SupportCore.Shown() ?? Enumerable.Empty<FragmentBase>())
+					.Where(f => visible.Contains(f.View)).ToList();
 				if (shown.Count > 0) sb.AppendLine("fragments: " + string.Join(", ", shown.Select(f => f.ScreenName)));
-				Views(a.ContentRoot, 0);
+				foreach (var v in a.ContentRoot.ScreenChildren()) Views(v, 0);
 			}
 			foreach (var d in AppState.Dialogs.ToList())
 			{
 				sb.AppendLine("-- dialog" + (d.ScreenTitle() is string t ? ": " + t : "") + " --");
 				foreach (var line in d.ScreenLines()) sb.AppendLine("  " + line.Replace("\n", "\n  "));
-				Views(d.Window.Content, 1);
+				foreach (var v in d.Window.Content.ScreenChildren()) Views(v, 1);
 				var buttons = d.FrameButtons().Select(b => "[" + b.Key + "]").ToList();
 				if (buttons.Count > 0) sb.AppendLine("  " + string.Join(" ", buttons));
 			}
@@ -61,7 +63,7 @@ namespace Android.Host
 				sb.AppendLine();
 			}
 			var i = 0;
-			var rows = v is AdapterView || v is Android.Support.V7.Widget.RecyclerView;
+			var rows = v is AdapterView || v is AutoCompleteTextView || v is Android.Support.V7.Widget.RecyclerView;
 			foreach (var c in v.ScreenChildren().ToList())
 				Views(c, printed ? depth + 1 : depth, rows ? "[" + i++ + "] " : null);
 		}

@@ -8,7 +8,6 @@ namespace Android.Net
         public static Uri Parse(string uriString) => new StringUri(uriString ?? throw new ArgumentNullException(nameof(uriString)));
         public static Uri FromFile(Java.IO.File file) => new StringUri("file://" + file.AbsolutePath);
 
-        public abstract string Scheme { get; }
         // Decoded path of a hierarchical URI ("scheme://authority/path"); null for opaque ones such as "tel:123".
         public abstract string Path { get; }
 
@@ -16,8 +15,6 @@ namespace Android.Net
         {
             readonly string text;
             public StringUri(string text) { this.text = text; }
-
-            public override string Scheme { get { int i = text.IndexOf(':'); return i > 0 ? text.Substring(0, i) : null; } }
 
             public override string Path
             {

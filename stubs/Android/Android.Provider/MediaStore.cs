@@ -1,9 +1,9 @@
-// Stand-in of Android.Provider.MediaStore and DocumentsContract (Mono.Android): a small image store mapping content ids to files.
+// Stand-in of Android.Provider.MediaStore, DocumentsContract and Settings (Mono.Android): image URIs resolved through the host's media table.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using Android.Content;
 using Android.Graphics;
+using Android.Host;
 
 namespace Android.Provider
 {
@@ -33,8 +33,6 @@ namespace Android.Provider
 
             public class Media : Java.Lang.Object
             {
-                static readonly List<string> files = new List<string>();
-
                 public static class InterfaceConsts
                 {
                     public const string Data = "_data";
@@ -43,27 +41,9 @@ namespace Android.Provider
 
                 public static Net.Uri ExternalContentUri => Net.Uri.Parse("content://media/external/images/media");
 
-                // Host side: a picked gallery file as the document URI a picker answers with ("content://com.android.providers.media.documents/document/image%3A<id>").
-                public static Net.Uri DocumentUriFor(string path)
-                    => Net.Uri.Parse("content://com.android.providers.media.documents/document/image%3A" + IdOf(path));
-
-                // For ContentResolver.Query: the rows (values in projection order) of the images a URI names; columns "_data" (file path) and "_id".
-                public static IList<string[]> Query(Net.Uri uri, string[] projection, string selection, string[] selectionArgs)
-                {
-                    var rows = new List<string[]>();
-                    var path = FileOf(uri);
-                    if (path == null && uri.ToString() == ExternalContentUri.ToString())
-                        path = selection != null && selection.Replace(" ", "") == InterfaceConsts.Id + "=?" && int.TryParse(selectionArgs?[0], out int id) ? PathOf(id) : null;
-                    if (path != null)
-                        rows.Add(Array.ConvertAll(projection ?? new[] { InterfaceConsts.Data }, c => c == InterfaceConsts.Data ? path : c == InterfaceConsts.Id ? IdOf(path).ToString() : null));
-                    return rows;
-                }
-
+                // file:// URIs and the host's media URIs (gallery answers, InsertImage) name a file.
                 public static Bitmap GetBitmap(ContentResolver cr, Net.Uri url)
-                {
-                    var path = FileOf(url) ?? throw new Java.IO.FileNotFoundException("No content provider: " + url);
-                    return BitmapFactory.DecodeFile(path) ?? throw new Java.IO.IOException("Cannot decode " + url);
-                }
+                    => BitmapFactory.DecodeFile(AppState.MediaPath(url.ToString())) ?? throw new Java.IO.IOException("Cannot decode " + url);
 
                 // Saves the bitmap as a JPEG in the public pictures folder; answers its content URI string.
                 public static string InsertImage(ContentResolver cr, Bitmap source, string title, string description)
@@ -72,29 +52,7 @@ namespace Android.Provider
                     Directory.CreateDirectory(dir);
                     var path = System.IO.Path.Combine(dir, DateTime.Now.Ticks + ".jpg");
                     using (var s = File.Create(path)) source.Compress(Bitmap.CompressFormat.Jpeg, 90, s);
-                    return ExternalContentUri + "/" + IdOf(path);
-                }
-
-                static int IdOf(string path)
-                {
-                    lock (files)
-                    {
-                        int i = files.IndexOf(path);
-                        if (i < 0) { files.Add(path); i = files.Count - 1; }
-                        return i + 1;
-                    }
-                }
-
-                static string PathOf(int id) { lock (files) return id > 0 && id <= files.Count ? files[id - 1] : null; }
-
-                // file:// URIs name their path; media and document URIs end in the image id.
-                static string FileOf(Net.Uri uri)
-                {
-                    var s = uri.ToString();
-                    if (s.StartsWith("file://", StringComparison.Ordinal)) return uri.Path;
-                    var last = uri.Path?.Split('/')[^1] ?? "";
-                    var idText = last.StartsWith("image:", StringComparison.Ordinal) ? last.Substring(6) : s.StartsWith(ExternalContentUri + "/", StringComparison.Ordinal) ? last : null;
-                    return int.TryParse(idText, out int id) ? PathOf(id) : null;
+                    return ExternalContentUri + "/" + AppState.RegisterMedia(path);
                 }
             }
         }

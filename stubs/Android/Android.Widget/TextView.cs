@@ -133,6 +133,7 @@ namespace Android.Widget
 		internal override void OnHostType(string value)
 		{
 			RequestFocus();
+			Host.AppState.KeyboardShown = true;
 			var enter = value.EndsWith("\n");
 			Text = enter ? value.Substring(0, value.Length - 1) : value;
 			SetSelection(Text.Length);

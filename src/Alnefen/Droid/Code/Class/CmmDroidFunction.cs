@@ -217,7 +217,7 @@ namespace Alnefen.Droid.Code.Class
             }
         }
 
-        public static void showDialog(Context context, string mess, string title = "")
+        public static AlertDialog showDialog(Context context, string mess, string title = "")
         {
             try
             {
@@ -225,12 +225,13 @@ namespace Alnefen.Droid.Code.Class
                 builder.SetTitle(title);
                 builder.SetMessage(mess);
                 builder.SetNegativeButton("Đóng", (EventHandler<DialogClickEventArgs>)null);
-                builder.Show();
+                return builder.Show();
             }
             catch (Exception ex)
             {
                 System.Console.Write("ERR cmmDroidFunction - showDialog: " + ex.Message);
             }
+            return null;
         }
 
         public static string GetLastName(string fullName)

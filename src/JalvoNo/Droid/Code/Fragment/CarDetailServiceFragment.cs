@@ -707,7 +707,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     string url = CmmVariable.sysConfig.Domain + "/Data/Users/" + workerId + @"/avatar.jpg";
                     ProviderBase pro = new ProviderBase();
                     bool result = true;
-                    string localpath = Path.Combine(CmmVariable.M_Folder_Avatar, workerId + ".jpg");
+                    string localpath = System.IO.Path.Combine(CmmVariable.M_Folder_Avatar, workerId + ".jpg");
                     if (!File.Exists(localpath))
                     {
                         await Task.Run(() => result = pro.DownloadFile(url, localpath, CmmVariable.M_AuthenticatedHttpClient));
