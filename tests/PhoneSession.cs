@@ -69,6 +69,29 @@ namespace Tests
 			return Screen;
 		}
 
+		/// <summary>Signs the customer in from the welcome screen (phone, OTP; a new customer's name) and ends on the home screen.</summary>
+		public void SignIn(string mobile)
+		{
+			Until("linear_dangnhap");
+			Do("tap linear_dangnhap");
+			Do("type edt_sdt " + mobile);
+			Do("tap tv_tieptheo");
+			Until("Mã OTP đã được gửi");
+			Do("button Đóng");
+			var otp = Otp(mobile.StartsWith("0") ? mobile : "0" + mobile);
+			for (var i = 0; i < 6; i++) Do("type edt_otp" + (i + 1) + " " + otp[i]);
+			Do("tap tv_tieptheo");
+			for (var end = DateTime.Now.AddSeconds(20); !Screen.Contains("tag=Main") && !Screen.Contains("tag=nhapthongtintk"); Thread.Sleep(300))
+				if (DateTime.Now > end) Assert.Fail("No home after the OTP:\n" + Screen);
+				else Do("screen");
+			if (Screen.Contains("tag=nhapthongtintk"))
+			{
+				Do("type edt_NhapThongTinTK_Name Khách " + mobile);
+				Do("tap tv_NhapThongTinTK_TiepTheo");
+			}
+			Until("tag=Main");
+		}
+
 		/// <summary>The last OTP the SMS stand-in sent to this mobile number.</summary>
 		public string Otp(string mobile) =>
 			Regex.Matches(File.ReadAllText(Path.Combine(Dir, "server", "sms.txt")), Regex.Escape(mobile) + @"\D+(\d{6})").Last().Groups[1].Value;
