@@ -135,7 +135,7 @@ namespace Server
             if (u == null)
                 u = new JObject
                 {
-                    ["ID"] = Store.NewId(), ["Mobile"] = mobile, ["Tel"] = mobile, ["FullName"] = "", ["Status"] = 0, ["Level"] = 0, ["LevelName"] = "Thành viên",
+                    ["ID"] = Store.NewId(), ["Mobile"] = mobile, ["Tel"] = mobile, ["FullName"] = "", ["Status"] = 0, ["Level"] = 1, ["LevelName"] = "Thành viên",
                     ["Money"] = 0, ["MoneyPromotion"] = 0, ["Point"] = 0, ["PointSave"] = 0, ["Created"] = Store.Now,
                     ["MyRefernceCode"] = "AL" + Rnd.Next(100000, 999999), ["PinCode"] = Store.Md5(Guid.NewGuid().ToString())
                 };
