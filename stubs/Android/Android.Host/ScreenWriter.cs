@@ -63,7 +63,7 @@ namespace Android.Host
 				sb.AppendLine();
 			}
 			var i = 0;
-			var rows = v is AdapterView || v is AutoCompleteTextView || v is Android.Support.V7.Widget.RecyclerView;
+			var rows = v is AdapterView && !(v is AbsSpinner) || v is AutoCompleteTextView || v is Android.Support.V7.Widget.RecyclerView;
 			foreach (var c in v.ScreenChildren().ToList())
 				Views(c, printed ? depth + 1 : depth, rows ? "[" + i++ + "] " : null);
 		}

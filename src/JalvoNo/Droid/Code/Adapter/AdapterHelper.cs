@@ -8,9 +8,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.Graphics;
 using Android.Widget;
+using Alnefen.Bean;
 using Alnefen.Class;
 using Alnefen.DataProvider;
 using JalvoNo.Droid.Code.Class;
+using SQLite;
 
 namespace JalvoNo.Droid.Code.Adapter
 {
@@ -24,6 +26,18 @@ namespace JalvoNo.Droid.Code.Adapter
         internal static string Money(long value)
         {
             return CmmFunction.formatNumberInt(value, "") + "đ";
+        }
+
+        /// <summary>
+        /// The customer's name of an order status (BeanOrderStatus).
+        /// </summary>
+        internal static string StatusTitle(int status)
+        {
+            using (var con = new SQLiteConnection(CmmVariable.M_DataPath, true))
+            {
+                var lstStatus = con.Query<BeanOrderStatus>("SELECT * FROM BeanOrderStatus WHERE ID = ?", status);
+                return lstStatus.Count > 0 ? Lang(lstStatus[0].TitleCustomer, lstStatus[0].TitleCustomerEN) : "";
+            }
         }
 
         /// <summary>

@@ -4,8 +4,6 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using Alnefen.Bean;
-using Alnefen.Class;
-using SQLite;
 
 namespace JalvoNo.Droid.Code.Adapter
 {
@@ -51,7 +49,7 @@ namespace JalvoNo.Droid.Code.Adapter
             v.FindViewById<TextView>(Resource.Id.lblStartDateH).Text = o.StartDate.HasValue ? o.StartDate.Value.ToString("dd/MM/yyyy HH:mm") : "";
             v.FindViewById<TextView>(Resource.Id.lblOrderAndress).Text = o.Address;
             v.FindViewById<TextView>(Resource.Id.lblWorkerNameH).Text = o.WorkerName;
-            v.FindViewById<TextView>(Resource.Id.lblStatusH).Text = StatusTitle(o.Status);
+            v.FindViewById<TextView>(Resource.Id.lblStatusH).Text = AdapterHelper.StatusTitle(o.Status);
             v.FindViewById<TextView>(Resource.Id.lblTotalH).Text = AdapterHelper.Money(o.Price + o.CustomerBonus);
             var call = v.FindViewById<ImageView>(Resource.Id.btnCallHis);
             call.Visibility = string.IsNullOrEmpty(o.WorkerMobile) ? ViewStates.Gone : ViewStates.Visible;
@@ -59,15 +57,6 @@ namespace JalvoNo.Droid.Code.Adapter
             v.FindViewById<ImageView>(Resource.Id.btnMoreOrderH).Click += (sender, e) => ReOrders?.Invoke(this, new ReOrderEventArgs { Order = o });
             v.Click += (sender, e) => Detail?.Invoke(this, new DialogEventArgs { lstB = lst, postion = position });
             return v;
-        }
-
-        private string StatusTitle(int status)
-        {
-            using (var con = new SQLiteConnection(CmmVariable.M_DataPath, true))
-            {
-                var lstStatus = con.Query<BeanOrderStatus>("SELECT * FROM BeanOrderStatus WHERE ID = ?", status);
-                return lstStatus.Count > 0 ? AdapterHelper.Lang(lstStatus[0].TitleCustomer, lstStatus[0].TitleCustomerEN) : "";
-            }
         }
 
         public class DialogEventArgs : EventArgs

@@ -48,17 +48,18 @@ namespace JalvoNo.Droid.Code.Adapter
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             var o = lst[position];
+            string status = string.IsNullOrEmpty(o.StatusTitle) ? AdapterHelper.StatusTitle(o.Status) : o.StatusTitle;
             View v = LayoutInflater.From(context).Inflate(Resource.Layout.SupOrderHistory, null);
             v.FindViewById<TextView>(Resource.Id.lblWorkerNameH).Text = o.WorkerName;
             v.FindViewById<TextView>(Resource.Id.lblStartDateH).Text = o.StartDate.HasValue ? o.StartDate.Value.ToString("dd/MM/yyyy HH:mm") : "";
-            v.FindViewById<TextView>(Resource.Id.lblStatusH).Text = o.StatusTitle;
+            v.FindViewById<TextView>(Resource.Id.lblStatusH).Text = status;
             v.FindViewById<TextView>(Resource.Id.lblTotalH).Text = AdapterHelper.Money(o.Price + o.CustomerBonus);
             AdapterHelper.SetAvatar(v.FindViewById<ImageView>(Resource.Id.imgSupAvatar), o.WorkerId, lstIdAvatar, lstID);
             v.Click += (sender, e) => Detail?.Invoke(this, new DialogEventArgs
             {
                 lstB = lst,
                 postion = position,
-                statusName = o.StatusTitle,
+                statusName = status,
                 avatar = lstIdAvatar?.FirstOrDefault(k => k.Key == o.WorkerId).Value
             });
             return v;
