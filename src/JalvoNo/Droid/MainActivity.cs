@@ -994,7 +994,7 @@ namespace JalvoNo.Droid
 		public void BackFragment(String name = null)
 		{
 			//Cancel soft keyboard when Swipe back			
-			imm.HideSoftInputFromWindow(CurrentFocus.WindowToken, 0);
+			imm.HideSoftInputFromWindow(CurrentFocus?.WindowToken, 0);
 			if (!string.IsNullOrEmpty(name))
 			{
 				Android.App.Fragment f = FragmentManager.FindFragmentByTag(name);

@@ -156,7 +156,9 @@ namespace Android.Host
 			var n = 0;
 			var i = idName.IndexOf('[');
 			if (i > 0 && idName.EndsWith("]")) { n = int.Parse(idName.Substring(i + 1, idName.Length - i - 2)); idName = idName.Substring(0, i); }
-			var matches = Visible(Window()).Where(v => v.Id != -1 && AppState.IdName(v.Id) == idName).ToList();
+			var named = Visible(Window()).Where(v => v.Id != -1).Select(v => (v, name: AppState.IdName(v.Id))).Where(x => x.name != null).ToList();
+			var matches = named.Where(x => x.name == idName).Select(x => x.v).ToList();
+			if (matches.Count == 0) matches = named.Where(x => string.Equals(x.name, idName, StringComparison.OrdinalIgnoreCase)).Select(x => x.v).ToList();
 			if (matches.Count == 0)
 				throw new InvalidOperationException("No visible view \"" + idName + "\"" + (AppState.Dialogs.Count > 0 ? " in the open dialog" : ""));
 			if (n >= matches.Count) throw new InvalidOperationException($"Only {matches.Count} views \"{idName}\"");
