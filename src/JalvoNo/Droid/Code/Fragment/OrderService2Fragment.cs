@@ -1516,7 +1516,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     btnRegNext.Enabled = true;
                     layoutTopp.Visibility = ViewStates.Gone;
                     btnShowDetailTemp.Visibility = ViewStates.Gone;
-                    WaittingWorkerFragment waittingWorkerFragment = new WaittingWorkerFragment(order, justOne);
+                    WaittingWorkerFragment waittingWorkerFragment = new WaittingWorkerFragment(sub.OrderObject, justOne);
                     myActivity.ShowFragment(FragmentManager, waittingWorkerFragment, "waiting");
                 }
                 else
