@@ -43,7 +43,7 @@ namespace Server
                 DateTime from = DateTime.TryParse(r["StartDate"], out from) ? from : DateTime.Today;
                 var wid = r["wid"];
                 return Req.Ok(new JArray(r.S.Where("BeanOrder", o => o["ParentId"]?.Type == JTokenType.String && ApiUser.HasWorker(o, wid) && (int)o["Status"] >= 1 && (int)o["Status"] <= 3 && (DateTime?)o["StartDate"] >= from)
-                    .Select(o => new JObject { ["StartDate"] = o["StartDate"], ["DueDate"] = o["DueDate"], ["JobType"] = 1 })));
+                    .Select(o => new JObject { ["StartDate"] = o["StartDate"], ["DueDate"] = ((DateTime)o["StartDate"]).AddHours((int?)r.S.Get("BeanService", (string)o["ServiceId"])?["MaxHours"] ?? 2), ["JobType"] = 1 })));
             },
             ["orderComplete"] = r =>
             {

@@ -35,9 +35,9 @@ namespace Android.Content.PM
 		}
 		/// <summary>Other apps are not installed on this phone.</summary>
 		public override Intent GetLaunchIntentForPackage(string packageName) => packageName == AppState.PackageName ? new Intent(Intent.ActionMain) : null;
-		/// <summary>Views, dials and picks are answered by the phone host; other intents find no activity.</summary>
+		/// <summary>Views, dials, picks and the camera are answered by the phone host; other intents find no activity.</summary>
 		public override IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) =>
-			intent.Action == Intent.ActionView || intent.Action == Intent.ActionDial || intent.Action == Intent.ActionGetContent || intent.Action == Intent.ActionSend
+			intent.Action == Intent.ActionView || intent.Action == Intent.ActionDial || intent.Action == Intent.ActionGetContent || intent.Action == Intent.ActionSend || intent.Action == Android.Provider.MediaStore.ActionImageCapture
 				? new List<ResolveInfo> { new ResolveInfo() } : new List<ResolveInfo>();
 	}
 }

@@ -58,6 +58,7 @@ namespace Android.Host
 				sb.Append(new string(' ', depth * 2)).Append(label).Append(v.GetType().Name);
 				if (name != null) sb.Append(' ').Append(name);
 				if (state != null) sb.Append(' ').Append(state.Replace("\n", "\\n"));
+				if (v.BackgroundResource != 0 || v.Background is Android.Graphics.Drawables.ColorDrawable) sb.Append(" <bg:").Append(v.BackgroundResource != 0 ? AppState.ResourceName(v.BackgroundResource) : v.Background.ToString()).Append('>');
 				if (!v.Enabled) sb.Append(" (disabled)");
 				if (v.IsFocused) sb.Append(" (focused)");
 				sb.AppendLine();

@@ -171,7 +171,7 @@ namespace Android.Views
 		public View FindViewWithTag(Java.Lang.Object tag) => FindByTag(tag?.ToString());
 		internal virtual View FindByTag(string tag) => Tag != null && Tag.ToString() == tag ? this : null;
 
-		public void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
+		public void SetBackgroundColor(Color color) { Background = new ColorDrawable(color); BackgroundResource = 0; }
 		public void SetBackgroundDrawable(Drawable d) => Background = d;
 		public void SetBackgroundResource(int resId) { BackgroundResource = resId; }
 		internal int BackgroundResource;

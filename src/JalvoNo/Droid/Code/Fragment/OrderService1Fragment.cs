@@ -61,6 +61,9 @@ namespace JalvoNo.Droid.Code.Fragment
             this.justOne = _isJustOne;
             this.justOneID = _justOneID;
         }
+        public OrderService1Fragment(BeanOrder order, BeanServiceCategory obj) : this(order, obj, null, true)
+        {
+        }
         public OrderService1Fragment()
         {
         }
