@@ -97,8 +97,7 @@ namespace Android.Host
 				{
 					var output = intent.Extras?.Get("output")?.ToString();
 					if (output != null && output.StartsWith("file://")) { Directory.CreateDirectory(Path.GetDirectoryName(output.Substring(7))); File.Copy(answer, output.Substring(7), true); }
-					data = new Intent();
-					if (output != null) data.Data = Android.Net.Uri.Parse(output);
+					if (output == null) data = new Intent(); // with EXTRA_OUTPUT the camera answers no intent, as on devices
 				}
 				else if (intent.Action == Intent.ActionGetContent || intent.Action == Intent.ActionPick)
 				{

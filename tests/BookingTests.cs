@@ -1,0 +1,209 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Tests
+{
+	// Issue 8: book a home service (J14), voucher (J15), note/tip/photos (J16), a favourite worker's free slot (J17), order again (J19).
+	public class BookingTests
+	{
+		static readonly string Tomorrow = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"), Place = "answer 12 Nguyễn Huệ, Quận 1, Hồ Chí Minh|10.7740|106.7030";
+
+		// Signed in, with a 4-second search for workers (T1), on OrderService1 of "Dọn dẹp 2 giờ".
+		static PhoneSession ToOrder1(string mobile)
+		{
+			var p = new PhoneSession();
+			try
+			{
+				p.SignIn(mobile);
+				using (var c = new HttpClient())
+					c.PostAsync(p.Url + "/admin/row?table=BeanSettings", new StringContent("{\"KEY\":\"T1\",\"VALUE\":\"4\",\"DEVICE\":1}", Encoding.UTF8, "application/json")).Wait();
+				p.Do("item lstListService 0");
+				Assert.Contains("Tổng vệ sinh căn hộ", p.Do("item lst_chossenParentServices 0"));
+				Assert.Contains("Điều kiện", p.Do("item lst_chossenServices 0"));
+				p.Do("tap btnRegNext");
+				p.Until("tag=orderService1");
+			}
+			catch { p.Dispose(); throw; }
+			return p;
+		}
+
+		static void When(PhoneSession p, string date, string time)
+		{
+			p.Do("tap txtWorkerIDDateOrder");
+			p.Do("type datePicker " + date);
+			p.Do("button OK");
+			if (time == null) return;
+			p.Do("tap txtWorkerIDTimeOrder");
+			p.Do("type timePicker_to " + time);
+			p.Do("tap btnTimeFinish");
+		}
+
+		// OrderService1 filled (tomorrow 9:00 unless the date is fixed) -> OrderService2 with the auto voucher's notice closed.
+		static void ToOrder2(PhoneSession p, bool fixedDate = false)
+		{
+			p.Do("tap txtWorkerAdressOrder");
+			p.Do(Place);
+			if (!fixedDate) When(p, Tomorrow, "9:00");
+			p.Do("tap btnRegNext");
+			p.Until("bạn được khuyến mại");
+			p.Do("button OK");
+		}
+
+		static JObject LastOrder(PhoneSession p) => (JObject)JObject.Parse(p.Call("/worker/orders"))["data"].Last;
+
+		static void OfferAndAccept(PhoneSession p)
+		{
+			p.Do("tap btnRegNext");
+			p.Until("tag=waiting");
+			p.Call("/worker/accept?order=" + LastOrder(p)["ID"]);
+			p.Until("lblNameWorker \"Nguyễn Văn An\"", 40);
+		}
+
+		[Fact]
+		public void J14_Book_WorkerAccepts_DetailShowsTheWorker_NoneAccepts_WaitingList()
+		{
+			using (var p = ToOrder1("0913000001"))
+			{
+				ToOrder2(p);
+				Assert.Contains("lblPriceServices \"160,000đ\"", p.Screen);
+				Assert.Contains("lblHour \"09:00\"", p.Screen);
+				OfferAndAccept(p);
+				Assert.Contains("Dọn dẹp 2 giờ", p.Screen);
+				Assert.Equal(1, (int)LastOrder(p)["Status"]);
+				p.Do("tap imgMenuRight");
+				p.Do("item lstListService 0");
+				p.Do("item lst_chossenServices 0");
+				p.Do("tap btnRegNext");
+				ToOrder2(p);
+				p.Do("tap btnRegNext");
+				p.Until("danh sách chờ", 40);
+				Assert.Contains("Đang tìm người", p.Screen);
+			}
+		}
+
+		[Fact]
+		public void ColectData_EachCheckShowsItsMessage()
+		{
+			using (var p = ToOrder1("0913000002"))
+			{
+				string Next(string message) { p.Do("tap btnRegNext"); Assert.Contains(message, p.Screen); Assert.Contains("tag=orderService1", p.Screen); return p.Do("button Đóng"); }
+				p.Do("tap imgMap");
+				Next("Vui lòng nhập địa chỉ");
+				p.Do("tap txtWorkerAdressOrder");
+				p.Do(Place);
+				Next("Vui lòng chọn ngày làm việc");
+				When(p, Tomorrow, null);
+				Next("Vui lòng chọn giờ làm việc");
+				When(p, Tomorrow, "6:00");
+				When(p, DateTime.Now.ToString("yyyy-MM-dd"), null);
+				if (DateTime.Now.Hour >= 3) Next("Vui lòng đặt dịch vụ trước ít nhất 3 giờ");
+				When(p, Tomorrow, "9:00");
+				p.Do("tap cbPeriodic");
+				Next("Vui lòng chọn ngày lặp lại");
+				p.Do("tap cbMon");
+				Next("Vui lòng chọn ngày kết thúc");
+				p.Do("tap txtWorkerIDEndDateOrder");
+				p.Do("type datePicker " + Tomorrow);
+				p.Do("button OK");
+				Next("Ngày kết thúc phải sau ngày bắt đầu");
+			}
+		}
+
+		[Fact]
+		public void J15_Voucher_ApplyChangesThePrice_RemoveShowsItsToast()
+		{
+			using (var p = ToOrder1("0913000003"))
+			{
+				ToOrder2(p);
+				Assert.Contains("lblTotalPer \"110,000\"", p.Screen);
+				var autoid = Regex.Match(p.Do("tap tv_voucher"), @"autoid=(\w+)").Groups[1].Value;
+				Assert.Contains("CHAOBAN - Chào bạn mới", p.Screen);
+				p.Do($"type web_voucher {p.Url}/introl/voucherdetail?autoid={autoid}&ID=1");
+				string page;
+				using (var c = new HttpClient()) page = c.GetStringAsync($"{p.Url}/introl/voucherdetail?autoid={autoid}&ID=1").Result;
+				p.Do("type web_voucher " + p.Url + WebUtility.HtmlDecode(Regex.Match(page, "href=\"(/introl/applySuccess[^\"]+)\"").Groups[1].Value));
+				Assert.Contains("toast: Bạn đã áp dụng mã thành công", p.Screen);
+				Assert.Contains("tv_voucher \"CHAOBAN\"", p.Screen);
+				Assert.Contains("lblTotalPer \"140,000\"", p.Screen);
+				p.Do("tap tv_voucher");
+				Assert.Contains("toast: Bạn đã hủy áp dụng mã thành công", p.Do($"type web_voucher {p.Url}/introl/removeSuccess?autoid={autoid}&ID=1"));
+			}
+		}
+
+		[Fact]
+		public void J16_NoteTipAndPhotos_AreSentWithTheOrder()
+		{
+			using (var p = ToOrder1("0913000004"))
+			{
+				var png = Path.Combine(p.Dir, "room.png");
+				File.WriteAllBytes(png, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=="));
+				ToOrder2(p);
+				p.Do("tap txtNoteEx2");
+				p.Do("type txtNoteFav Nhà có chó");
+				Assert.Contains("\"20,000đ\"", p.Do("type txtnBonusCustomer 20000"));
+				foreach (var source in new[] { "Chọn ảnh từ thư viện", "Chụp ảnh" })
+				{
+					p.Do("tap etCamera");
+					p.Do("button " + source);
+					p.Do("answer " + png);
+				}
+				Assert.Equal(2, Regex.Matches(p.Screen, "lblTitleFile").Count);
+				Assert.Contains("lblPriceServices \"180,000đ\"", p.Do("button Đồng ý"));
+				p.Do("tap btnRegNext");
+				p.Until("tag=waiting");
+				var o = LastOrder(p);
+				Assert.Equal("Nhà có chó", (string)o["Notes"]);
+				Assert.Equal(20000, (long)o["CustomerBonus"]);
+				Assert.Equal(2, Directory.GetFiles(Path.Combine(p.Dir, "server", "files", "Orders", (string)o["ID"])).Length);
+			}
+		}
+
+		[Fact]
+		public void J17_FavouriteWorkersFreeSlot_BooksThatWorker()
+		{
+			using (var p = ToOrder1("0913000005"))
+			{
+				ToOrder2(p);
+				OfferAndAccept(p);
+				p.Do("tap lnWorkerInfo");
+				p.Do("tap btnFarvirite");
+				p.Do("button Có");
+				p.Do("tap btnCalendar");
+				p.Do("tap LayoutCalendar");
+				p.Do("type datePicker " + Tomorrow);
+				p.Do("button OK");
+				Assert.Contains("\"11:00\" <bg:transparent>", p.Screen);
+				Assert.Contains("\"15:00\" <bg:custom_background_calendar>", p.Screen);
+				p.Do("button 15:00");
+				p.Do("tap btn_reg_next");
+				p.Do("item lst_chossenServices 0");
+				p.Do("tap btnRegNext");
+				Assert.Contains("txtWorkerIDTimeOrder [\"15:00\"]", p.Until("tag=orderService1"));
+				ToOrder2(p, true);
+				Assert.Equal(2, Regex.Matches(p.Screen, "marker ").Count);
+				OfferAndAccept(p);
+			}
+		}
+
+		[Fact]
+		public void J19_OrderAgain_OpensOrder1FilledFromTheOrder()
+		{
+			using (var p = ToOrder1("0913000006"))
+			{
+				ToOrder2(p);
+				OfferAndAccept(p);
+				p.Do("tap btnOrderMore");
+				Assert.Contains("tag=orderService1", p.Screen);
+				Assert.Contains("txtWorkerAdressOrder [\"12 Nguyễn Huệ, Quận 1, Hồ Chí Minh\"]", p.Screen);
+				Assert.Contains("txtWorkerIDDateOrder [\"" + DateTime.Now.AddDays(1).ToString("dd/MM/yyyy") + "\"]", p.Screen);
+			}
+		}
+	}
+}
