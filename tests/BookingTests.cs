@@ -181,6 +181,8 @@ namespace Tests
 				p.Do("button OK");
 				Assert.Contains("\"11:00\" <bg:transparent>", p.Screen);
 				Assert.Contains("\"15:00\" <bg:custom_background_calendar>", p.Screen);
+				Assert.Contains("Vui lòng chọn dịch vụ và giờ làm việc", p.Do("tap btn_reg_next"));
+				p.Do("button Đóng");
 				p.Do("button 15:00");
 				p.Do("tap btn_reg_next");
 				p.Do("item lst_chossenServices 0");
