@@ -23,7 +23,7 @@ namespace Alnefen.Bean
         public short CategoryId { get; set; }
         public DateTime? OrderStartDate { get; set; }
         public DateTime DueDate { get; set; }
-        public DateTime LocalDueDate { get; set; }
+        public DateTime LocalDueDate { get; set; } = DateTime.MaxValue; // kept until read when stored from a push
         public DateTime CurrentTime { get; set; }
 
         public override string GetServerUrl()

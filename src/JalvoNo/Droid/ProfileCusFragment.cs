@@ -296,7 +296,7 @@ namespace JalvoNo.Droid
                     user.Email = email.Text;
                     lstCols.Add("Email");
                 }
-                if (!String.IsNullOrEmpty(andress.Text))
+                if (!String.IsNullOrEmpty(user.Address))
                 {
                     lstCols.Add("Address");
                     lstCols.Add("AdLat");
