@@ -994,7 +994,6 @@ namespace JalvoNo.Droid
 		public void BackFragment(String name = null)
 		{
 			//Cancel soft keyboard when Swipe back			
-			if (CurrentFocus != null)
 			imm.HideSoftInputFromWindow(CurrentFocus.WindowToken, 0);
 			if (!string.IsNullOrEmpty(name))
 			{
