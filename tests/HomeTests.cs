@@ -60,6 +60,7 @@ namespace Tests
 				Assert.Contains("lblGroupName \"Ngày mai\"", p.Screen);
 				p.Call("/worker/accept?order=" + id);
 				p.Until("lblWorkerNameMenu \"Nguyễn Văn An\"");
+				p.Call("/worker/mail?user=" + Mobile + "&subject=A&content=B");
 				p.Do("tap imgMenuLeft");
 				p.Until("tv_left_hang \"Hạng: Khách hàng mới\"");
 				Assert.Contains("tv_left_name \"Khách " + Mobile + "\"", p.Screen);
@@ -73,6 +74,8 @@ namespace Tests
 					if (!p.Do("tap " + back).Contains("tag=Main") && !p.Do("wait 1").Contains("tag=Main")) p.Do("tap " + back); // a web page may go back first
 					p.Until("tag=Main");
 				}
+				p.Do("tap imgMenuLeft");
+				Assert.Contains("tv_sothongbao \"1\"", p.Screen);
 			}
 		}
 
