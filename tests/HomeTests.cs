@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -105,8 +106,8 @@ namespace Tests
 				var a = Order(p);
 				p.Call("/worker/accept?order=" + a);
 				p.Call("/worker/finish?order=" + a);
-				p.Until("notification [1]");
-				p.Do("notification 1");
+				p.Until("Công việc đã hoàn thành");
+				p.Do("notification " + Regex.Match(p.Screen, @"notification \[(\d+)\][^\n]*Công việc đã hoàn thành").Groups[1].Value);
 				p.Until("tag=closedOrders");
 				p.Do("tap iconRegMenuLeft");
 				p.Until("tv_notify_count \"1\"");
@@ -146,7 +147,7 @@ namespace Tests
 				p.Do("tap imgSaveProfilePro");
 				p.Until("Cập nhật thông tin thành công");
 				var u = Me(p);
-				Assert.Equal(("van.a@mail.vn", "12 Nguyễn Huệ, Quận 1", 1, true, new DateTime(1990, 5, 20)), ((string)u["Email"], (string)u["Address"], (int)u["ProvinceId"], (bool)u["Gender"], ((DateTime)u["Birthday"]).Date));
+				Assert.Equal(("van.a@mail.vn", "12 Nguyễn Huệ, Quận 1", 10.774, true, new DateTime(1990, 5, 20)), ((string)u["Email"], (string)u["Address"], Math.Round((double)u["AdLat"], 3), (bool)u["Gender"], ((DateTime)u["Birthday"]).Date));
 				p.Quit();
 				p.Start();
 				p.Until("tag=Main");
