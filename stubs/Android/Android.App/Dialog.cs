@@ -38,6 +38,7 @@ namespace Android.App
 		protected virtual void OnStop() { }
 		public virtual void Show()
 		{
+			if (!Loop.IsMainThread) { Loop.Post(Show); return; }
 			if (!created) { created = true; OnCreate(null); }
 			if (IsShowing) return;
 			IsShowing = true;
@@ -47,6 +48,7 @@ namespace Android.App
 		}
 		public virtual void Dismiss()
 		{
+			if (!Loop.IsMainThread) { Loop.Post(Dismiss); return; }
 			if (!IsShowing) return;
 			IsShowing = false;
 			AppState.Dialogs.Remove(this);

@@ -56,19 +56,3 @@ namespace Android.Content
 		public void Close() { }
 	}
 }
-
-namespace Android.Database
-{
-	public interface ICursor : Android.Runtime.IJavaObject
-	{
-		int Count { get; }
-		int Position { get; }
-		bool MoveToFirst();
-		bool MoveToNext();
-		int GetColumnIndex(string columnName);
-		int GetColumnIndexOrThrow(string columnName);
-		string GetString(int columnIndex);
-		void Close();
-	}
-	public class CursorIndexOutOfBoundsException : Java.Lang.RuntimeException { public CursorIndexOutOfBoundsException(string m) : base(m) { } }
-}

@@ -46,6 +46,22 @@ namespace Android.Host
 		internal static Activity TopActivity { get { lock (Activities) return Activities.LastOrDefault(); } }
 		internal static string PackageName => Manifest("package") ?? App?.GetName().Name ?? "app";
 
+		/// <summary>The phone is switched off: activities end, the screen, services and receivers are cleared (a second Host.Start).</summary>
+		internal static void Reset()
+		{
+			while (TopActivity != null) FinishActivity(TopActivity);
+			foreach (var d in Dialogs.ToList()) d.Dismiss();
+			lock (Events) Events.Clear();
+			lock (Notifications) Notifications.Clear();
+			lock (services) services.Clear();
+			lock (receivers) receivers.Clear();
+			Pending = null;
+			KeyboardShown = false;
+			Host.PushToken = null;
+			ids = null; names = null; values = null; arrays = null; manifest = null;
+			lock (layouts) layouts.Clear();
+		}
+
 		// ---- files ----
 		internal static Java.IO.File Dir(string name)
 		{
@@ -153,13 +169,15 @@ namespace Android.Host
 		{
 			var (type, name) = NameOf(id);
 			if (type == "android:layout") return XDocument.Parse(FrameworkLayouts.Get(name));
-			if (type != "layout") throw new Resources.NotFoundException($"Resource ID #0x{id:x} is not a layout");
+			if (type == null || type.StartsWith("android:")) throw new Resources.NotFoundException($"Resource ID #0x{id:x} is not a layout");
 			lock (layouts)
 			{
-				if (layouts.TryGetValue(name, out var doc)) return doc;
-				using var s = OpenResource("Resources/layout/" + name + ".axml") ?? OpenResource("Resources/layout/" + name + ".xml")
-					?? throw new Resources.NotFoundException("layout/" + name + " is not in the app's resources");
-				return layouts[name] = XDocument.Load(s);
+				var key = type + "/" + name;
+				if (layouts.TryGetValue(key, out var doc)) return doc;
+				// Layout XML may also sit in another resource folder (the app keeps spinner rows under drawable).
+				using var s = OpenResource("Resources/" + key + ".axml") ?? OpenResource("Resources/" + key + ".xml")
+					?? throw new Resources.NotFoundException(key + " is not in the app's resources");
+				return layouts[key] = XDocument.Load(s);
 			}
 		}
 

@@ -20,7 +20,7 @@ namespace Android.Host
 		internal int ContainerId;
 		internal ViewGroup InLayoutParent;
 		internal ViewGroup ContainerView;
-		internal bool Added, Hidden, Detached, Removing;
+		internal bool Added, Hidden, Detached, Removing, ViewAdded;
 		internal Activity HostActivity => Manager?.Activity;
 
 		public Bundle Arguments { get; set; }
@@ -238,7 +238,7 @@ namespace Android.Host
 						f.View = view;
 						if (view != null)
 						{
-							if (container != null && view.Parent == null) container.AddView(view);
+							if (container != null && view.Parent == null) { container.AddView(view); f.ViewAdded = true; }
 							if (f.Hidden) view.Visibility = ViewStates.Gone;
 							f.OnViewCreated(view, null);
 						}
@@ -259,7 +259,8 @@ namespace Android.Host
 					case FragmentBase.Started: f.OnStop(); break;
 					case FragmentBase.ActivityCreated:
 						f.OnDestroyView();
-						if (f.View?.Parent is ViewGroup p) p.RemoveView(f.View);
+						if (f.ViewAdded && f.View?.Parent is ViewGroup p) p.RemoveView(f.View);
+						f.ViewAdded = false;
 						f.View = null;
 						break;
 					case FragmentBase.Created: f.OnDestroy(); f.OnDetach(); break;
@@ -324,6 +325,7 @@ namespace Android.Host
 			var view = f.OnCreateView(f.GetLayoutInflater(null), parentView, null) ?? new Android.Widget.FrameLayout(Activity);
 			if (id != 0 && view.Id == -1) view.Id = id;
 			f.View = view;
+			f.ViewAdded = true;
 			f.OnViewCreated(view, null);
 			f.OnActivityCreated(null);
 			f.State = FragmentBase.ActivityCreated;

@@ -14,6 +14,12 @@ using Android.Widget;
 
 namespace Android.Host
 {
+	/// <summary>A host command that cannot be done on the screen as it is (no such view, no such item...).</summary>
+	public class CommandException : InvalidOperationException
+	{
+		public CommandException(string message) : base(message) { }
+	}
+
 	public static class Host
 	{
 		/// <summary>This install's push token (set when the app asks InstanceID for it); the phone program polls the server's push queue with it.</summary>
@@ -22,13 +28,14 @@ namespace Android.Host
 		/// <summary>Starts the app's [Activity(MainLauncher = true)] activity on the main loop, its files under filesDir.</summary>
 		public static void Start(Assembly app, string filesDir)
 		{
+			if (AppState.App != null) Run(AppState.Reset);
 			AppState.App = app;
 			AppState.DataDir = Path.GetFullPath(filesDir);
 			Directory.CreateDirectory(AppState.DataDir);
 			Work.Watch();
 			Loop.Start();
 			var main = app.GetTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
-				?? throw new InvalidOperationException("The app has no [Activity(MainLauncher = true)] activity");
+				?? throw new Android.Host.CommandException("The app has no [Activity(MainLauncher = true)] activity");
 			Run(() => AppState.LaunchActivity(main, new Intent(Intent.ActionMain) { Component = main }));
 		}
 
@@ -58,7 +65,7 @@ namespace Android.Host
 		public static string Screen() => Invoke(() => new ScreenWriter().Write());
 
 		/// <summary>Taps the visible view with this id name ("name" or "name[n]" for the n-th match, from 0).</summary>
-		public static void Tap(string idName) => Act(() => { var v = Find(idName); if (!v.Enabled) throw new InvalidOperationException(idName + " is disabled"); v.DispatchTap(); });
+		public static void Tap(string idName) => Act(() => { var v = Find(idName); if (!v.Enabled) throw new Android.Host.CommandException(idName + " is disabled"); v.DispatchTap(); });
 		/// <summary>Types into a field: the text replaces its content (a trailing "\n" presses the keyboard's action key).
 		/// Date/time/number pickers and rating bars take their value the same way ("2024-05-30", "14:30", "3").</summary>
 		public static void Type(string idName, string text) => Act(() => Find(idName).OnHostType(text));
@@ -71,7 +78,7 @@ namespace Android.Host
 			var frame = dialog?.FrameButtons().FirstOrDefault(b => Same(b.Key, text));
 			if (frame?.Value != null) { frame.Value.Value(); return; }
 			var view = Visible(Window()).OfType<TextView>().FirstOrDefault(v => v.HasClickHandlers && Same(v.Text, text))
-				?? throw new InvalidOperationException("No button \"" + text + "\" on the screen");
+				?? throw new Android.Host.CommandException("No button \"" + text + "\" on the screen");
 			view.DispatchTap();
 		});
 		/// <summary>The back key: closes the top dialog (when cancelable), else the top activity's OnBackPressed.</summary>
@@ -82,10 +89,17 @@ namespace Android.Host
 			if (dialog != null) dialog.OnBackPressed();
 			else AppState.TopActivity?.OnBackPressed();
 		});
-		/// <summary>Answers the pending StartActivityForResult: a file path for the gallery or camera, a place for the place picker, "" to cancel.</summary>
+		/// <summary>Answers the camera's pending TakePicture (a file path), else the pending StartActivityForResult:
+		/// a file path for the gallery or camera, "address|lat|lng" for the place picker, "" to cancel.</summary>
 		public static void Answer(string answer) => Act(() =>
 		{
-			var p = AppState.Pending ?? throw new InvalidOperationException("No activity is waiting for an answer");
+			if (Android.Hardware.Camera.IsPicturePending)
+			{
+				if (!File.Exists(answer)) throw new CommandException("No such file: " + answer);
+				Android.Hardware.Camera.AnswerPicture(answer);
+				return;
+			}
+			var p = AppState.Pending ?? throw new Android.Host.CommandException("No activity is waiting for an answer");
 			AppState.Pending = null;
 			var intent = p.Intent.Action == Intent.ActionChooser && p.Intent.Extras?.Get(Intent.ExtraIntent) is Intent inner ? inner : p.Intent;
 			Intent data = null;
@@ -93,6 +107,8 @@ namespace Android.Host
 			if (!string.IsNullOrEmpty(answer))
 			{
 				result = Result.Ok;
+				var image = intent.Action == "android.media.action.IMAGE_CAPTURE" || intent.Action == Intent.ActionGetContent || intent.Action == Intent.ActionPick;
+				if (image && !File.Exists(answer)) throw new CommandException("No such file: " + answer);
 				if (intent.Action == "android.media.action.IMAGE_CAPTURE")
 				{
 					var output = intent.Extras?.Get("output")?.ToString();
@@ -102,12 +118,12 @@ namespace Android.Host
 				}
 				else if (intent.Action == Intent.ActionGetContent || intent.Action == Intent.ActionPick)
 				{
-					if (!File.Exists(answer)) throw new FileNotFoundException("No such file", answer);
 					var id = AppState.RegisterMedia(Path.GetFullPath(answer));
 					data = new Intent().SetData(Android.Net.Uri.Parse("content://com.android.providers.media.documents/document/image%3A" + id));
 				}
 				else data = new Intent().PutExtra("place", answer);
 			}
+			AppState.Pending = null;
 			if (p.Fragment != null) p.Fragment.OnActivityResult(p.RequestCode, result, data);
 			else p.Activity?.PerformActivityResult(p.RequestCode, result, data);
 		});
@@ -117,7 +133,7 @@ namespace Android.Host
 			(string tag, int id, Notification note) entry;
 			lock (AppState.Notifications)
 			{
-				if (n < 0 || n >= AppState.Notifications.Count) throw new InvalidOperationException("No notification " + n);
+				if (n < 0 || n >= AppState.Notifications.Count) throw new Android.Host.CommandException("No notification " + n);
 				entry = AppState.Notifications[n];
 				if ((entry.note.Flags & NotificationFlags.AutoCancel) != 0) AppState.Notifications.RemoveAt(n);
 			}
@@ -127,7 +143,7 @@ namespace Android.Host
 		public static void Push(IDictionary<string, string> data)
 		{
 			var type = AppState.App.GetTypes().FirstOrDefault(t => typeof(Android.Gms.Gcm.GcmListenerService).IsAssignableFrom(t) && !t.IsAbstract)
-				?? throw new InvalidOperationException("The app has no GcmListenerService");
+				?? throw new Android.Host.CommandException("The app has no GcmListenerService");
 			var service = (Android.Gms.Gcm.GcmListenerService)Invoke(() => AppState.GetService(type));
 			var bundle = new Bundle();
 			foreach (var p in data) bundle.PutString(p.Key, p.Value);
@@ -143,11 +159,16 @@ namespace Android.Host
 		static void Act(Action action)
 		{
 			lock (AppState.Events) AppState.Events.RemoveAll(e => e.seen);
-			Run(action);
+			Run(() =>
+			{
+				try { action(); }
+				catch (CommandException) { throw; }
+				catch (Exception e) { AppState.Crash(e); }
+			});
 		}
 
 		/// <summary>The window that takes touches: the top dialog, else the top activity.</summary>
-		static View Window() => AppState.Dialogs.LastOrDefault()?.Window.Content ?? AppState.TopActivity?.ContentRoot ?? throw new InvalidOperationException("The app is not running");
+		static View Window() => AppState.Dialogs.LastOrDefault()?.Window.Content ?? AppState.TopActivity?.ContentRoot ?? throw new Android.Host.CommandException("The app is not running");
 		internal static IEnumerable<View> Visible(View root) =>
 			root.Visibility != ViewStates.Visible ? Enumerable.Empty<View>() : new[] { root }.Concat(root.ScreenChildren().SelectMany(Visible));
 
@@ -160,8 +181,8 @@ namespace Android.Host
 			var matches = named.Where(x => x.name == idName).Select(x => x.v).ToList();
 			if (matches.Count == 0) matches = named.Where(x => string.Equals(x.name, idName, StringComparison.OrdinalIgnoreCase)).Select(x => x.v).ToList();
 			if (matches.Count == 0)
-				throw new InvalidOperationException("No visible view \"" + idName + "\"" + (AppState.Dialogs.Count > 0 ? " in the open dialog" : ""));
-			if (n >= matches.Count) throw new InvalidOperationException($"Only {matches.Count} views \"{idName}\"");
+				throw new Android.Host.CommandException("No visible view \"" + idName + "\"" + (AppState.Dialogs.Count > 0 ? " in the open dialog" : ""));
+			if (n >= matches.Count) throw new Android.Host.CommandException($"Only {matches.Count} views \"{idName}\"");
 			return matches[n];
 		}
 	}

@@ -86,10 +86,8 @@ namespace Android.Host
 		{
 			lock (gate)
 			{
-				if (Environment.GetEnvironmentVariable("PHONE_DEBUG_IDLE") != null) Console.Error.WriteLine($"[idle] running={running} queue={queue.Count} next={(queue.Count > 0 ? queue[0].Due - Now : -1)} {(queue.Count > 0 ? queue[0].Action.Method.DeclaringType + "." + queue[0].Action.Method.Name : "")}");
 				if (running || (queue.Count > 0 && queue[0].Due <= Now + horizonMs)) return false;
 			}
-			if (Environment.GetEnvironmentVariable("PHONE_DEBUG_IDLE") != null) Console.Error.WriteLine($"[idle] tasks={Work.Tasks} http={Work.Busy - Work.Tasks} pending={ThreadPool.PendingWorkItemCount} queue={queue.Count} next={(queue.Count > 0 ? queue[0].Due - Now : -1)}");
 			return Work.Busy == 0 && ThreadPool.PendingWorkItemCount == 0;
 		}
 

@@ -64,11 +64,11 @@ namespace Android.Support.Design.Widget
 			TabSelected?.Invoke(this, new TabSelectedEventArgs(tabs[position]));
 			if (pager != null && pager.CurrentItem != position) pager.CurrentItem = position;
 		}
-		internal override string ScreenState() => string.Join(" | ", tabs.Select(t => (t.Position == selected ? "*" : "") + "[" + t.Position + "] " + t.Text));
+		internal override string ScreenState() => tabs.Count == 0 ? null : string.Join(" | ", tabs.Select(t => (t.Position == selected ? "*" : "") + "[" + t.Position + "] " + t.Text));
 		/// <summary>The person taps tab n.</summary>
 		internal override void OnHostItem(int n)
 		{
-			if (n < 0 || n >= tabs.Count) throw new InvalidOperationException($"The tab bar has {tabs.Count} tabs");
+			if (n < 0 || n >= tabs.Count) throw new Android.Host.CommandException($"The tab bar has {tabs.Count} tabs");
 			SelectTab(n);
 		}
 	}

@@ -169,7 +169,7 @@ namespace Android.Support.V4.View
 		/// <summary>The person swipes to page n.</summary>
 		internal override void OnHostItem(int n)
 		{
-			if (adapter == null || n < 0 || n >= adapter.Count) throw new InvalidOperationException($"The pager has {PageCount} pages");
+			if (adapter == null || n < 0 || n >= adapter.Count) throw new Android.Host.CommandException($"The pager has {PageCount} pages");
 			ScrollState(ScrollStateDragging);
 			SetCurrentItem(n, true);
 		}

@@ -89,7 +89,7 @@ namespace Android.Support.V7.Widget
 		/// <summary>The person taps row n: the row's click handlers, else its first clickable view.</summary>
 		internal override void OnHostItem(int n)
 		{
-			if (n < 0 || n >= ChildCount) throw new InvalidOperationException($"{AppState.IdName(Id)} has {ChildCount} items");
+			if (n < 0 || n >= ChildCount) throw new Android.Host.CommandException($"{AppState.IdName(Id)} has {ChildCount} items");
 			var row = GetChildAt(n);
 			var target = row.HasClickHandlers ? row : Host.Host.Visible(row).FirstOrDefault(v => v.HasClickHandlers) ?? row;
 			target.DispatchTap();

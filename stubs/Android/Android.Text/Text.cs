@@ -58,16 +58,3 @@ namespace Android.Text
 	[Flags]
 	public enum InputTypes { Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, TextVariationPassword = 0x80, NumberVariationPassword = 0x10, TextVariationEmailAddress = 0x20 }
 }
-
-namespace Android.Text.Method
-{
-	public interface ITransformationMethod : Android.Runtime.IJavaObject { }
-	public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod
-	{
-		public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod();
-	}
-	public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod
-	{
-		public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod();
-	}
-}

@@ -233,9 +233,9 @@ namespace Android.Views
 			}
 		}
 		/// <summary>The person types text into this view (Host.Type).</summary>
-		internal virtual void OnHostType(string text) => throw new InvalidOperationException(GetType().Name + " does not take typing");
+		internal virtual void OnHostType(string text) => throw new Android.Host.CommandException(GetType().Name + " does not take typing");
 		/// <summary>The person taps item n of this view (Host.Item).</summary>
-		internal virtual void OnHostItem(int n) => throw new InvalidOperationException(GetType().Name + " has no items");
+		internal virtual void OnHostItem(int n) => throw new Android.Host.CommandException(GetType().Name + " has no items");
 		/// <summary>The view as one line of the host's screen text (without id and children).</summary>
 		internal virtual string ScreenState() => null;
 		internal virtual IEnumerable<View> ScreenChildren() { yield break; }

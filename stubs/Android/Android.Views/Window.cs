@@ -109,17 +109,3 @@ namespace Android.Views
 		public ContextThemeWrapper(Context baseContext, int themeResId) : base(baseContext) { }
 	}
 }
-
-namespace Android.Views.Animations
-{
-	public class Animation : Java.Lang.Object
-	{
-		public long Duration { get; set; }
-		public event EventHandler<AnimationEndEventArgs> AnimationEnd;
-		public class AnimationEndEventArgs : EventArgs { }
-	}
-	public static class AnimationUtils
-	{
-		public static Animation LoadAnimation(Context context, int id) => new Animation();
-	}
-}

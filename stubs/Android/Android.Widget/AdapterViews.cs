@@ -108,7 +108,7 @@ namespace Android.Widget
 		/// <summary>The person taps row n: the list's item click, or the row's own clickable view when the list has none.</summary>
 		internal override void OnHostItem(int n)
 		{
-			if (n < 0 || n >= Count) throw new InvalidOperationException($"{AppState.IdName(Id)} has {Count} items");
+			if (n < 0 || n >= Count) throw new Android.Host.CommandException($"{AppState.IdName(Id)} has {Count} items");
 			var row = GetChildAt(n);
 			if (!HasItemClick && row != null)
 			{
@@ -239,7 +239,7 @@ namespace Android.Widget
 		internal static string TextOf(View v) => v == null ? "" : string.Join(" ", AppState.Descendants(v).OfType<TextView>().Select(t => t.Text).Where(t => !string.IsNullOrEmpty(t)));
 		internal override void OnHostItem(int n)
 		{
-			if (n < 0 || n >= Count) throw new InvalidOperationException($"{AppState.IdName(Id)} has {Count} items");
+			if (n < 0 || n >= Count) throw new Android.Host.CommandException($"{AppState.IdName(Id)} has {Count} items");
 			SetSelection(n);
 		}
 	}
@@ -296,7 +296,7 @@ namespace Android.Widget
 		/// <summary>The person taps dropdown row n: its own clickable view if it has one, else the completion (text set, ItemClick).</summary>
 		internal override void OnHostItem(int n)
 		{
-			if (n < 0 || n >= rows.Count) throw new InvalidOperationException($"The dropdown has {rows.Count} rows");
+			if (n < 0 || n >= rows.Count) throw new Android.Host.CommandException($"The dropdown has {rows.Count} rows");
 			var row = rows[n];
 			var clickable = ItemClick == null ? Host.Host.Visible(row).FirstOrDefault(v => v.HasClickHandlers) : null;
 			if (clickable != null) clickable.DispatchTap();

@@ -78,9 +78,31 @@ namespace Android.Widget
 		public override int Count => Items.Count;
 		public override Java.Lang.Object GetItem(int position) => BaseAdapter<object>.Wrap(Items[position]);
 		public override long GetItemId(int position) => position;
-		public virtual Filter Filter => null;
+		ArrayFilter filter;
+		/// <summary>Android's array filter: items whose text, or a word of it, starts with the typed prefix.</summary>
+		public virtual Filter Filter => filter ??= new ArrayFilter(this);
+		internal List<object> All { get => all; set => all = value; }
+		List<object> all;
+		sealed class ArrayFilter : Filter
+		{
+			readonly ArrayAdapter a;
+			public ArrayFilter(ArrayAdapter a) { this.a = a; }
+			protected override FilterResults PerformFiltering(ICharSequence constraint)
+			{
+				List<object> source;
+				lock (a.Items) source = (a.all ??= a.Items.ToList()).ToList();
+				var prefix = constraint?.ToString().ToLowerInvariant() ?? "";
+				var hits = source.Where(o => prefix.Length == 0 || (o?.ToString() ?? "").ToLowerInvariant().Split(' ').Prepend((o?.ToString() ?? "").ToLowerInvariant()).Any(w => w.StartsWith(prefix))).ToList();
+				return new FilterResults { Count = hits.Count, Values = new ManagedObject(hits) };
+			}
+			protected override void PublishResults(ICharSequence constraint, FilterResults results)
+			{
+				lock (a.Items) { a.Items.Clear(); a.Items.AddRange((List<object>)((ManagedObject)results.Values).Instance); }
+				a.NotifyDataSetChanged();
+			}
+		}
 		public void SetDropDownViewResource(int resource) => dropDownResource = resource;
-		public void Clear() { Items.Clear(); NotifyDataSetChanged(); }
+		public void Clear() { Items.Clear(); all = null; NotifyDataSetChanged(); }
 		public override View GetView(int position, View convertView, ViewGroup parent) => ItemView(resource, position, parent);
 		public override View GetDropDownView(int position, View convertView, ViewGroup parent) => ItemView(dropDownResource, position, parent);
 		View ItemView(int layout, int position, ViewGroup parent)
@@ -101,7 +123,7 @@ namespace Android.Widget
 		public ArrayAdapter(Context context, int resource, T[] objects) : base(context, resource, 0, objects) { }
 		public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, textViewResourceId, objects?.ToList()) { }
 		public new T GetItem(int position) => (T)Items[position];
-		public void Add(T item) { Items.Add(item); NotifyDataSetChanged(); }
+		public void Add(T item) { Items.Add(item); All?.Add(item); NotifyDataSetChanged(); }
 		public void AddAll(ICollection<T> items) { foreach (var i in items) Items.Add(i); NotifyDataSetChanged(); }
 		public int GetPosition(T item) => Items.IndexOf(item);
 	}
@@ -129,14 +151,5 @@ namespace Android.Widget
 			});
 		}
 		public void InvokeFilter(string constraint) => InvokeFilter(new Java.Lang.String(constraint));
-	}
-}
-
-namespace Android.Database
-{
-	public abstract class DataSetObserver : Java.Lang.Object
-	{
-		public virtual void OnChanged() { }
-		public virtual void OnInvalidated() { }
 	}
 }

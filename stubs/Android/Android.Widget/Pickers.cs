@@ -36,7 +36,7 @@ namespace Android.Widget
 		public SeekBar(Context context) : base(context) { }
 		public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
 		public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-		internal override void OnHostType(string text) { Progress = int.Parse(text); ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, Progress, true)); }
+		internal override void OnHostType(string text) { Progress = int.TryParse(text, out var v) ? v : throw new Android.Host.CommandException("A number, please"); ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, Progress, true)); }
 	}
 	public class RatingBar : AbsSeekBar
 	{
@@ -61,8 +61,8 @@ namespace Android.Widget
 		public event EventHandler<RatingBarChangeEventArgs> RatingBarChange;
 		internal override void OnHostType(string text)
 		{
-			if (IsIndicator) throw new InvalidOperationException("This rating bar only shows a rating");
-			rating = float.Parse(text, CultureInfo.InvariantCulture);
+			if (IsIndicator) throw new Android.Host.CommandException("This rating bar only shows a rating");
+			rating = float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var r) ? r : throw new Android.Host.CommandException("A rating such as 4.5, please");
 			RatingBarChange?.Invoke(this, new RatingBarChangeEventArgs(this, rating, true));
 		}
 		internal override string ScreenState() => $"{rating.ToString(CultureInfo.InvariantCulture)}/{NumStars} stars";
@@ -90,9 +90,9 @@ namespace Android.Widget
 		/// <summary>"yyyy-MM-dd"; refused outside MinDate..MaxDate (milliseconds since 1970, as Android keeps them).</summary>
 		internal override void OnHostType(string text)
 		{
-			var d = DateTime.ParseExact(text.Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture);
+			if (!DateTime.TryParseExact(text.Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d)) throw new Android.Host.CommandException("A date as yyyy-MM-dd, please");
 			var ms = (long)(d - new DateTime(1970, 1, 1)).TotalMilliseconds;
-			if (ms < MinDate - 86400000L || ms > MaxDate) throw new InvalidOperationException("The date is outside the picker's range");
+			if (ms < MinDate - 86400000L || ms > MaxDate) throw new Android.Host.CommandException("The date is outside the picker's range");
 			UpdateDate(d.Year, d.Month - 1, d.Day);
 		}
 		internal override string ScreenState() => $"{Year:0000}-{Month + 1:00}-{DayOfMonth:00}";
@@ -119,7 +119,7 @@ namespace Android.Widget
 		/// <summary>"HH:mm".</summary>
 		internal override void OnHostType(string text)
 		{
-			var t = TimeSpan.ParseExact(text.Trim(), "h\\:mm", CultureInfo.InvariantCulture);
+			if (!TimeSpan.TryParseExact(text.Trim(), "h\\:mm", CultureInfo.InvariantCulture, out var t)) throw new Android.Host.CommandException("A time as HH:mm, please");
 			hour = new Java.Lang.Integer(t.Hours);
 			CurrentMinute = new Java.Lang.Integer(t.Minutes);
 		}
@@ -157,8 +157,10 @@ namespace Android.Widget
 		internal override void OnHostType(string text)
 		{
 			var i = displayed == null ? -1 : Array.IndexOf(displayed, text.Trim());
+			if (i < 0 && !int.TryParse(text.Trim(), out _))
+				throw new Android.Host.CommandException("Not a value of this picker; its values: " + (displayed == null ? $"{MinValue}..{MaxValue}" : string.Join(", ", displayed)));
 			var v = i >= 0 ? MinValue + i : int.Parse(text.Trim());
-			if (v < MinValue || v > MaxValue) throw new InvalidOperationException($"The value must be {MinValue}..{MaxValue}");
+			if (v < MinValue || v > MaxValue) throw new Android.Host.CommandException($"The value must be {MinValue}..{MaxValue}");
 			var old = Value;
 			scrollListener?.OnScrollStateChange(this, NumberPickerScrollState.TouchScroll);
 			Value = v;
