@@ -17,19 +17,7 @@ namespace Tests
 		static PhoneSession Home()
 		{
 			var p = new PhoneSession();
-			p.Until("linear_dangnhap");
-			p.Do("tap linear_dangnhap");
-			p.Do("type edt_sdt " + Mobile);
-			p.Do("tap tv_tieptheo");
-			p.Until("Mã OTP đã được gửi");
-			p.Do("button Đóng");
-			var otp = p.Otp(Mobile);
-			for (var i = 0; i < 6; i++) p.Do("type edt_otp" + (i + 1) + " " + otp[i]);
-			p.Do("tap tv_tieptheo");
-			p.Until("tag=nhapthongtintk");
-			p.Do("type edt_NhapThongTinTK_Name Khách " + Mobile);
-			p.Do("tap tv_NhapThongTinTK_TiepTheo");
-			p.Until("tag=Main");
+			p.SignIn(Mobile);
 			return p;
 		}
 
@@ -63,7 +51,7 @@ namespace Tests
 				p.Until("lblWorkerNameMenu \"Nguyễn Văn An\"");
 				p.Call("/worker/mail?user=" + Mobile + "&subject=A&content=B");
 				p.Do("tap imgMenuLeft");
-				p.Until("tv_left_hang \"Hạng: Khách hàng mới\"");
+				p.Until("tv_left_hang \"Hạng: Thành viên\"");
 				Assert.Contains("tv_left_name \"Khách " + Mobile + "\"", p.Screen);
 				Assert.Contains("tv_version \"V : 1.0\"", p.Screen);
 				foreach (var (item, screen, back) in new[] { ("lblHistoryLeft", "HistoryNewFragment", "relative_close"), ("lblFavLeft", "FavoriteFragment", "ImgMenuLeft"),
