@@ -135,7 +135,7 @@ namespace Tests
 				p.Do("tap imgSaveProfilePro");
 				p.Until("Cập nhật thông tin thành công");
 				var u = Me(p);
-				Assert.Equal(("van.a@mail.vn", "12 Nguyễn Huệ, Quận 1", 10.774, true, new DateTime(1990, 5, 20)), ((string)u["Email"], (string)u["Address"], Math.Round((double)u["AdLat"], 3), (bool)u["Gender"], ((DateTime)u["Birthday"]).Date));
+				Assert.Equal(("van.a@mail.vn", "12 Nguyễn Huệ, Quận 1", 1, true, new DateTime(1990, 5, 20)), ((string)u["Email"], (string)u["Address"], (int)u["ProvinceId"], (bool)u["Gender"], ((DateTime)u["Birthday"]).Date));
 				p.Quit();
 				p.Start();
 				p.Until("tag=Main");
