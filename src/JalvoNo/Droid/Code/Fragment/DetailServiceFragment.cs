@@ -92,8 +92,8 @@ namespace JalvoNo.Droid.Code.Fragment
         RatingBar ratingbarDetail;
         BeanSubOrder sub;
         /// <summary>
-        /// Number written into lblCountLove by Favourite, changed by one for each successful add or
-        /// remove and reset to 0 in OnDestroyView.
+        /// Number written into lblCountLove by Favourite: the worker's LoveCount (SetData), changed by
+        /// one for each successful add or remove and reset to 0 in OnDestroyView.
         /// </summary>
         int isLove = 0;
         ImageView btnCountLoveO;
@@ -571,6 +571,8 @@ namespace JalvoNo.Droid.Code.Fragment
                     lblNameWorker.Text = userT.FullName;
                     ratingbarDetail.Rating = float.Parse((userT.Rate / 2f).ToString());
                     lblCountLove.Text = userT.LoveCount.ToString();
+                    isLove = userT.LoveCount;
+                    linearCountLoveO.Enabled = btnCountLoveO.Enabled = true;
                     if (userT != null)
                     {
                         // The heart icon follows checkFav as it was read in OnCreateView.
@@ -2126,7 +2128,7 @@ namespace JalvoNo.Droid.Code.Fragment
 
         /// <summary>
         /// Refreshes workerFa and checkFav from the local table, then asks a yes/no question. The
-        /// wording depends on whether a stored row with FlgDel set exists, and Yes runs Favourite.
+        /// wording asks to add unless a stored row with FlgDel clear (a favourite) exists, and Yes runs Favourite.
         /// </summary>
         private void BtnCountLoveO_Click(object sender, EventArgs e)
         {
@@ -2134,7 +2136,7 @@ namespace JalvoNo.Droid.Code.Fragment
             {
                 checkFav = CheckFavour(userT.ID);
                 string title = "";
-                if (workerFa.ID != null && workerFa.FlgDel) // thang nay in fav
+                if (workerFa.ID == null || workerFa.FlgDel)
                 {
                     title = CmmFunction.getTitle("WORKERINFO_LB_FAVORITEQES2", "");                      
                 }
