@@ -72,7 +72,7 @@ namespace Server
                 var c = Store.Public(o);
                 c["ID"] = Store.NewId(); c["ParentId"] = o["ID"]; c["OrderId"] = o["OrderId"] + "-" + (ApiOrder.Children(r.S, o).Count() + 1);
                 c["WorkerId"] = w["ID"]; c["WorkerName"] = w["FullName"]; c["WorkerMobile"] = w["Mobile"]; c["ListWorkers"] = w["ID"];
-                c["Status"] = 1; c["StartDate"] = d; c["PersonNum"] = 1; c["ServiceNum"] = ((int?)o["WeekDays"] ?? 0) > 0 ? 1 : o["ServiceNum"];
+                c["Status"] = 1; c["StartDate"] = d; c["ServiceNum"] = ((int?)o["WeekDays"] ?? 0) > 0 ? 1 : o["ServiceNum"];
                 foreach (var k in new[] { "Price", "PriceDiscount", "TotalPriceDiscount", "PromotionValue" }) c[k] = ((long?)o[k] ?? 0) / (need * days.Count);
                 c["Created"] = Store.Now;
                 r.S.Put("BeanOrder", c);

@@ -679,6 +679,7 @@ namespace Alnefen.DataProvider
                     favorite.FlgDel = false;
                     conn.Update(favorite);
                     conn.Close();
+                    UpdateMasterData<BeanFavorite>(null, true);
                     return true;
                 }
             }

@@ -295,7 +295,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 {
                     await Task.Run(delegate ()
                     {
-                        result = pro.DownloadFile(url, CmmVariable.M_Avatar, CmmVariable.M_AuthenticatedHttpClient);
+                        result = pro.DownloadFile(url, localpath, CmmVariable.M_AuthenticatedHttpClient);
                         var bitmap1 = BitmapHelpers.LoadAndResizeBitmap(localpath, 150, 150);
 
                         var stream = new FileStream(localpath, FileMode.Create);
