@@ -26,7 +26,7 @@ namespace JalvoNo.Droid.Code.Class
 
     public class PlaceGoogleAPI
     {
-        private static string PLACES_API_BASE = "https://maps.googleapis.com/maps/api/place";
+        private static string PLACES_API_BASE = MainActivity.GoogleApi + "/maps/api/place";
         private static string TYPE_AUTOCOMPLETE = "/autocomplete";
         private static string OUT_JSON = "/json";
         private static string API_KEY = "YOUR_GOOGLE_API_KEY";
@@ -106,7 +106,7 @@ namespace JalvoNo.Droid.Code.Class
     /// </summary>
     public class PlaceGoogleAPI2
     {
-        private static string PLACES_API_BASE = "https://maps.googleapis.com/maps/api/geocode";
+        private static string PLACES_API_BASE = MainActivity.GoogleApi + "/maps/api/geocode";
         private static string OUT_JSON = "/json";
 
         /// <summary>

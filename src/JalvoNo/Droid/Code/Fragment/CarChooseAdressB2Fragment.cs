@@ -1504,7 +1504,7 @@ namespace JalvoNo.Droid.Code.Fragment
         private string GetAPI(string tam)
         {
             string url = "";
-            string url1 = "https://maps.googleapis.com/maps/api/geocode/json?address=";
+            string url1 = MainActivity.GoogleApi + "/maps/api/geocode/json?address=";
             string url2 = "&components=country:VN";
             string url3 = "&key=YOUR_GOOGLE_MAPS_API_KEY";
             // Encoding keeps characters such as '&' and '#' in the typed text from breaking the
@@ -1826,9 +1826,9 @@ namespace JalvoNo.Droid.Code.Fragment
                     // fails, provinceFrom keeps its previous value and the stations of that
                     // province are searched.
                     GetProvinceId(order.CarAddress, true);
-                    // A distance of 0 means no candidate yet; after that, only a strictly nearer
+                    // A distance of -1 means no candidate yet; after that, only a strictly nearer
                     // covering station replaces the current one.
-                    float distance = 0;
+                    float distance = -1;
                     fromID = 0;
                     Location locationFrom = new Location("");
                     locationFrom.Latitude = order.CarAdLat.Value;
@@ -1858,7 +1858,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                         float kc = loc.DistanceTo(locationFrom);
                                         if (kc <= item.Radius * 1000)
                                         {
-                                            if (distance == 0)
+                                            if (distance < 0)
                                             {
                                                 distance = kc;
                                                 from = item;
@@ -1886,7 +1886,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     // The drop-off province is looked up from the address field that ChooseAddress
                     // sets, not from order.Address.
                     GetProvinceId(address, false);
-                    float distance = 0;
+                    float distance = -1;
                     toID = 0;
                     Location locationTo = new Location("");
                     locationTo.Latitude = order.AdLat;
@@ -1914,7 +1914,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                         float kc = loc.DistanceTo(locationTo);
                                         if (kc <= item.Radius * 1000)
                                         {
-                                            if (distance == 0)
+                                            if (distance < 0)
                                             {
                                                 distance = kc;
                                                 to = item;
@@ -2349,7 +2349,7 @@ namespace JalvoNo.Droid.Code.Fragment
         public string makeURL(double sourcelat, double sourcelog, double destlat, double destlog)
         {
             string urlString = "";
-            urlString += "https://maps.googleapis.com/maps/api/directions/json";
+            urlString += MainActivity.GoogleApi + "/maps/api/directions/json";
             urlString += "?origin=";// from
             urlString += (ToGBString(sourcelat));
             urlString += ",";

@@ -1333,7 +1333,7 @@ namespace JalvoNo.Droid.Code.Fragment
         private string GetAPI(string tam)
         {
             string strFullPath = "";
-            string tempURL = "https://maps.googleapis.com/maps/api/geocode/json?address=";
+            string tempURL = MainActivity.GoogleApi + "/maps/api/geocode/json?address=";
             string constraints = "&components=country:VN";
             string key = "&key=YOUR_GOOGLE_MAPS_API_KEY";
             // URLEncoder turns spaces into '+' and non-ASCII letters into UTF-8 percent escapes,
@@ -1666,7 +1666,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     // Runs first because the station query filters on provinceFrom. If geocoding
                     // fails, provinceFrom keeps its previous value, which is 0 on first use.
                     GetProvinceId(order.CarAddress, true);
-                    float distance = 0;
+                    float distance = -1;
                     // Reset so that a pickup with no station in range leaves fromID at 0; the from
                     // field itself is not reset.
                     fromID = 0;
@@ -1698,10 +1698,10 @@ namespace JalvoNo.Droid.Code.Fragment
                                         // 3200 m away qualifies and one 5200 m away does not.
                                         if (xa <= item.Radius * 1000)
                                         {
-                                            // A distance of 0 marks that no station has been taken
+                                            // A distance of -1 marks that no station has been taken
                                             // yet. Later stations replace the current one only
                                             // when they are strictly closer.
-                                            if (distance == 0)
+                                            if (distance < 0)
                                             {
                                                 distance = kc6.DistanceTo(kc5);
                                                 from = item;
@@ -1742,7 +1742,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 if (!string.IsNullOrEmpty(order.Address))
                 {
                     GetProvinceId(order.Address, false);
-                    float distance = 0;
+                    float distance = -1;
                     toID = 0;
                     Android.Locations.Location kc5 = new Android.Locations.Location("");
                     kc5.Latitude = (double)order.AdLat;
@@ -1767,7 +1767,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                         float xa = kc6.DistanceTo(kc5);
                                         if (xa <= item.Radius * 1000)
                                         {
-                                            if (distance == 0)
+                                            if (distance < 0)
                                             {
                                                 distance = kc6.DistanceTo(kc5);
                                                 to = item;
@@ -2303,7 +2303,7 @@ namespace JalvoNo.Droid.Code.Fragment
 
             string constraint = "";
             string urlString = "";
-            urlString += "https://maps.googleapis.com/maps/api/directions/json";
+            urlString += MainActivity.GoogleApi + "/maps/api/directions/json";
             urlString += "?origin=";// from
             urlString += ToGBString(sourcelat);
             urlString += ",";

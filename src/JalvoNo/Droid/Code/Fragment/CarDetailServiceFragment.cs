@@ -850,7 +850,7 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             String urlString = "";
 
-            urlString += "https://maps.googleapis.com/maps/api/directions/json";
+            urlString += MainActivity.GoogleApi + "/maps/api/directions/json";
             urlString += "?origin=";// from
             urlString += ToGBString(sourcelat);
             urlString += ",";

@@ -1702,7 +1702,7 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             string urlString = "";
 
-            urlString += "https://maps.googleapis.com/maps/api/directions/json";
+            urlString += MainActivity.GoogleApi + "/maps/api/directions/json";
             urlString += "?origin=";// from
             urlString += ToGBString(sourcelat);// from
             urlString += ",";

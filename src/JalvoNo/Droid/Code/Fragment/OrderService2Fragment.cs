@@ -1634,7 +1634,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     lat1 = lat1.Replace(',', '.');
                     string lon1 = cameraPos.Target.Longitude.ToString();
                     lon1 = lon1.Replace(',', '.');
-                    string requestUri = string.Format("http://maps.googleapis.com/maps/api/geocode/json?latlng={0},{1}&sensor=true", lat1, lon1);
+                    string requestUri = string.Format(MainActivity.GoogleApi + "/maps/api/geocode/json?latlng={0},{1}&sensor=true", lat1, lon1);
 
                     WebRequest request = WebRequest.Create(requestUri);
                     WebResponse response = await request.GetResponseAsync();
