@@ -128,7 +128,11 @@ namespace Server
             {
                 o["IsCar"] = true;
                 var rt = r.S.Get("BeanCarRouting", sid) ?? throw new Exception("Không có tuyến xe này");
-                service = (long?)r.S.Where("BeanCarRoutingDetail", d => (int)d["CarRoutingId"] == sid).FirstOrDefault()?["Price"] ?? 0;
+                var rd = r.S.Where("BeanCarRoutingDetail", d => (int)d["CarRoutingId"] == sid).FirstOrDefault();
+                service = (long?)rd?["Price"] ?? 0;
+                o["CarOrverLongWay"] = Math.Max(0, ((int?)o["CarRouteLong"] ?? 0) - ((int?)rt["LongWay"] ?? 0));
+                o["CarPriceOver"] = (long?)rd?["OverFee"] ?? 0;
+                transport = (int)o["CarOrverLongWay"] * (long)o["CarPriceOver"];
                 o["ServiceTitle"] = rt["Title"];
             }
             else

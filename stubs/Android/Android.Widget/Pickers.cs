@@ -83,8 +83,8 @@ namespace Android.Widget
 		/// <summary>0-based month, as on Android.</summary>
 		public int Month { get; private set; }
 		public int DayOfMonth { get; private set; }
-		public long MinDate { get; set; } = long.MinValue;
-		public long MaxDate { get; set; } = long.MaxValue;
+		public long MinDate { get; set; } = -2208988800000L; // Android's defaults: 1900-01-01 .. 2100-12-31
+		public long MaxDate { get; set; } = 4133894400000L;
 		public event EventHandler<DateChangedEventArgs> DateChanged;
 		public void UpdateDate(int year, int month, int dayOfMonth) { Year = year; Month = month; DayOfMonth = dayOfMonth; DateChanged?.Invoke(this, new DateChangedEventArgs(year, month, dayOfMonth)); }
 		/// <summary>"yyyy-MM-dd"; refused outside MinDate..MaxDate (milliseconds since 1970, as Android keeps them).</summary>
