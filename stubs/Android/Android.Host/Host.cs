@@ -85,6 +85,7 @@ namespace Android.Host
 		/// <summary>Answers the pending StartActivityForResult: a file path for the gallery or camera, a place for the place picker, "" to cancel.</summary>
 		public static void Answer(string answer) => Act(() =>
 		{
+			if (Android.Hardware.Camera.IsPicturePending) { Android.Hardware.Camera.AnswerPicture(answer); return; }
 			var p = AppState.Pending ?? throw new InvalidOperationException("No activity is waiting for an answer");
 			AppState.Pending = null;
 			var intent = p.Intent.Action == Intent.ActionChooser && p.Intent.Extras?.Get(Intent.ExtraIntent) is Intent inner ? inner : p.Intent;

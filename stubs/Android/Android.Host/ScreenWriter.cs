@@ -43,6 +43,7 @@ namespace Android.Host
 			lock (AppState.Notifications)
 				for (var i = 0; i < AppState.Notifications.Count; i++)
 					sb.AppendLine($"notification [{i}] {AppState.Notifications[i].n}");
+			if (Android.Hardware.Camera.IsPicturePending) sb.AppendLine("waiting for a picture (answer <path>)");
 			if (AppState.Pending != null) sb.AppendLine("waiting for an answer to " + AppState.Pending.Intent + " (answer <path|place>)");
 			return sb.ToString();
 		}
