@@ -13,9 +13,9 @@ namespace Tests
 	// J35-J37: a photo question to a tutor, the waiting list, the chat (tutor side through the server's calls).
 	public class TutorTests
 	{
-		const string Mobile = "0907000001";
+		internal const string Mobile = "0907000001";
 
-		static PhoneSession Start(bool money = true)
+		internal static PhoneSession Start(bool money = true)
 		{
 			var p = new PhoneSession();
 			using (var c = new HttpClient())
@@ -66,7 +66,7 @@ namespace Tests
 			return (string)JObject.Parse(p.Call("/worker/orders?status=0"))["data"].Single()["ID"];
 		}
 
-		static string ToChat(PhoneSession p)
+		internal static string ToChat(PhoneSession p)
 		{
 			ToSendService(p);
 			var id = Send(p);

@@ -28,7 +28,7 @@ namespace Server
                 Push(r.S, (string)o["CustomerId"], "1000", (string)w["FullName"], r["text"], (string)o["ID"], content: Store.Public(m).ToString(Formatting.None));
                 return Req.Ok(Store.Public(m));
             },
-            ["mail"] = r => Req.Ok(Mail(r, 2, "200", null)),
+            ["mail"] = r => Req.Ok(Mail(r, 2, "200", r["voucher"] == null ? null : r.S.Get("Vouchers", r["voucher"]))),
             ["promotion"] = r =>
             {
                 var v = r.S.Get("Vouchers", r["voucher"]) ?? r.S.Tab("Vouchers").First();

@@ -163,7 +163,7 @@ namespace JalvoNo.Droid.Code.Fragment
 			btn.Enabled = false;
 			try
 			{
-				var uri = Android.Net.Uri.Parse("https://payment.example/introl/bankcharge");
+				var uri = Android.Net.Uri.Parse(CmmVariable.sysConfig.Domain + "/introl/bankcharge");
 				Android.Content.Intent intent = new Android.Content.Intent(Android.Content.Intent.ActionView, uri);
 				StartActivity(intent);
 			}
@@ -252,6 +252,7 @@ namespace JalvoNo.Droid.Code.Fragment
         				{
         				    myActivity.RunOnUiThread(() =>
         					{
+        						DataChange(current);
         						if (!string.IsNullOrEmpty(stringJsons[0]))
         						{
         							lblTotalBanlance.Text = CmmFunction.formatNumberInt(Convert.ToInt64(stringJsons[0]));

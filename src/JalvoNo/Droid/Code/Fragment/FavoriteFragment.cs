@@ -111,7 +111,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 CmmDroidFunction.showProcessingDialog("", myActivity, true);
                 await Task.Run(() =>
                 {
-                    new ProviderBase().UpdateAllMasterData(true, 1000, false);
+                    new ProviderBase().UpdateMasterData<BeanFavorite>(null, true, 1000, false);
 
                     myActivity.RunOnUiThread(() =>
                     {

@@ -108,13 +108,10 @@ namespace JalvoNo.Droid.Code.Fragment
                 if (_lstMail != null && _lstMail.Count > 0)
                 {
                     BeanMailbox mail = _lstMail[e.Position];
-                    if (mail.CategoryId == 2)
+                    if (mail.CategoryId == 2 && mail.VoucherId != null)
                     {
-                        if (mail.VoucherId != null)
-                        {
-                            VoucherFragment fragment = new VoucherFragment(mail.VoucherId.Value.ToString(), (int)Enum.VoucherType.Gift);
-                            myActivity.ShowFragment(FragmentManager, fragment, "Voucher");
-                        }
+                        VoucherFragment fragment = new VoucherFragment(mail.VoucherId.Value.ToString(), (int)Enum.VoucherType.Gift);
+                        myActivity.ShowFragment(FragmentManager, fragment, "Voucher");
                     }
                     else
                     {

@@ -128,7 +128,7 @@ namespace JalvoNo.Droid.Code.Fragment
             public override bool ShouldOverrideUrlLoading(WebView view, string url)
             {
 
-                string home = "https://portal.example";
+                string home = CmmVariable.sysConfig.Domain;
                 if (!url.Contains(home))
                 {
                     Android.Net.Uri uri = Android.Net.Uri.Parse(url);
