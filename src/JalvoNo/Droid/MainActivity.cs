@@ -154,10 +154,10 @@ namespace JalvoNo.Droid
                     {
                         itemID = itemID.ToLower();
                     }
+                    string strSql = "SELECT * FROM BeanOrder WHERE ID = ?";
+                    lstOrder = p_DB.Query<BeanOrder>(strSql, itemID);
                     if (lstOrder.Count > 0)
                     {
-                        string strSql = "SELECT * FROM BeanOrder WHERE ID = ?";
-                        lstOrder = p_DB.Query<BeanOrder>(strSql, itemID);
                         string strSql3 = @"SELECT OD.*, OS.TitleWorker AS StatusTitle, CAT.ParentCategoryId AS ParentCateID
                                         FROM BeanOrder OD 
                                         INNER JOIN BeanOrderStatus OS 
