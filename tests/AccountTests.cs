@@ -61,8 +61,8 @@ namespace Tests
 				p.Do("tap imgMenuLeft");
 				p.Do("tap ln_diemhang");
 				p.Until("lblServicesName \"Gia sư Toán\"");
-				Assert.Contains("txt_grade_vn \"Khách hàng mới\"", p.Screen);
-				Assert.Contains("txt_point_remain \"150 điểm nữa là đến hạng Thành viên\"", p.Screen);
+				Assert.Contains("txt_grade_vn \"Thành viên\"", p.Screen);
+				Assert.Contains("txt_grade_en \"Member\"", p.Screen);
 				Assert.Contains("lblTotalNew \"200,000đ\"", p.Screen);
 				p.Do("tap BT_doidiem");
 				p.Until("voucherlist");

@@ -22,17 +22,7 @@ namespace Tests
 				c.PostAsync(p.Url + "/admin/row?table=BeanSettings", new StringContent("{\"KEY\":\"T51\",\"VALUE\":\"5\",\"DEVICE\":1}", Encoding.UTF8, "application/json")).Wait();
 			p.Quit();
 			p.Start();
-			p.Until("linear_dangnhap");
-			p.Do("tap linear_dangnhap");
-			p.Do("type edt_sdt " + Mobile);
-			p.Do("tap tv_tieptheo");
-			p.Do("button Đóng");
-			var otp = p.Otp(Mobile);
-			for (var i = 0; i < 6; i++) p.Do("type edt_otp" + (i + 1) + " " + otp[i]);
-			p.Do("tap tv_tieptheo");
-			p.Do("type edt_NhapThongTinTK_Name Lan");
-			p.Do("tap tv_NhapThongTinTK_TiepTheo");
-			p.Until("tag=Main");
+			p.SignIn(Mobile);
 			if (money) p.Call("/worker/topup?user=" + Mobile + "&amount=500000");
 			return p;
 		}
