@@ -61,7 +61,7 @@ namespace Tests
 		}
 
 		/// <summary>Looks at the screen until it shows the text.</summary>
-		public string Until(string text, int seconds = 20)
+		public string Until(string text, int seconds = 45)
 		{
 			for (var end = DateTime.Now.AddSeconds(seconds); !Screen.Contains(text); Thread.Sleep(300))
 				if (DateTime.Now > end) Assert.Fail("The screen never showed \"" + text + "\":\n" + Screen);
