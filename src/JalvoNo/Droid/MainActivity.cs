@@ -61,6 +61,7 @@ namespace JalvoNo.Droid
         ImageView imgNotify;
         public List<LangStyle> lstLang;
         public static List<BeanFile> lstFile = null;
+        public static string GoogleApi;
         public override void OnBackPressed()
         {
         }
@@ -71,6 +72,7 @@ namespace JalvoNo.Droid
                 proLangs = new ProviderAppLang();
                 base.OnCreate(bundle);
                 if (string.IsNullOrEmpty(CmmVariable.M_Domain)) using (var sr = new StreamReader(Assets.Open("settings.json"))) CmmVariable.M_Domain = (string)Newtonsoft.Json.Linq.JObject.Parse(sr.ReadToEnd())["Domain"];
+                if (GoogleApi == null) using (var sr = new StreamReader(Assets.Open("settings.json"))) GoogleApi = (string)Newtonsoft.Json.Linq.JObject.Parse(sr.ReadToEnd())["GoogleApi"];
                 RequestedOrientation = ScreenOrientation.Portrait;
                 imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
                 leftMenu = new LeftMenuNewFragment();
@@ -154,10 +156,10 @@ namespace JalvoNo.Droid
                     {
                         itemID = itemID.ToLower();
                     }
+                    string strSql = "SELECT * FROM BeanOrder WHERE ID = ?";
+                    lstOrder = p_DB.Query<BeanOrder>(strSql, itemID);
                     if (lstOrder.Count > 0)
                     {
-                        string strSql = "SELECT * FROM BeanOrder WHERE ID = ?";
-                        lstOrder = p_DB.Query<BeanOrder>(strSql, itemID);
                         string strSql3 = @"SELECT OD.*, OS.TitleWorker AS StatusTitle, CAT.ParentCategoryId AS ParentCateID
                                         FROM BeanOrder OD 
                                         INNER JOIN BeanOrderStatus OS 
