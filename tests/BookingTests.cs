@@ -74,6 +74,10 @@ namespace Tests
 				ToOrder2(p);
 				Assert.Contains("lblPriceServices \"160,000đ\"", p.Screen);
 				Assert.Contains("lblHour \"09:00\"", p.Screen);
+				Assert.Contains("txtWorkerIDTimeOrder [\"9:00\"]", p.Do("tap imgReg2"));
+				p.Do("tap btnRegNext");
+				p.Until("bạn được khuyến mại");
+				p.Do("button OK");
 				OfferAndAccept(p);
 				Assert.Contains("Dọn dẹp 2 giờ", p.Screen);
 				Assert.Equal(1, (int)LastOrder(p)["Status"]);

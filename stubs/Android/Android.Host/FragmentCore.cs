@@ -21,6 +21,7 @@ namespace Android.Host
 		internal ViewGroup InLayoutParent;
 		internal ViewGroup ContainerView;
 		internal bool Added, Hidden, Detached, Removing, ViewAdded;
+		internal Dictionary<int, object> ViewState; // EditText texts and CompoundButton checks by view id, kept while on the back stack
 		internal Activity HostActivity => Manager?.Activity;
 
 		public Bundle Arguments { get; set; }
@@ -243,6 +244,10 @@ namespace Android.Host
 							f.OnViewCreated(view, null);
 						}
 						f.OnActivityCreated(null);
+						if (view != null && f.ViewState != null)
+							foreach (var v in Tree(view).Where(v => f.ViewState.ContainsKey(v.Id)))
+								if (v is Android.Widget.CompoundButton c) c.Checked = (bool)f.ViewState[v.Id]; else ((Android.Widget.EditText)v).Text = (string)f.ViewState[v.Id];
+						f.ViewState = null;
 						break;
 					case FragmentBase.ActivityCreated: f.OnStart(); f.AfterStart(); break;
 					case FragmentBase.Started: f.OnResume(); break;
@@ -258,6 +263,8 @@ namespace Android.Host
 					case FragmentBase.Resumed: f.OnPause(); break;
 					case FragmentBase.Started: f.OnStop(); break;
 					case FragmentBase.ActivityCreated:
+						if (f.View != null) f.ViewState = Tree(f.View).Where(v => v.Id != -1 && (v is Android.Widget.EditText || v is Android.Widget.CompoundButton)).GroupBy(v => v.Id)
+							.ToDictionary(g => g.Key, g => g.Last() is Android.Widget.CompoundButton c ? (object)c.Checked : ((Android.Widget.EditText)g.Last()).Text);
 						f.OnDestroyView();
 						if (f.ViewAdded && f.View?.Parent is ViewGroup p) p.RemoveView(f.View);
 						f.ViewAdded = false;
@@ -268,6 +275,10 @@ namespace Android.Host
 				f.State--;
 			}
 		}
+
+		/// <summary>A view and the views under it, not the rows of lists (Android saves the state of views with an id).</summary>
+		static IEnumerable<View> Tree(View v) =>
+			new[] { v }.Concat(v is ViewGroup g && !(v is Android.Widget.AdapterView) && !(v is Android.Support.V7.Widget.RecyclerView) ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Tree(g.GetChildAt(i))) : Enumerable.Empty<View>());
 
 		/// <summary>The host (activity or parent fragment) reached a state: pending transactions run, fragments follow.</summary>
 		internal void DispatchState(int newState)
