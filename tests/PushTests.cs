@@ -1,5 +1,10 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Tests
@@ -111,6 +116,33 @@ namespace Tests
 				phone.Call("/worker/push?user=0914000006&Title=Hi&Message=Test");
 				Tap(phone, "ALNEFEN: Test push notify template");
 				phone.Until("txtPhone [\"0914000006\"]");
+			}
+		}
+
+		// A back-office order of this customer in the category, waiting for a worker.
+		static string Order(PhoneSession phone, string mobile, int cate, int service, bool car)
+		{
+			var me = JObject.Parse(File.ReadAllText(Path.Combine(phone.Dir, "server", "store.json")))["BeanUser"].First(u => (string)u["Mobile"] == mobile);
+			var row = new JObject { ["ID"] = Guid.NewGuid().ToString(), ["OrderId"] = "DH9" + cate, ["CustomerId"] = me["ID"], ["ServiceCategoryId"] = cate, ["ServiceId"] = service, ["IsCar"] = car,
+				["Status"] = 0, ["StartDate"] = DateTime.Today.AddDays(1).AddHours(9).ToString("s"), ["PersonNum"] = 1, ["WeekDays"] = 0, ["ServiceNum"] = 1, ["Price"] = 100000, ["Address"] = "12 Nguyễn Huệ" };
+			using (var c = new HttpClient())
+				c.PostAsync(phone.Url + "/admin/row?table=BeanOrder", new StringContent(row.ToString(), Encoding.UTF8, "application/json")).Wait();
+			phone.Call("/worker/accept?order=" + row["ID"]);
+			return (string)row["ID"];
+		}
+
+		[Fact]
+		public void ByKind_FinishedRideOpensRideReview_CancelledTutoringOpensChat()
+		{
+			using (var phone = new PhoneSession())
+			{
+				phone.SignIn("0914000007");
+				phone.Call("/worker/finish?order=" + Order(phone, "0914000007", 62, 1, true));
+				Tap(phone, "Công việc đã hoàn thành");
+				phone.Until("CarInfoServiceFragment");
+				phone.Call("/worker/cancel?order=" + Order(phone, "0914000007", 51, 501, false));
+				Tap(phone, "Nhân viên đã hủy công việc");
+				phone.Until("tag=chat");
 			}
 		}
 	}
