@@ -11,7 +11,7 @@ namespace Tests
 		static PhoneSession Ride(int tile, string to)
 		{
 			var p = new PhoneSession();
-			SignIn(p, "0907000" + tile + "11");
+			p.SignIn("0907000" + tile + "11");
 			p.Do("item lstListService " + tile);
 			p.Until("tag=CarChooseAdressB1");
 			p.Do("tap linear_chooseto");
@@ -19,24 +19,6 @@ namespace Tests
 			p.Until("tv_CarItemListPlace_Name");
 			p.Do("item lv 0");
 			return p;
-		}
-
-		// Until PhoneSession.SignIn (issue 6) is in main.
-		static void SignIn(PhoneSession p, string mobile)
-		{
-			p.Until("linear_dangnhap");
-			p.Do("tap linear_dangnhap");
-			p.Do("type edt_sdt " + mobile);
-			p.Do("tap tv_tieptheo");
-			p.Until("Mã OTP đã được gửi");
-			p.Do("button Đóng");
-			var otp = p.Otp(mobile);
-			for (var i = 0; i < 6; i++) p.Do("type edt_otp" + (i + 1) + " " + otp[i]);
-			p.Do("tap tv_tieptheo");
-			p.Until("tag=nhapthongtintk");
-			p.Do("type edt_NhapThongTinTK_Name Khách " + mobile);
-			p.Do("tap tv_NhapThongTinTK_TiepTheo");
-			p.Until("tag=Main");
 		}
 
 		static string Book(PhoneSession p)
