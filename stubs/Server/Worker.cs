@@ -28,7 +28,7 @@ namespace Server
                 Push(r.S, (string)o["CustomerId"], "1000", (string)w["FullName"], r["text"], (string)o["ID"], content: Store.Public(m).ToString(Formatting.None));
                 return Req.Ok(Store.Public(m));
             },
-            ["mail"] = r => Req.Ok(Mail(r, 2, "200", null)),
+            ["mail"] = r => Req.Ok(Mail(r, 2, "200", r["voucher"] == null ? null : r.S.Get("Vouchers", r["voucher"]))),
             ["promotion"] = r =>
             {
                 var v = r.S.Get("Vouchers", r["voucher"]) ?? r.S.Tab("Vouchers").First();
@@ -72,7 +72,7 @@ namespace Server
                 var c = Store.Public(o);
                 c["ID"] = Store.NewId(); c["ParentId"] = o["ID"]; c["OrderId"] = o["OrderId"] + "-" + (ApiOrder.Children(r.S, o).Count() + 1);
                 c["WorkerId"] = w["ID"]; c["WorkerName"] = w["FullName"]; c["WorkerMobile"] = w["Mobile"]; c["ListWorkers"] = w["ID"];
-                c["Status"] = 1; c["StartDate"] = d; c["PersonNum"] = 1; c["ServiceNum"] = ((int?)o["WeekDays"] ?? 0) > 0 ? 1 : o["ServiceNum"];
+                c["Status"] = 1; c["StartDate"] = d; c["ServiceNum"] = ((int?)o["WeekDays"] ?? 0) > 0 ? 1 : o["ServiceNum"];
                 foreach (var k in new[] { "Price", "PriceDiscount", "TotalPriceDiscount", "PromotionValue" }) c[k] = ((long?)o[k] ?? 0) / (need * days.Count);
                 c["Created"] = Store.Now;
                 r.S.Put("BeanOrder", c);
