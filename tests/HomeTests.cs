@@ -91,27 +91,32 @@ namespace Tests
 		{
 			using (var p = Home())
 			{
-				var a = Order(p);
-				p.Call("/worker/accept?order=" + a);
-				p.Call("/worker/finish?order=" + a);
-				p.Until("Công việc đã hoàn thành");
-				p.Do("notification " + Regex.Match(p.Screen, @"notification \[(\d+)\][^\n]*Công việc đã hoàn thành").Groups[1].Value);
-				p.Until("tag=closedOrders");
-				p.Do("tap iconRegMenuLeft");
-				p.Until("tv_notify_count \"1\"");
-				if (p.Screen.Contains("lblMessRater")) p.Do("back");
+				var ids = new[] { Order(p), Order(p) };
+				var no = ids.Select(id => "DH9" + id.Substring(0, 5)).ToArray();
+				foreach (var (id, o) in ids.Zip(no))
+				{
+					p.Call("/worker/accept?order=" + id);
+					p.Call("/worker/finish?order=" + id);
+					p.Until(o + ": Công việc đã hoàn thành");
+					p.Do("notification " + Regex.Match(p.Screen, @"notification \[(\d+)\] Đơn hàng " + o + ": Công việc").Groups[1].Value);
+					p.Until("tag=closedOrders");
+					p.Do("tap iconRegMenuLeft");
+					p.Until("tag=Main");
+					if (p.Screen.Contains("lblMessRater")) p.Do("back");
+				}
+				p.Until("tv_notify_count \"2\"");
 				p.Do("tap imgNotify");
 				p.Until("tag=notification");
-				Assert.Contains("lbMailBoxShortDescript \"Công việc đã hoàn thành\"", p.Screen);
-				Assert.Contains("imgMailBoxThum", p.Screen);
+				Assert.True(p.Screen.IndexOf(no[1]) < p.Screen.IndexOf(no[0]), "newest first");
+				Assert.Equal(2, Regex.Matches(p.Screen, "imgMailBoxThum").Count);
 				p.Do("item lstNotification 0");
 				p.Until("tag=closedOrders");
 				p.Do("tap iconRegMenuLeft");
 				p.Until("tag=notification");
-				Assert.DoesNotContain("imgMailBoxThum", p.Screen);
+				Assert.Single(Regex.Matches(p.Screen, "imgMailBoxThum"));
 				p.Do("tap lbNotificationBack");
 				p.Until("tag=Main");
-				Assert.DoesNotContain("tv_notify_count", p.Screen);
+				Assert.Contains("tv_notify_count \"1\"", p.Screen);
 			}
 		}
 
