@@ -43,7 +43,7 @@ namespace Server
                 DateTime from = DateTime.TryParse(r["StartDate"], out from) ? from : DateTime.Today;
                 var wid = r["wid"];
                 return Req.Ok(new JArray(r.S.Where("BeanOrder", o => o["ParentId"]?.Type == JTokenType.String && ApiUser.HasWorker(o, wid) && (int)o["Status"] >= 1 && (int)o["Status"] <= 3 && (DateTime?)o["StartDate"] >= from)
-                    .Select(o => new JObject { ["StartDate"] = o["StartDate"], ["DueDate"] = o["DueDate"], ["JobType"] = 1 })));
+                    .Select(o => new JObject { ["StartDate"] = o["StartDate"], ["DueDate"] = ((DateTime)o["StartDate"]).AddHours((int?)r.S.Get("BeanService", (string)o["ServiceId"])?["MaxHours"] ?? 2), ["JobType"] = 1 })));
             },
             ["orderComplete"] = r =>
             {
@@ -128,7 +128,11 @@ namespace Server
             {
                 o["IsCar"] = true;
                 var rt = r.S.Get("BeanCarRouting", sid) ?? throw new Exception("Không có tuyến xe này");
-                service = (long?)r.S.Where("BeanCarRoutingDetail", d => (int)d["CarRoutingId"] == sid).FirstOrDefault()?["Price"] ?? 0;
+                var rd = r.S.Where("BeanCarRoutingDetail", d => (int)d["CarRoutingId"] == sid).FirstOrDefault();
+                service = (long?)rd?["Price"] ?? 0;
+                o["CarOrverLongWay"] = Math.Max(0, ((int?)o["CarRouteLong"] ?? 0) - ((int?)rt["LongWay"] ?? 0));
+                o["CarPriceOver"] = (long?)rd?["OverFee"] ?? 0;
+                transport = (int)o["CarOrverLongWay"] * (long)o["CarPriceOver"];
                 o["ServiceTitle"] = rt["Title"];
             }
             else
