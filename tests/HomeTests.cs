@@ -40,7 +40,8 @@ namespace Tests
 		{
 			using (var p = Home())
 			{
-				Assert.Contains("menu_viewpager page 1/3", p.Screen);
+				p.Call("/worker/mail?user=" + Mobile + "&subject=A&content=B");
+				p.Until("menu_viewpager page 1/3");
 				Assert.Contains("\"Giúp việc nhà\"", p.Screen);
 				Assert.Contains("Bạn chưa có lịch hẹn nào", p.Screen);
 				var id = Order(p);
@@ -49,7 +50,6 @@ namespace Tests
 				Assert.Contains("lblGroupName \"Ngày mai\"", p.Screen);
 				p.Call("/worker/accept?order=" + id);
 				p.Until("lblWorkerNameMenu \"Nguyễn Văn An\"");
-				p.Call("/worker/mail?user=" + Mobile + "&subject=A&content=B");
 				p.Do("tap imgMenuLeft");
 				p.Until("tv_left_hang \"Hạng: Thành viên\"");
 				Assert.Contains("tv_left_name \"Khách " + Mobile + "\"", p.Screen);
