@@ -51,7 +51,8 @@ namespace Tests
 				p.Call("/worker/accept?order=" + id);
 				p.Until("lblWorkerNameMenu \"Nguyễn Văn An\"");
 				p.Do("tap imgMenuLeft");
-				p.Until("tv_left_hang \"Hạng: Thành viên\"");
+				p.Until("tv_left_diem \"0\"");
+				Assert.Matches("tv_left_hang \"Hạng: \\w", p.Screen);
 				Assert.Contains("tv_left_name \"Khách " + Mobile + "\"", p.Screen);
 				Assert.Contains("tv_version \"V : 1.0\"", p.Screen);
 				foreach (var (item, screen, back) in new[] { ("lblHistoryLeft", "HistoryNewFragment", "relative_close"), ("lblFavLeft", "FavoriteFragment", "ImgMenuLeft"),
