@@ -50,6 +50,10 @@ namespace Tests
 				Assert.Contains("lblGroupName \"Ngày mai\"", p.Screen);
 				p.Call("/worker/accept?order=" + id);
 				p.Until("lblWorkerNameMenu \"Nguyễn Văn An\"");
+				p.Do("tap layoutWork");
+				p.Until("lblNameWorker \"Nguyễn Văn An\"");
+				p.Do("tap imgMenuRight");
+				p.Until("tag=Main");
 				p.Do("tap imgMenuLeft");
 				p.Until("tv_left_diem \"0\"");
 				Assert.Matches("tv_left_hang \"Hạng: \\w", p.Screen);
