@@ -78,6 +78,7 @@ namespace Tests
 		{
 			using (var p = Home())
 			{
+				p.Until("ImageView banner");
 				p.Do("tap banner");
 				p.Until("MenuWebViewFragment");
 				Assert.Contains("\"Chương trình khuyến mại\"", p.Screen);
