@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
@@ -209,6 +210,35 @@ namespace Tests
 				Assert.Contains("tag=orderService1", p.Screen);
 				Assert.Contains("txtWorkerAdressOrder [\"12 Nguyễn Huệ, Quận 1, Hồ Chí Minh\"]", p.Screen);
 				Assert.Contains("txtWorkerIDDateOrder [\"" + DateTime.Now.AddDays(1).ToString("dd/MM/yyyy") + "\"]", p.Screen);
+			}
+		}
+	
+
+		[Fact]
+		public void J18_NoTutorAccepted_Order2OffersFindAgainChangeTimeOrWaitingList()
+		{
+			using (var p = TutorTests.Start())
+			{
+				foreach (var m in new[] { "ToSendService", "Send" }) typeof(TutorTests).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { p });
+				p.Until("ChoKetNoiFragment");
+				p.Do("tap relative_close");
+				p.Do("item lstListService 0");
+				p.Do("item lst_chossenParentServices 0");
+				p.Do("item lst_chossenServices 0");
+				p.Do("tap btnRegNext");
+				p.Until("tag=orderService1");
+				ToOrder2(p);
+				void Offer(string tap) { p.Do(tap); p.Until("tag=waiting"); p.Do("tap imgBtnBackWait"); Assert.Contains("Chờ người làm", p.Do("button OK")); }
+				Offer("tap btnRegNext");
+				Offer("tap btn_no");
+				Assert.DoesNotContain("btn_watting", p.Do("tap btn_close"));
+				Offer("tap btnRegNext");
+				Assert.Contains("tag=orderService1", p.Do("tap btn_yes"));
+				ToOrder2(p, true);
+				Offer("tap btnRegNext");
+				p.Do("tap btn_watting");
+				p.Until("tag=detailServices");
+				Assert.Equal(4, JObject.Parse(p.Call("/worker/orders?status=0"))["data"].Count(o => (string)o["ServiceCategoryId"] == "11"));
 			}
 		}
 	}
