@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
@@ -219,7 +218,8 @@ namespace Tests
 		{
 			using (var p = TutorTests.Start())
 			{
-				foreach (var m in new[] { "ToSendService", "Send" }) typeof(TutorTests).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { p });
+				TutorTests.ToSendService(p);
+				TutorTests.Send(p);
 				p.Until("ChoKetNoiFragment");
 				p.Do("tap relative_close");
 				p.Do("item lstListService 0");

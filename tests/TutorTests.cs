@@ -28,7 +28,7 @@ namespace Tests
 		}
 
 		// Home -> tutor tile -> subject "Toán" -> camera picture -> crop -> SendService.
-		static void ToSendService(PhoneSession p)
+		internal static void ToSendService(PhoneSession p)
 		{
 			var photo = Path.Combine(p.Dir, "q.png");
 			using (var img = new Image<Rgb24>(200, 150)) img.SaveAsPng(photo);
@@ -43,7 +43,7 @@ namespace Tests
 		}
 
 		// Note, package, send, agree to the bill: the order is offered; returns its ID.
-		static string Send(PhoneSession p)
+		internal static string Send(PhoneSession p)
 		{
 			p.Do("tap linear_themgichu");
 			p.Do("type edt_text Giải giúp em bài hình");
