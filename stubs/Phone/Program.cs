@@ -19,7 +19,7 @@ namespace Phone
 		{
 			var app = typeof(JalvoNo.Droid.MainActivity).Assembly;
 			var server = Array.IndexOf(args, "--server");
-			if (server >= 0) Alnefen.Class.CmmVariable.M_Domain = args[server + 1];
+			if (server >= 0) Android.Locations.Geocoder.ServiceUrl = JalvoNo.Droid.MainActivity.GoogleApi = (Alnefen.Class.CmmVariable.M_Domain = args[server + 1]) + "/google";
 			Host.Start(app, args.Length > 0 && server != 0 ? args[0] : "appdata");
 			using (var poll = new Timer(_ => PollPushes(app), null, 2000, 2000))
 			{

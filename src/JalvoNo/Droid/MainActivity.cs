@@ -61,6 +61,7 @@ namespace JalvoNo.Droid
         ImageView imgNotify;
         public List<LangStyle> lstLang;
         public static List<BeanFile> lstFile = null;
+        public static string GoogleApi;
         public override void OnBackPressed()
         {
         }
@@ -71,6 +72,7 @@ namespace JalvoNo.Droid
                 proLangs = new ProviderAppLang();
                 base.OnCreate(bundle);
                 if (string.IsNullOrEmpty(CmmVariable.M_Domain)) using (var sr = new StreamReader(Assets.Open("settings.json"))) CmmVariable.M_Domain = (string)Newtonsoft.Json.Linq.JObject.Parse(sr.ReadToEnd())["Domain"];
+                if (GoogleApi == null) using (var sr = new StreamReader(Assets.Open("settings.json"))) GoogleApi = (string)Newtonsoft.Json.Linq.JObject.Parse(sr.ReadToEnd())["GoogleApi"];
                 RequestedOrientation = ScreenOrientation.Portrait;
                 imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
                 leftMenu = new LeftMenuNewFragment();

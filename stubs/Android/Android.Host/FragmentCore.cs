@@ -115,6 +115,7 @@ namespace Android.Host
 		}
 		public bool ExecutePending()
 		{
+			if (!Loop.IsMainThread) throw new Java.Lang.IllegalStateException("Must be called from main thread of fragment host");
 			if (executing) return false;
 			var did = false;
 			executing = true;

@@ -1358,7 +1358,7 @@ namespace JalvoNo.Droid.Code.Fragment
         public string makeURL(double sourcelat, double sourcelog, double destlat, double destlog)
         {
             string urlString = "";
-            urlString += ("https://maps.googleapis.com/maps/api/directions/json");
+            urlString += (MainActivity.GoogleApi + "/maps/api/directions/json");
             urlString += ("?origin=");// from
             urlString += (ToGBString(sourcelat));
             urlString += (",");
