@@ -159,7 +159,7 @@ namespace Server
             o["ID"] = id;
             o["OrderId"] = "DH" + r.S.NextId("OrderNo").ToString("D6");
             o["CustomerId"] = u["ID"]; o["CustomerName"] = u["FullName"]; o["CustomerMobile"] = u["Mobile"]; o["CreatedBy"] = u["ID"];
-            o["Status"] = 0; o["ParentId"] = null; o["Created"] = Store.Now; o["WorkerId"] = null; o["WorkerName"] = null; o["ListWorkers"] = null;
+            o["Status"] = 0; o["ParentId"] = null; o["Created"] = Store.Now; o["WorkerRateNum"] = 0; o["WorkerId"] = null; o["WorkerName"] = null; o["ListWorkers"] = null;
             if (r.Files.Count > 0)
                 o["Files"] = JsonConvert.SerializeObject(r.Files.Select((f, i) => new { Path = r.SaveFile(f, "Orders/" + id + "/" + i + "_" + System.IO.Path.GetFileName(f.FileName)).Replace('/', '\\'), Type = 1, Title = f.FileName }));
             var invited = r.List("datauser").Select(x => (string)x["ID"]).Where(x => x != null).ToList();

@@ -215,7 +215,7 @@ namespace JalvoNo.Droid.Code.Adapter
             convertView.SetTag(TAG_PARENT_ID, parentID);
             convertView.SetTag(TAG_PREOIC, preoic);
             convertView.SetTag(TAG_POSITION, position);
-            convertView.SetTag(TAG_STATUS_TITLE, statusTitle);
+            convertView.SetTag(TAG_STATUS_TITLE, statusTitle = tv_status.Text);
 
             convertView.SetOnClickListener(this);
             return convertView;
