@@ -40,6 +40,45 @@ namespace Tests
 		}
 
 		[Fact]
+		public void J26_PeriodicOrder_SubOrdersOpenDetail()
+		{
+			using (var p = new PhoneSession())
+			{
+				var id = (string)OrderTests.Book(p, "0919000126", 1, "tap cbPeriodic", "tap cbMon", "tap cbTue", "tap cbWeb", "tap cbThu", "tap cbFri", "tap cbSat", "tap cbSun",
+					"tap txtWorkerIDEndDateOrder", "type datePicker " + System.DateTime.Today.AddDays(3).ToString("yyyy-MM-dd"), "button OK")["ID"];
+				p.Call("/worker/accept?order=" + id);
+				p.Quit();
+				p.Start();
+				p.Until("tag=Main");
+				p.Do("tap swipe_layout_mainmenu");
+				p.Do("tap imgAccountCus");
+				Assert.Contains("tv_periodic \"Định kỳ", p.Until("tv_periodic_date"));
+				Assert.Contains("lblTotalH \"160,000đ\"", p.Do("item lv_his 0"));
+				p.Do("item listSupHistory 1");
+				Assert.Contains("imgMenuRight <res:back>", p.Until("tag=detailServices"));
+			}
+		}
+
+		[Fact]
+		public void J27_TwoWorkers_ClosedOrderPager()
+		{
+			using (var p = new PhoneSession())
+			{
+				var id = (string)OrderTests.Book(p, "0919000127", 2)["ID"];
+				foreach (var w in new[] { "1", "2" }) p.Call("/worker/accept?order=" + id + "&worker=6f1c2a10-0000-4000-8000-00000000000" + w);
+				p.Call("/worker/finish?order=" + id);
+				p.Quit();
+				p.Start();
+				p.Until("tag=Main");
+				if (p.Do("tap swipe_layout_mainmenu").Contains("btnSendRate")) p.Do("back");
+				p.Do("tap imgAccountCus");
+				p.Do("tap relative_dahoanthanh");
+				Assert.Contains("pagerService page 1/2", p.Do("item lv_his 0"));
+				Assert.Contains("LblNameWorkerM \"Trần Thị Bình\"", p.Do("item pagerService 1"));
+			}
+		}
+
+		[Fact]
 		public void J27_CancelledByWorker_ClosedOrderAndBreakdown()
 		{
 			using (var p = new PhoneSession())
