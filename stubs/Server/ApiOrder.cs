@@ -151,7 +151,7 @@ namespace Server
             o["Price"] = (unit * persons - disc) * n;
             o["VAT"] = 0; o["Tax"] = 0;
             var v = Voucher(r.S, (string)o["VoucherId"], (string)r.UserOrNull?["ID"]);
-            o["PromotionValue"] = v != null && Usable(r.S, v, sid) ? (long)v["Value"] * Math.Min(n, (int)v["ApplyNumMax"] - (int)v["ApplyNum"]) : 0;
+            o["PromotionValue"] = v != null && Usable(r.S, v, sid) ? -(long)v["Value"] * Math.Min(n, (int)v["ApplyNumMax"] - (int)v["ApplyNum"]) : 0;
             return o;
         }
 
@@ -171,7 +171,7 @@ namespace Server
             var v = Voucher(r.S, (string)o["VoucherId"], r.Uid);
             if (v != null && (long)o["PromotionValue"] != 0)
             {
-                v["ApplyNum"] = (int)v["ApplyNum"] + (int)((long)o["PromotionValue"] / (long)v["Value"]);
+                v["ApplyNum"] = (int)v["ApplyNum"] + (int)((long)o["PromotionValue"] / -(long)v["Value"]);
                 if ((int)v["ApplyNum"] >= (int)v["ApplyNumMax"]) v["Status"] = 0;
                 r.S.Put("BeanVourcherUser", v);
             }
