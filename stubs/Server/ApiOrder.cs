@@ -64,7 +64,7 @@ namespace Server
             ["AutoGetVoucher"] = r =>
             {
                 int sid = int.TryParse(r["sid"], out sid) ? sid : 0;
-                var best = Vouchers(r.S, r.Uid).Where(v => Usable(r.S, v, sid)).OrderBy(v => (long)v["Value"]).FirstOrDefault();
+                var best = Vouchers(r.S, r.Uid).Where(v => Usable(r.S, v, sid)).OrderByDescending(v => (long)v["Value"]).FirstOrDefault();
                 return Req.Ok(best != null ? Store.Public(best) : new JObject { ["ID"] = 0 });
             },
         };
@@ -151,7 +151,7 @@ namespace Server
             o["Price"] = (unit * persons - disc) * n;
             o["VAT"] = 0; o["Tax"] = 0;
             var v = Voucher(r.S, (string)o["VoucherId"], (string)r.UserOrNull?["ID"]);
-            o["PromotionValue"] = v != null && Usable(r.S, v, sid) ? -(long)v["Value"] * Math.Min(n, (int)v["ApplyNumMax"] - (int)v["ApplyNum"]) : 0;
+            o["PromotionValue"] = v != null && Usable(r.S, v, sid) ? (long)v["Value"] * Math.Min(n, (int)v["ApplyNumMax"] - (int)v["ApplyNum"]) : 0;
             return o;
         }
 
@@ -171,7 +171,7 @@ namespace Server
             var v = Voucher(r.S, (string)o["VoucherId"], r.Uid);
             if (v != null && (long)o["PromotionValue"] != 0)
             {
-                v["ApplyNum"] = (int)v["ApplyNum"] + (int)((long)o["PromotionValue"] / -(long)v["Value"]);
+                v["ApplyNum"] = (int)v["ApplyNum"] + (int)((long)o["PromotionValue"] / (long)v["Value"]);
                 if ((int)v["ApplyNum"] >= (int)v["ApplyNumMax"]) v["Status"] = 0;
                 r.S.Put("BeanVourcherUser", v);
             }
@@ -258,7 +258,7 @@ namespace Server
                     {
                         ["ID"] = s.NextId("BeanVourcherUser"), ["UserId"] = uid, ["VoucherId"] = v["ID"], ["ApplyNumMax"] = v["ApplyNumMax"], ["ApplyNum"] = 0, ["Status"] = 1,
                         ["VoucherCode"] = v["Code"], ["Title"] = v["Title"], ["Descriptions"] = v["Descriptions"], ["DescriptionCondition"] = v["DescriptionCondition"],
-                        ["Value"] = -(long)v["Discount"], ["Created"] = Store.Now
+                        ["Value"] = (long)v["Discount"], ["Created"] = Store.Now
                     });
             return s.Where("BeanVourcherUser", x => (string)x["UserId"] == uid).ToList();
         }

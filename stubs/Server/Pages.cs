@@ -46,7 +46,7 @@ namespace Server
                     var vu = mine.FirstOrDefault(v => (string)v["VoucherId"] == q["ID"]);
                     if (vu == null) return Html("Mã khuyến mãi", "<p>Không tìm thấy mã.</p>");
                     bool ok = ApiOrder.Usable(s, vu, sid);
-                    return Html((string)vu["Title"], "<p>Mã: <b>" + E(vu["VoucherCode"]) + "</b></p><p>" + E(vu["Descriptions"]) + "</p><p>Điều kiện: " + E(vu["DescriptionCondition"]) + "</p><p>Giảm " + (-(long)vu["Value"]) + "đ mỗi lần, " + Uses(vu) + "</p>"
+                    return Html((string)vu["Title"], "<p>Mã: <b>" + E(vu["VoucherCode"]) + "</b></p><p>" + E(vu["Descriptions"]) + "</p><p>Điều kiện: " + E(vu["DescriptionCondition"]) + "</p><p>Giảm " + (long)vu["Value"] + "đ mỗi lần, " + Uses(vu) + "</p>"
                         + (ok ? "<p><a href=\"/introl/applySuccess?autoid=" + WebUtility.UrlEncode(autoid) + "&ID=" + vu["VoucherId"] + "&VUID=" + vu["ID"] + "&Code=" + WebUtility.UrlEncode((string)vu["VoucherCode"]) + "\">Áp dụng</a></p>" : "<p>Mã không dùng được cho dịch vụ này.</p>")
                         + "<p><a href=\"" + Link("removeSuccess", "&ID=" + vu["VoucherId"]) + "\">Bỏ áp dụng</a></p><p><a href=\"" + Link("voucherlist", "") + "\">Danh sách mã</a></p>");
                 case "applySuccess": return Html("Đã áp dụng mã", "<p>Mã " + E(q["Code"]) + " đã được áp dụng cho đơn hàng.</p>");

@@ -772,12 +772,12 @@ namespace JalvoNo.Droid.Code.Fragment
                             {
                                 if (sobuoi < vourcherUser.ApplyNumMax - vourcherUser.ApplyNum)
                                 {
-                                    total_price = order.Price + (order.CustomerBonus * order.ServiceNum) + vourcherUser.Value * sobuoi;
+                                    total_price = order.Price + (order.CustomerBonus * order.ServiceNum) - vourcherUser.Value * sobuoi;
                                 }
                                 if (sobuoi >= vourcherUser.ApplyNumMax - vourcherUser.ApplyNum)
                                 {
 
-                                    total_price = order.Price + (order.CustomerBonus * order.ServiceNum) + vourcherUser.Value * (vourcherUser.ApplyNumMax - vourcherUser.ApplyNum);
+                                    total_price = order.Price + (order.CustomerBonus * order.ServiceNum) - vourcherUser.Value * (vourcherUser.ApplyNumMax - vourcherUser.ApplyNum);
                                 }
                             }
                             else
@@ -972,12 +972,12 @@ namespace JalvoNo.Droid.Code.Fragment
                             {
                                 if (sobuoi < vourcherUser.ApplyNumMax - vourcherUser.ApplyNum)
                                 {
-                                    total_price = order.Price + (order.CustomerBonus * order.ServiceNum) + vourcherUser.Value * sobuoi;
+                                    total_price = order.Price + (order.CustomerBonus * order.ServiceNum) - vourcherUser.Value * sobuoi;
                                 }
                                 if (sobuoi >= vourcherUser.ApplyNumMax - vourcherUser.ApplyNum)
                                 {
 
-                                    total_price = order.Price + (order.CustomerBonus * order.ServiceNum) + vourcherUser.Value * (vourcherUser.ApplyNumMax - vourcherUser.ApplyNum);
+                                    total_price = order.Price + (order.CustomerBonus * order.ServiceNum) - vourcherUser.Value * (vourcherUser.ApplyNumMax - vourcherUser.ApplyNum);
                                 }
                             }
                             else
