@@ -129,10 +129,7 @@ namespace Tests
 				Assert.Contains("lblTotalPer \"110,000\"", p.Screen);
 				var autoid = Regex.Match(p.Do("tap tv_voucher"), @"autoid=(\w+)").Groups[1].Value;
 				Assert.Contains("CHAOBAN - Chào bạn mới", p.Screen);
-				p.Do($"type web_voucher {p.Url}/introl/voucherdetail?autoid={autoid}&ID=1");
-				string page;
-				using (var c = new HttpClient()) page = c.GetStringAsync($"{p.Url}/introl/voucherdetail?autoid={autoid}&ID=1").Result;
-				p.Do("type web_voucher " + p.Url + WebUtility.HtmlDecode(Regex.Match(page, "href=\"(/introl/applySuccess[^\"]+)\"").Groups[1].Value));
+				p.ApplyVoucher(autoid, 1);
 				Assert.Contains("toast: Bạn đã áp dụng mã thành công", p.Screen);
 				Assert.Contains("tv_voucher \"CHAOBAN\"", p.Screen);
 				Assert.Contains("lblTotalPer \"140,000\"", p.Screen);

@@ -80,10 +80,7 @@ namespace Tests
 			using (var p = Ride(4, null))
 			{
 				p.Until("150,000đ");
-				var autoid = System.Text.RegularExpressions.Regex.Match(p.Do("tap linear_voucher"), @"autoid=(\w+)").Groups[1].Value;
-				string page;
-				using (var c = new System.Net.Http.HttpClient()) page = c.GetStringAsync($"{p.Url}/introl/voucherdetail?autoid={autoid}&ID=1").Result;
-				p.Do("type web_voucher " + p.Url + System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page, "href=\"(/introl/applySuccess[^\"]+)\"").Groups[1].Value));
+				p.ApplyVoucher(System.Text.RegularExpressions.Regex.Match(p.Do("tap linear_voucher"), @"autoid=(\w+)").Groups[1].Value, 1);
 				p.Until("tv_voucher \"CHAOBAN\"");
 				p.Until("150,000đ");
 				Assert.Contains("tt \"130,000đ\"", p.Do("tap img_CarItemServiceCar_Info"));

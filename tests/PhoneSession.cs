@@ -103,6 +103,16 @@ namespace Tests
 				return c.PostAsync(Url + path, new StringContent("")).Result.Content.ReadAsStringAsync().Result;
 		}
 
+		/// <summary>Opens voucher id's detail in the voucher page opened with autoid and follows its apply link.</summary>
+		public string ApplyVoucher(string autoid, int id)
+		{
+			var detail = $"{Url}/introl/voucherdetail?autoid={autoid}&ID={id}";
+			Do("type web_voucher " + detail);
+			string page;
+			using (var c = new HttpClient()) page = c.GetStringAsync(detail).Result;
+			return Do("type web_voucher " + Url + WebUtility.HtmlDecode(Regex.Match(page, "href=\"(/introl/applySuccess[^\"]+)\"").Groups[1].Value));
+		}
+
 		public void Quit()
 		{
 			if (phone == null || phone.HasExited) return;
