@@ -163,6 +163,9 @@ namespace Tests
 				p.Do("type edt_note Tài xế tốt");
 				p.Do("tap tv_gui");
 				Assert.Contains("\"WorkerRateNum\":8", p.Call("/worker/orders"));
+				p.Until("tag=Main");
+				p.Do("wait 3");
+				Assert.DoesNotContain("lblMessRater", p.Screen);
 			}
 		}
 	}

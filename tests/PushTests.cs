@@ -50,6 +50,7 @@ namespace Tests
 				Tap(phone, "Nguyễn Văn An đã nhận đơn hàng");
 				phone.Until("tag=detailServices");
 				Assert.Contains("txtServicesTitle \"Dọn dẹp 2 giờ\"", phone.Screen);
+				Assert.Contains("lblNameWorker \"Nguyễn Văn An\"", phone.Screen);
 			}
 		}
 
@@ -140,9 +141,11 @@ namespace Tests
 				phone.Call("/worker/finish?order=" + Order(phone, "0914000007", 62, 1, true));
 				Tap(phone, "Công việc đã hoàn thành");
 				phone.Until("CarInfoServiceFragment");
-				phone.Call("/worker/cancel?order=" + Order(phone, "0914000007", 51, 501, false));
+				var question = Order(phone, "0914000007", 51, 501, false);
+				phone.Call("/worker/chat?order=" + JObject.Parse(phone.Call("/worker/orders"))["data"].Single(o => (string)o["ParentId"] == question)["ID"] + "&text=Cô đây");
+				phone.Call("/worker/cancel?order=" + question);
 				Tap(phone, "Nhân viên đã hủy công việc");
-				phone.Until("tag=chat");
+				phone.Until("tv_TextChatWork_TextChat \"Cô đây\"");
 			}
 		}
 	}

@@ -78,15 +78,17 @@ namespace Server
                 r.S.Put("BeanOrder", c);
             }
             if (acc.Count < need) { r.S.Put("BeanOrder", o); return Req.Ok(Store.Public(o)); }
-            return Change(r, 1, "409", w["FullName"] + " đã nhận đơn hàng");
+            return Change(r, 1, "409", w["FullName"] + " đã nhận đơn hàng", worker: (string)w["ID"]);
         }
 
-        // Sets the order status (a parent order: with its open children) and pushes the template the app shows for it.
-        static JObject Change(Req r, int status, string template, string message, Action<JObject> also = null)
+        // Sets the order status (a parent order: with its open children) and pushes the template the app shows for it,
+        // naming the worker's job (the child order: the tutor's chat, the ride the app rates), as the app opens it.
+        static JObject Change(Req r, int status, string template, string message, Action<JObject> also = null, string worker = null)
         {
             var o = Order(r);
             ApiOrder.SetStatus(r.S, o, status, also);
-            Push(r.S, (string)o["CustomerId"], template, "Đơn hàng " + o["OrderId"], message, (string)o["ID"], category: "1");
+            var job = ApiOrder.Children(r.S, o).FirstOrDefault(c => worker == null || (string)c["WorkerId"] == worker) ?? o;
+            Push(r.S, (string)o["CustomerId"], template, "Đơn hàng " + o["OrderId"], message, (string)job["ID"], category: "1");
             return Req.Ok(Store.Public(o));
         }
 

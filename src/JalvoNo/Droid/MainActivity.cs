@@ -183,7 +183,9 @@ namespace JalvoNo.Droid
                             }
                             else
                             {
-                                var serviceDetail = new DetailServiceFragment(lstOrder[0]);
+                                List<BeanUser> lst_user = null;
+                                await Task.Run(() => { lst_user = new ProviderUser().GetUsersInfo((lstOrder[0].ListWorkers ?? lstOrder[0].WorkerId).Split(';').ToList()); });
+                                var serviceDetail = new DetailServiceFragment(lstOrder[0], lst_user[0], 0, lst_user);
                                 ShowFragment(FragmentManager, serviceDetail, "detailServices", 0);
                             }
                         }
