@@ -25,8 +25,8 @@ namespace Tests
 				p.Do("tap imgHisCus");
 				p.Until("Số dư: 500000đ");
 				p.Do("tap img_paymenthistory");
-				p.Until("tv_amount \"+500,000đ\"");
-				Assert.Contains("lblTotalBanlance \"500,000\"", p.Screen);
+				p.Until("tv_amount \"+500.000đ\"");
+				Assert.Contains("lblTotalBanlance \"500.000\"", p.Screen);
 				Assert.Contains("tv_Notes \"Nạp tiền\"", p.Screen);
 				Assert.DoesNotContain("tv_amount", p.Do("tap imgBefore"));
 			}
@@ -63,7 +63,7 @@ namespace Tests
 				p.Until("lblServicesName \"Gia sư Toán\"");
 				Assert.Contains("txt_grade_vn \"Thành viên\"", p.Screen);
 				Assert.Contains("txt_grade_en \"Member\"", p.Screen);
-				Assert.Contains("lblTotalNew \"200,000đ\"", p.Screen);
+				Assert.Contains("lblTotalNew \"200.000đ\"", p.Screen);
 				p.Do("tap BT_doidiem");
 				p.Until("voucherlist");
 			}
@@ -88,6 +88,11 @@ namespace Tests
 				p.Do("tap img_voucher_close");
 				p.Do("item lstMailBox " + Row(p.Until("MailBoxFragment"), "Chào mừng"));
 				p.Until("webViewMailDetail <data:> Cảm ơn bạn");
+				p.Quit();
+				p.Start();
+				p.Until("tag=Main");
+				Assert.DoesNotContain("tv_sothongbao", p.Do("tap imgMenuLeft")); // both mails read
+				Assert.All(JObject.Parse(File.ReadAllText(Path.Combine(p.Dir, "server", "store.json")))["BeanMailbox"], m => Assert.True((bool)m["FlgRead"]));
 			}
 		}
 

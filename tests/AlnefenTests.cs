@@ -53,8 +53,8 @@ namespace Tests
         {
             Assert.Equal(13000, CmmFunction.RoundThousand(12500));
             Assert.Equal(12000, CmmFunction.RoundThousand(12499));
-            Assert.Equal("1,234,567đ", CmmFunction.formatNumberInt(1234567, "đ"));
-            Assert.Equal("-5,000", CmmFunction.formatNumberInt(-5000));
+            Assert.Equal("1.234.567đ", CmmFunction.formatNumberInt(1234567, "đ"));
+            Assert.Equal("-5.000", CmmFunction.formatNumberInt(-5000));
             Assert.Equal("0", CmmFunction.formatNumberInt(0));
             Assert.Equal("Ho Chi Minh - Da Nang", CmmFunction.removeSignVietnamese("Hồ Chí Minh - Đà Nẵng"));
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", "abc".GetMd5Hash());

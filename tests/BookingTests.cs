@@ -72,7 +72,7 @@ namespace Tests
 			using (var p = ToOrder1("0913000001"))
 			{
 				ToOrder2(p);
-				Assert.Contains("lblPriceServices \"160,000đ\"", p.Screen);
+				Assert.Contains("lblPriceServices \"160.000đ\"", p.Screen);
 				Assert.Contains("lblHour \"09:00\"", p.Screen);
 				Assert.Contains("txtWorkerIDTimeOrder [\"9:00\"]", p.Do("tap imgReg2"));
 				p.Do("tap btnRegNext");
@@ -126,13 +126,13 @@ namespace Tests
 			using (var p = ToOrder1("0913000003"))
 			{
 				ToOrder2(p);
-				Assert.Contains("lblTotalPer \"110,000\"", p.Screen);
+				Assert.Contains("lblTotalPer \"110.000\"", p.Screen);
 				var autoid = Regex.Match(p.Do("tap tv_voucher"), @"autoid=(\w+)").Groups[1].Value;
 				Assert.Contains("CHAOBAN - Chào bạn mới", p.Screen);
 				p.ApplyVoucher(autoid, 1);
 				Assert.Contains("toast: Bạn đã áp dụng mã thành công", p.Screen);
 				Assert.Contains("tv_voucher \"CHAOBAN\"", p.Screen);
-				Assert.Contains("lblTotalPer \"140,000\"", p.Screen);
+				Assert.Contains("lblTotalPer \"140.000\"", p.Screen);
 				p.Do("tap tv_voucher");
 				Assert.Contains("toast: Bạn đã hủy áp dụng mã thành công", p.Do($"type web_voucher {p.Url}/introl/removeSuccess?autoid={autoid}&ID=1"));
 			}
@@ -148,7 +148,7 @@ namespace Tests
 				ToOrder2(p);
 				p.Do("tap txtNoteEx2");
 				p.Do("type txtNoteFav Nhà có chó");
-				Assert.Contains("\"20,000đ\"", p.Do("type txtnBonusCustomer 20000"));
+				Assert.Contains("\"20.000đ\"", p.Do("type txtnBonusCustomer 20000"));
 				foreach (var source in new[] { "Chọn ảnh từ thư viện", "Chụp ảnh" })
 				{
 					p.Do("tap etCamera");
@@ -156,12 +156,15 @@ namespace Tests
 					p.Do("answer " + png);
 				}
 				Assert.Equal(2, Regex.Matches(p.Screen, "lblTitleFile").Count);
-				Assert.Contains("lblPriceServices \"180,000đ\"", p.Do("button Đồng ý"));
+				Assert.Contains("lblPriceServices \"180.000đ\"", p.Do("button Đồng ý"));
+				p.Do("tap txtNoteEx2");
+				Assert.Contains("\"35.000đ\"", p.Do("type txtnBonusCustomer 35000"));
+				p.Do("button Đồng ý");
 				p.Do("tap btnRegNext");
 				p.Until("tag=waiting");
 				var o = LastOrder(p);
 				Assert.Equal("Nhà có chó", (string)o["Notes"]);
-				Assert.Equal(20000, (long)o["CustomerBonus"]);
+				Assert.Equal(35000, (long)o["CustomerBonus"]);
 				Assert.Equal(2, Directory.GetFiles(Path.Combine(p.Dir, "server", "files", "Orders", (string)o["ID"])).Length);
 			}
 		}

@@ -23,7 +23,7 @@ namespace Tests
 
 		static string Book(PhoneSession p)
 		{
-			p.Until("90,000đ");
+			p.Until("90.000đ");
 			p.Do("tap tv_datxe");
 			p.Until("tag=WaitingCar");
 			return (string)JObject.Parse(p.Call("/worker/orders"))["data"].Last(o => (int)o["Status"] == 0)["ID"];
@@ -42,12 +42,14 @@ namespace Tests
 		{
 			using (var p = Ride(5, "Bến xe Miền Đông"))
 			{
-				p.Until("90,000đ");
+				p.Until("90.000đ");
 				p.Do("tap linear_timedi");
 				p.Do("type datePicker " + System.DateTime.Today.AddDays(1).ToString("yyyy-MM-dd"));
 				p.Do("type timePicker 09:30");
 				p.Do("tap tv_chon");
-				Book(p);
+				p.Do("item recycle 0");
+				var id = Book(p);
+				Assert.Equal(5, (int)JObject.Parse(p.Call("/worker/orders"))["data"].Single(o => (string)o["ID"] == id)["ServiceId"]); // route "Quận 1 - Bến xe Miền Đông"
 				p.Until("Rất tiếc chưa có tài xế nhận chuyến xe", 40);
 				p.Do("tap set_tv_pop_manhinh");
 				p.Until("tv_title \"Đang tìm xe\"");
@@ -67,7 +69,7 @@ namespace Tests
 		{
 			using (var p = Ride(5, "Bến xe Miền Đông"))
 			{
-				p.Until("90,000đ");
+				p.Until("90.000đ");
 				p.Do("tap linear_timedi");
 				p.Do("type timePicker 00:00");
 				Assert.Contains("toast: Thời gian đi phải lớn hơn thời gian hiện tại", p.Do("tap tv_chon"));
@@ -79,11 +81,11 @@ namespace Tests
 		{
 			using (var p = Ride(4, null))
 			{
-				p.Until("150,000đ");
+				p.Until("150.000đ");
 				p.ApplyVoucher(System.Text.RegularExpressions.Regex.Match(p.Do("tap linear_voucher"), @"autoid=(\w+)").Groups[1].Value, 1);
 				p.Until("tv_voucher \"CHAOBAN\"");
-				p.Until("150,000đ");
-				Assert.Contains("tt \"130,000đ\"", p.Do("tap img_CarItemServiceCar_Info"));
+				p.Until("150.000đ");
+				Assert.Contains("tt \"130.000đ\"", p.Do("tap img_CarItemServiceCar_Info"));
 			}
 		}
 
@@ -92,7 +94,7 @@ namespace Tests
 		{
 			using (var p = Ride(5, "Bến xe Miền Đông"))
 			{
-				p.Until("90,000đ");
+				p.Until("90.000đ");
 				p.Do("tap linear_from");
 				p.Until("tag=CarChooseAdress,");
 				p.Do("type r_carmove_edt_from Chợ");
@@ -109,16 +111,16 @@ namespace Tests
 		{
 			using (var p = Ride(4, null))
 			{
-				p.Until("150,000đ");
+				p.Until("150.000đ");
 				p.Do("tap linear_thahtoan");
 				Assert.Contains("toast: Tiền trong tài khoản AlneFen không đủ!", p.Do("tap relayokiafpay"));
 				p.Do("tap tv_chon");
 				p.Call("/worker/topup?user=0907000411&amount=500000");
 				p.Do("tap linear_thahtoan");
-				p.Until("tv_okiafpay \"500,000đ\"");
+				p.Until("tv_okiafpay \"500.000đ\"");
 				p.Do("tap relayokiafpay");
 				p.Do("tap tv_chon");
-				Assert.Contains("giamgia \"-8,000\"", p.Do("tap img_CarItemServiceCar_Info"));
+				Assert.Contains("giamgia \"-8.000\"", p.Do("tap img_CarItemServiceCar_Info"));
 				p.Do("tap close");
 				p.Do("tap linear_thahtoan");
 				p.Do("tap tv_nap");

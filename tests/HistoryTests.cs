@@ -30,7 +30,7 @@ namespace Tests
 			using (var p = new PhoneSession())
 			{
 				History(p, "0919000026");
-				Assert.Contains("tv_price \"160,000đ\"", p.Until("tv_status \"Hoàn thành\""));
+				Assert.Contains("tv_price \"160.000đ\"", p.Until("tv_status \"Hoàn thành\""));
 				Assert.DoesNotContain("tv_status", p.Do("tap relative_chothuchien"));
 				p.Do("tap relative_dahoanthanh");
 				Assert.DoesNotContain("tv_status", p.Do("tap tv_mess[1]"));
@@ -53,7 +53,7 @@ namespace Tests
 				p.Do("tap swipe_layout_mainmenu");
 				p.Do("tap imgAccountCus");
 				Assert.Contains("tv_periodic \"Định kỳ", p.Until("tv_periodic_date"));
-				Assert.Contains("lblTotalH \"160,000đ\"", p.Do("item lv_his 0"));
+				Assert.Contains("lblTotalH \"160.000đ\"", p.Do("item lv_his 0"));
 				p.Do("item listSupHistory 1");
 				Assert.Contains("imgMenuRight <res:back>", p.Until("tag=detailServices"));
 			}
@@ -87,7 +87,7 @@ namespace Tests
 				var s = p.Do("item lv_his 0");
 				Assert.Contains("lblNameWorkerC \"Nguyễn Văn An\"", s);
 				Assert.Contains("lblStatusOrderDetailC \"Đã hủy\"", s);
-				Assert.Contains("lblTotalPerP \"160,000\"", p.Do("tap lblProccessStatusC"));
+				Assert.Contains("lblTotalPerP \"160.000\"", p.Do("tap lblProccessStatusC"));
 			}
 		}
 

@@ -54,6 +54,12 @@ namespace Tests
 				p.Until("lblNameWorker \"Nguyễn Văn An\"");
 				p.Do("tap imgMenuRight");
 				p.Until("tag=Main");
+				p.Do("item lstListService 2");
+				p.Until("tag=maingiasu");
+				p.Do("tap layoutWork"); // the tutor home's card opens the same order
+				p.Until("lblNameWorker \"Nguyễn Văn An\"");
+				p.Do("tap imgMenuRight");
+				p.Until("tag=Main");
 				p.Do("tap imgMenuLeft");
 				p.Until("tv_left_diem \"0\"");
 				Assert.Matches("tv_left_hang \"Hạng: \\w", p.Screen);

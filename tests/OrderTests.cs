@@ -55,9 +55,9 @@ namespace Tests
 			{
 				var s = Accepted(p, "0919000020", W1);
 				Assert.Contains("lblNameWorker \"Nguyễn Văn An\"", p.Until("RatingBar ratingbarDetail 4.5/5"));
-				Assert.Contains("lblPriceServicesX \"160,000đ\"", s);
+				Assert.Contains("lblPriceServicesX \"160.000đ\"", s);
 				Assert.Contains("marker Nguyễn Văn An", p.Until("polyline"));
-				Assert.Contains("lblTotalFinalPerP \"160,000đ\"", p.Do("tap txtAddress"));
+				Assert.Contains("lblTotalFinalPerP \"160.000đ\"", p.Do("tap txtAddress"));
 				Assert.Contains("Phí quản lý", p.Do("tap btnXShareUser"));
 			}
 		}
@@ -69,6 +69,7 @@ namespace Tests
 			{
 				Assert.Contains("pagerMultiPerson page 1/2", Accepted(p, "0919000120", W1, W2));
 				Assert.Contains("LblNameWorkerM \"Trần Thị Bình\"", p.Do("item pagerMultiPerson 1"));
+				Assert.Contains("DIAL tel:0901000002", p.Do("tap btnCallWorker"));
 			}
 		}
 
@@ -88,7 +89,7 @@ namespace Tests
 			using (var p = new PhoneSession())
 			{
 				Accepted(p, "0919000022", W1);
-				Assert.Contains("lblChargeCancel \"16,000đ\"", p.Do("tap btnCancelOrder"));
+				Assert.Contains("lblChargeCancel \"16.000đ\"", p.Do("tap btnCancelOrder"));
 				Assert.Contains("Lý do hủy", p.Do("tap btnSendCancel"));
 				p.Do("button Đóng");
 				p.Do("type txtContentCancel Bận việc");

@@ -54,7 +54,11 @@ namespace Server
             ["getAllMail"] = r =>
             {
                 var uid = r.Uid;
-                if (r["rid"] == null) return r.Sync(r.S.Where("BeanMailbox", m => (string)m["ToId"] == uid || (string)m["FromId"] == uid));
+                return r.Sync(r.S.Where("BeanMailbox", m => (string)m["ToId"] == uid || (string)m["FromId"] == uid));
+            },
+            ["readed"] = r =>
+            {
+                var uid = r.Uid;
                 var mail = r.S.Where("BeanMailbox", m => (string)m["ID"] == r["rid"] && (string)m["ToId"] == uid).FirstOrDefault();
                 if (mail == null) return Req.Err("404", "Không tìm thấy thư");
                 mail["FlgRead"] = true;

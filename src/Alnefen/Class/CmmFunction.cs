@@ -267,10 +267,10 @@ namespace Alnefen.Class
             return sb.ToString().Normalize(NormalizationForm.FormC).Replace('đ', 'd').Replace('Đ', 'D');
         }
 
-        /// <summary>1234567 -> "1,234,567" + suffix.</summary>
+        /// <summary>1234567 -> "1.234.567" + suffix (grouped with '.', which OrderService2's tip watcher strips before parsing).</summary>
         public static string formatNumberInt(long value, string suffix = "")
         {
-            return value.ToString("#,##0", CultureInfo.InvariantCulture) + suffix;
+            return value.ToString("#,##0", new NumberFormatInfo { NumberGroupSeparator = "." }) + suffix;
         }
 
         /// <summary>Rounds to the nearest thousand (half away from zero).</summary>

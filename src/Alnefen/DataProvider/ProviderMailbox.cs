@@ -114,7 +114,7 @@ namespace Alnefen.DataProvider
                     domain = domain.TrimEnd('/') + "/" + CmmVariable.sysConfig.Subsite;
                 }
                 domain = domain + CmmVariable.M_ApiPath;
-                json = this.GetJsonDataFromAPI(domain + obj.GetServerUrl(), ref CmmVariable.M_AuthenticatedHttpClient, par, true);
+                json = this.GetJsonDataFromAPI(domain + "/ApiMailbox.ashx", ref CmmVariable.M_AuthenticatedHttpClient, par, true);
 
 
                 if (json == null)

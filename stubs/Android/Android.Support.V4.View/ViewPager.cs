@@ -94,9 +94,11 @@ namespace Android.Support.V4.View
 			if (adapter == null) { current = item; return; }
 			item = System.Math.Max(0, System.Math.Min(item, adapter.Count - 1));
 			var changed = item != current;
+			var old = current;
 			current = item;
 			Populate();
 			if (!changed) return;
+			ScrollChanged(item * Width, 0, old * Width, 0);
 			ScrollState(ScrollStateSettling);
 			foreach (var l in listeners.ToList()) l.OnPageScrolled(item, 0, 0);
 			PageScrolled?.Invoke(this, new PageScrolledEventArgs(item, 0, 0));

@@ -29,6 +29,7 @@ namespace Android.Views
 		public interface IOnTouchListener : Android.Runtime.IJavaObject { bool OnTouch(View v, MotionEvent e); }
 		public interface IOnLongClickListener : Android.Runtime.IJavaObject { bool OnLongClick(View v); }
 		public interface IOnFocusChangeListener : Android.Runtime.IJavaObject { void OnFocusChange(View v, bool hasFocus); }
+		public interface IOnScrollChangeListener : Android.Runtime.IJavaObject { void OnScrollChange(View v, int scrollX, int scrollY, int oldScrollX, int oldScrollY); }
 		public class TouchEventArgs : EventArgs
 		{
 			public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; }
@@ -59,6 +60,7 @@ namespace Android.Views
 		IOnClickListener clickListener;
 		IOnTouchListener touchListener;
 		IOnLongClickListener longClickListener;
+		IOnScrollChangeListener scrollChangeListener;
 		ViewTreeObserver observer;
 		int measuredWidth, measuredHeight, left, top, right, bottom;
 		bool laidOut;
@@ -119,6 +121,9 @@ namespace Android.Views
 		public void SetOnClickListener(IOnClickListener l) { clickListener = l; if (l != null) Clickable = true; }
 		public void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
 		public void SetOnLongClickListener(IOnLongClickListener l) => longClickListener = l;
+		public void SetOnScrollChangeListener(IOnScrollChangeListener l) => scrollChangeListener = l;
+		/// <summary>The view's content scrolled (a pager scrolls by whole pages).</summary>
+		internal void ScrollChanged(int x, int y, int oldX, int oldY) => scrollChangeListener?.OnScrollChange(this, x, y, oldX, oldY);
 		internal bool HasClickHandlers => Click != null || clickListener != null;
 
 		public virtual bool PerformClick()

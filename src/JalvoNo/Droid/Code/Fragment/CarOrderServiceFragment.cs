@@ -828,7 +828,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
                         SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
                         var query = "SELECT * FROM BeanCarRouting WHERE ArrivalStationId = ? AND DepartureStationId = ? AND ServiceCategoryId = ? ";
-                        var list = conn.Query<BeanCarRouting>(query, fromID, toID, order.ServiceCategoryId);
+                        var list = conn.Query<BeanCarRouting>(query, toID, fromID, order.ServiceCategoryId);
                         if (list != null && list.Count > 0)
                         {
                             order.ServiceId = list[0].ID;

@@ -51,7 +51,7 @@ namespace JalvoNo.Droid.Code.Fragment
     /// Fragment that implements IOnMapReadyCallback, so the map fragment in its layout calls
     /// OnMapReady once GetMapAsync(this) has a map ready.
     /// </summary>
-    public class DetailServiceFragment : Android.App.Fragment, IOnMapReadyCallback
+    public class DetailServiceFragment : Android.App.Fragment, IOnMapReadyCallback, View.IOnScrollChangeListener
     {
         public delegate void EventHandler(object sender, EventArgs args);
         public event EventHandler callWorker;
@@ -217,6 +217,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 CreateDirectoryForPictures();
 
                 pagerMultiPerson = _rootView.FindViewById<ViewPager>(Resource.Id.pagerMultiPerson);
+                pagerMultiPerson.SetOnScrollChangeListener(this);
                 var linearOrderMorePerson = _rootView.FindViewById<LinearLayout>(Resource.Id.linearOrderMorePerson);
                 var lnWorkerInfo = _rootView.FindViewById<LinearLayout>(Resource.Id.lnWorkerInfo);
                 LinearLayout btnOrderMore = null;

@@ -93,7 +93,7 @@ namespace JalvoNo.Droid.Code.Fragment
              var conn = new SQLiteConnection(CmmVariable.M_DataPath, true);
              string query = "SELECT Count(*) AS count FROM BeanMailbox WHERE ToId = ? AND (CategoryId = 2 OR CategoryId = 6) AND FlgRead = 0 ORDER BY Created DESC";
             List<CountNum> lst = conn.Query<CountNum>(query, CmmVariable.sysConfig.UserId);
-            if (lst != null && lst.Count > 0)
+            if (lst != null && lst[0].count > 0)
             {
                 tv_sothongbao.Visibility = ViewStates.Visible;
                 tv_sothongbao.Text = lst[0].count.ToString();

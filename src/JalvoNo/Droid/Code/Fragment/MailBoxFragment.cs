@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 using Android.App;
 using Android.OS;
@@ -8,6 +9,7 @@ using Android.Views;
 using Android.Widget;
 using Alnefen.Bean;
 using Alnefen.Class;
+using Alnefen.DataProvider;
 using JalvoNo.Droid.Code.Adapter;
 using Alnefen.Droid.Code.Class;
 using SQLite;
@@ -108,6 +110,8 @@ namespace JalvoNo.Droid.Code.Fragment
                 if (_lstMail != null && _lstMail.Count > 0)
                 {
                     BeanMailbox mail = _lstMail[e.Position];
+                    mail.FlgRead = true;
+                    Task.Run(() => new ProviderMailbox().SetMailIsReaded(mail));
                     if (mail.CategoryId == 2 && mail.VoucherId != null)
                     {
                         VoucherFragment fragment = new VoucherFragment(mail.VoucherId.Value.ToString(), (int)Enum.VoucherType.Gift);

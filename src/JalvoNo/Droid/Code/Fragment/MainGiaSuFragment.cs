@@ -232,6 +232,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 _imgNotify = _rootView.FindViewById<ImageView>(Resource.Id.imgNotify);
                 _imgMenuLeft = _rootView.FindViewById<ImageView>(Resource.Id.imgMenuLeft);
                 _lvMonHoc = _rootView.FindViewById<ListView>(Resource.Id.lvMonHoc);
+                _layoutWork = _rootView.FindViewById<LinearLayout>(Resource.Id.layoutWork);
                 _lblStatusMenu = new TextView(_rootView.Context);
                 _lblNotifyCount = _rootView.FindViewById<TextView>(Resource.Id.lblNotifyCount);
                 _lblNotifyCount.Visibility = ViewStates.Invisible;
