@@ -88,7 +88,7 @@ namespace Tests
 			using (var p = new PhoneSession())
 			{
 				Accepted(p, "0919000022", W1);
-				Assert.Contains("lblChargeCancel \"16,000đ\"", p.Do("tap btnCancelOrder"));
+				Assert.Contains("lblChargeCancel \"0đ\"", p.Do("tap btnCancelOrder"));
 				Assert.Contains("Lý do hủy", p.Do("tap btnSendCancel"));
 				p.Do("button Đóng");
 				p.Do("type txtContentCancel Bận việc");

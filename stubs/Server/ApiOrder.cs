@@ -24,12 +24,14 @@ namespace Server
             ["selWorkerBid"] = r =>
             {
                 var o = Own(r, (string)r.Data["ID"]);
-                return Req.Ok(new JObject { ["Order"] = Store.Public(o), ["ListWorkersBid"] = (string)o["ListWorkers"] ?? "", ["OrderCount"] = Math.Max(0, Need(o) - ApiUser.Accepted(o).Count) });
+                // A periodic request's Order is its first session (child) order, as the home card and the history hand it to DetailService.
+                var c = (int?)o["WeekDays"] > 0 ? Children(r.S, o).OrderBy(x => (DateTime?)x["StartDate"]).FirstOrDefault() : null;
+                return Req.Ok(new JObject { ["Order"] = Store.Public(c ?? o), ["ListWorkersBid"] = (string)o["ListWorkers"] ?? "", ["OrderCount"] = Math.Max(0, Need(o) - ApiUser.Accepted(o).Count) });
             },
             ["cancelorder"] = Cancel,
             ["cancelOrder"] = Cancel,
             ["GetChildOrders"] = r => { var id = r["oid"]; return Req.Ok(new JArray(Mine(r).Where(o => Store.Same((string)o["ParentId"], id)).Select(Store.Public))); },
-            ["getCustomerCancelCost"] = r => Req.Ok(Fee(Own(r, r["oid"]))),
+            ["getCustomerCancelCost"] = r => Req.Ok(Fee(r.S, Own(r, r["oid"]))),
             ["orderWaiting"] = r => { var o = Own(r, r["oid"]); o["_Waiting"] = true; r.S.Put("BeanOrder", o); return Req.Ok(null); },
             ["cancelOrderWaiting"] = r =>
             {
@@ -94,7 +96,10 @@ namespace Server
         public static IEnumerable<JObject> Mine(Req r) { var uid = r.Uid; return r.S.Where("BeanOrder", o => (string)o["CustomerId"] == uid); }
         public static JObject Own(Req r, string id) => Mine(r).FirstOrDefault(o => Store.Same((string)o["ID"], id)) ?? throw new Exception("Không tìm thấy đơn hàng");
         static int Need(JObject o) => Math.Max(1, (int?)o["PersonNum"] ?? 1);
-        static long Fee(JObject o) { int s = (int)o["Status"]; return s >= 1 && s <= 3 ? ((long?)o["Price"] ?? 0) / 10 : 0; }
+        // The cancel fee that DetailService's conditions tell: free up to an hour before the start; each open session starting
+        // sooner costs its management fee and 30% of its service fee.
+        static long Fee(Store s, JObject o) => Children(s, o).DefaultIfEmpty(o).Where(c => (int)c["Status"] >= 1 && (int)c["Status"] <= 3 && (DateTime?)c["StartDate"] < Store.Now.AddHours(1))
+            .Sum(c => ((long?)c["CostManage"] ?? 0) + ((long?)c["CostService"] ?? 0) * 3 / 10);
 
         // The order sync, and the ProviderOrder calls whose own func the client drops (api.md 9.1),
         // told apart by their form fields.
@@ -105,7 +110,7 @@ namespace Server
             if (oid == null) return Req.Err("404", "Không có thông báo công việc");
             var o = Own(r, oid);
             if (r["canceltype"] != null) return Req.Err("403", "Chỉ nhân viên được hủy theo cách này", "");
-            if (data == null) return Req.Ok(Fee(o));
+            if (data == null) return Req.Ok(Fee(r.S, o));
             data = data.Trim();
             if (data.StartsWith("["))
             {
@@ -122,7 +127,7 @@ namespace Server
         static JObject Quote(Req r, JObject o)
         {
             int sid = (int?)o["ServiceId"] ?? 0, n = Math.Max(1, (int?)o["ServiceNum"] ?? 1), persons = Need(o);
-            long service, manage = 0, transport = 0;
+            long service, manage = 0, transport = 0, pay = 0;
             int sale = 0;
             if ((bool?)o["IsCar"] == true || r.S.Get("BeanService", sid) == null && r.S.Get("BeanCarRouting", sid) != null)
             {
@@ -133,6 +138,8 @@ namespace Server
                 o["CarOrverLongWay"] = Math.Max(0, ((int?)o["CarRouteLong"] ?? 0) - ((int?)rt["LongWay"] ?? 0));
                 o["CarPriceOver"] = (long?)rd?["OverFee"] ?? 0;
                 transport = (int)o["CarOrverLongWay"] * (long)o["CarPriceOver"];
+                // Alnefen Pay: the fare's DiscountPaymentByAlnefenPay percent, rounded to thousands as the app's bill does.
+                if ((int?)o["PaymentMethodId"] == 2) pay = (long)Math.Round(service * ((long?)rd?["DiscountPaymentByAlnefenPay"] ?? 0) / 100 / 1000m, MidpointRounding.AwayFromZero) * 1000;
                 o["ServiceTitle"] = rt["Title"];
             }
             else
@@ -147,7 +154,7 @@ namespace Server
             long unit = service + manage + transport, disc = unit * persons * sale / 100;
             o["PriceService"] = service; o["CostService"] = service; o["CostManage"] = manage; o["CostTransport"] = transport;
             o["ServiceNum"] = n; o["PersonNum"] = persons;
-            o["PercentDiscount"] = sale; o["PriceDiscount"] = disc; o["TotalPriceDiscount"] = disc * n;
+            o["PercentDiscount"] = sale; o["PriceDiscount"] = disc; o["TotalPriceDiscount"] = disc * n + pay;
             o["Price"] = (unit * persons - disc) * n;
             o["VAT"] = 0; o["Tax"] = 0;
             var v = Voucher(r.S, (string)o["VoucherId"], (string)r.UserOrNull?["ID"]);
@@ -163,7 +170,7 @@ namespace Server
             o["ID"] = id;
             o["OrderId"] = "DH" + r.S.NextId("OrderNo").ToString("D6");
             o["CustomerId"] = u["ID"]; o["CustomerName"] = u["FullName"]; o["CustomerMobile"] = u["Mobile"]; o["CreatedBy"] = u["ID"];
-            o["Status"] = 0; o["ParentId"] = null; o["Created"] = Store.Now; o["WorkerRateNum"] = 0; o["WorkerId"] = null; o["WorkerName"] = null; o["ListWorkers"] = null;
+            o["Status"] = 0; o["ParentId"] = null; o["Created"] = Store.Now; o["WorkerRateNum"] = 0; o["WorkerId"] = null; o["WorkerName"] = null; o["ListWorkers"] = "";
             if (r.Files.Count > 0)
                 o["Files"] = JsonConvert.SerializeObject(r.Files.Select((f, i) => new { Path = r.SaveFile(f, "Orders/" + id + "/" + i + "_" + System.IO.Path.GetFileName(f.FileName)).Replace('/', '\\'), Type = 1, Title = f.FileName }));
             var invited = r.List("datauser").Select(x => (string)x["ID"]).Where(x => x != null).ToList();
@@ -185,7 +192,7 @@ namespace Server
             var o = Own(r, (string)r.Data["ID"]);
             int s = (int)o["Status"];
             if (s < 0 || s >= 4) return Req.Err("1", "Đơn hàng không thể hủy", 0);
-            long fee = Fee(o);
+            long fee = Fee(r.S, o);
             SetStatus(r.S, o, -1, x => x["RejectReason"] = r["cancelReason"]);
             if (fee > 0) Money(r.S, r.User, -fee, 3, "Phí hủy đơn " + o["OrderId"], (string)o["ID"]);
             return Req.Ok(-1);
@@ -211,13 +218,13 @@ namespace Server
 
         public static IEnumerable<JObject> Children(Store s, JObject p) { var id = (string)p["ID"]; return s.Where("BeanOrder", c => (string)c["ParentId"] == id); }
 
-        // The start times of an order's sessions: the days of WeekDays (bit 1 << DayOfWeek) up to DueDate.
+        // The start times of an order's sessions: the start date, then the days of WeekDays (bit 1 << DayOfWeek) after it up to DueDate.
         public static List<DateTime> Sessions(JObject o)
         {
             var start = (DateTime?)o["StartDate"] ?? Store.Now;
             int days = (int?)o["WeekDays"] ?? 0, n = Math.Max(1, (int?)o["ServiceNum"] ?? 1);
             var due = (DateTime?)o["DueDate"] ?? start;
-            var l = Enumerable.Range(0, Math.Max(0, (int)(due.Date - start.Date).TotalDays) + 1).Select(i => start.AddDays(i)).Where(d => (days & (1 << (int)d.DayOfWeek)) != 0).Take(n).ToList();
+            var l = Enumerable.Range(0, Math.Max(0, (int)(due.Date - start.Date).TotalDays) + 1).Select(i => start.AddDays(i)).Where(d => d == start || (days & (1 << (int)d.DayOfWeek)) != 0).Take(n).ToList();
             return days > 0 && l.Count > 0 ? l : new List<DateTime> { start };
         }
 

@@ -28,10 +28,10 @@ namespace Server
                 Push(r.S, (string)o["CustomerId"], "1000", (string)w["FullName"], r["text"], (string)o["ID"], content: Store.Public(m).ToString(Formatting.None));
                 return Req.Ok(Store.Public(m));
             },
-            ["mail"] = r => Req.Ok(Mail(r, 2, "200", r["voucher"] == null ? null : r.S.Get("Vouchers", r["voucher"]))),
+            ["mail"] = r => Req.Ok(Mail(r, 2, "200", r["voucher"] == null ? null : r.S.Get("Vouchers", r["voucher"]) ?? throw new Exception("no such voucher"))),
             ["promotion"] = r =>
             {
-                var v = r.S.Get("Vouchers", r["voucher"]) ?? r.S.Tab("Vouchers").First();
+                var v = r["voucher"] == null ? r.S.Tab("Vouchers").First() : r.S.Get("Vouchers", r["voucher"]) ?? throw new Exception("no such voucher");
                 ApiOrder.Vouchers(r.S, (string)Customer(r)["ID"]);
                 return Req.Ok(Mail(r, 6, "207", v));
             },
