@@ -134,6 +134,14 @@ namespace Alnefen.DataProvider
                     encodedContent = new FormUrlEncodedContent(parSendData.lstPost);
                 }
                 var responseStatus = httpClient.PostAsync(url, encodedContentFile == null ? encodedContent : encodedContentFile);
+                try
+                {
+                    responseStatus.Wait();
+                }
+                finally
+                {
+                    if (encodedContentFile != null) encodedContentFile.Dispose();
+                }
 
                 if (responseStatus.Result.StatusCode != System.Net.HttpStatusCode.OK) return response;
                 using (var streamReader = new StreamReader(responseStatus.Result.Content.ReadAsStreamAsync().Result))
@@ -202,7 +210,10 @@ namespace Alnefen.DataProvider
             {
                 Type t_Type = typeof(T);
                 if (con == null)
+                {
                     con = new SQLiteConnection(CmmVariable.M_DataPath, true);
+                    con.Close();
+                }
                 BeanBase t_item = (BeanBase)Activator.CreateInstance(t_Type);
 
                 string strDomain = CmmVariable.sysConfig.Domain;
@@ -288,13 +299,17 @@ namespace Alnefen.DataProvider
 
         public bool UpdateMasterData<T>(SQLiteConnection con = null, bool flgChkUpdate = true, int dataLimitDay = 1000, bool flgGetAll = false, bool flgDeleteOldData = false)
         {
+            bool flgOwnCon = false;
             try
             {
                 string variableId = typeof(T).Name;
 
                 string fromDate = "";
                 if (con == null)
+                {
                     con = new SQLiteConnection(CmmVariable.M_DataPath);
+                    flgOwnCon = true;
+                }
 
                 if (flgGetAll)
                 {
@@ -491,7 +506,11 @@ namespace Alnefen.DataProvider
                     con.InsertAll(addItem, "OR REPLACE");
                 if (updateItem.Count > 0)
                     con.UpdateAll(updateItem);
-                updateDBVariable(new DBVariable(variableId, newDate), con);
+                if (!updateDBVariable(new DBVariable(variableId, newDate), con))
+                {
+                    con.Rollback();
+                    return false;
+                }
                 con.Commit();
                 con.Close();
 
@@ -501,15 +520,23 @@ namespace Alnefen.DataProvider
             {
                 con.Rollback();
             }
+            finally
+            {
+                if (flgOwnCon) con.Close();
+            }
             return false;
         }
 
         public bool updateDBVariable(DBVariable variable, SQLiteConnection con = null)
         {
+            bool flgOwnCon = false;
             try
             {
                 if (con == null)
+                {
                     con = new SQLiteConnection(CmmVariable.M_DataPath);
+                    flgOwnCon = true;
+                }
                 TableQuery<DBVariable> query = con.Table<DBVariable>().Where(i => i.Id == variable.Id);
                 if (query.Count() > 0)
                 {
@@ -525,6 +552,10 @@ namespace Alnefen.DataProvider
             {
 
             }
+            finally
+            {
+                if (flgOwnCon) con.Close();
+            }
 
             return false;
         }
@@ -532,10 +563,14 @@ namespace Alnefen.DataProvider
         public DBVariable getVariableFromDB(string ID, SQLiteConnection con = null)
         {
             DBVariable result = null;
+            bool flgOwnCon = false;
             try
             {
                 if (con == null)
+                {
                     con = new SQLiteConnection(CmmVariable.M_DataPath);
+                    flgOwnCon = true;
+                }
                 TableQuery<DBVariable> query = con.Table<DBVariable>().Where(i => i.Id == ID);
                 if (query.Count() > 0)
                 {
@@ -545,6 +580,10 @@ namespace Alnefen.DataProvider
             catch (Exception e)
             {
 
+            }
+            finally
+            {
+                if (flgOwnCon) con.Close();
             }
 
             return result;
@@ -560,12 +599,14 @@ namespace Alnefen.DataProvider
                     HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, uri);
                     request.Headers.Add("ACCEPT", "*/*");
                     var response = httpClient.SendAsync(request).Result;
+                    if (!response.IsSuccessStatusCode) return false;
 
                     byte[] data = response.Content.ReadAsByteArrayAsync().Result;
 
                     File.WriteAllBytes(localpath, data);
+                    return true;
                 }
-                return true;
+                return false;
             }
             catch (Exception e)
             {
