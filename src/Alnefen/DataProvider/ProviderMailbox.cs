@@ -69,10 +69,10 @@ namespace Alnefen.DataProvider
                     return false;
                 }
 
-                var cmd = new SQLiteConnection(CmmVariable.M_DataPath, true);
-
-
-                cmd.Insert(mailResult);
+                using (var cmd = new SQLiteConnection(CmmVariable.M_DataPath, true))
+                {
+                    cmd.Insert(mailResult);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -132,10 +132,10 @@ namespace Alnefen.DataProvider
 
 
 
-                var cmd = new SQLiteConnection(CmmVariable.M_DataPath, true);
-
-
-                cmd.Update(email);
+                using (var cmd = new SQLiteConnection(CmmVariable.M_DataPath, true))
+                {
+                    cmd.Update(email);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -173,6 +173,7 @@ namespace Alnefen.DataProvider
             catch (Exception ex)
             {
                 Console.WriteLine("Error - GetListWorker  - Err:" + ex.ToString());
+                ret = false;
             }
 
             return ret;
