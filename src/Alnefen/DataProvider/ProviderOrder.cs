@@ -137,7 +137,11 @@ namespace Alnefen.DataProvider
                     objDB.InsertAll(lstBeanInsert);
                 }
 
-                updateDBVariable(new DBVariable(BeanUserJobNotifyClone.GetType().Name, serverDate), objDB);
+                if (!updateDBVariable(new DBVariable(BeanUserJobNotifyClone.GetType().Name, serverDate), objDB))
+                {
+                    objDB.Rollback();
+                    return false;
+                }
                 objDB.Commit();
                 objDB.Close();
 
@@ -145,8 +149,14 @@ namespace Alnefen.DataProvider
                 CmmEvent.JobNotifyRequest_Performence(null, null);
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                objDB.Rollback();
+                Console.WriteLine("Error - ProviderOrder - getJobNotify - Err:" + ex.ToString());
+            }
+            finally
+            {
+                objDB.Close();
             }
             return false;
         }
@@ -182,6 +192,7 @@ namespace Alnefen.DataProvider
                     SQLiteConnection objDB = new SQLiteConnection(CmmVariable.M_DataPath, true);
                     string sqlCommand = "UPDATE BeanUserJobNotify Set Status = 1 WHERE ID = ?";
                     objDB.Execute(sqlCommand, new object[] { notifyId });
+                    objDB.Close();
 
                     return new KeyValuePair<string, string>(status, id);
                 }
@@ -326,7 +337,7 @@ namespace Alnefen.DataProvider
                 List<BeanPromotionCode> lstPromotionCode = new List<BeanPromotionCode>();
                 lstPromotionCode = jsonObj["data"].ToObject<List<BeanPromotionCode>>();
 
-                if (status == "SUCCESS")
+                if (status == "SUCCESS" && lstPromotionCode != null && lstPromotionCode.Count > 0)
                 {
                     valReturn = lstPromotionCode[0].Value.ToString();
                 }
@@ -347,6 +358,7 @@ namespace Alnefen.DataProvider
                     {
                         objDB.Insert(lstPromotionCode[0]);
                     }
+                    objDB.Close();
 
                 }
                 return new KeyValuePair<string, string>(status, valReturn);
@@ -692,6 +704,11 @@ namespace Alnefen.DataProvider
             catch (Exception ex)
             {
                 objDB.Rollback();
+                Console.WriteLine("Error - ProviderOrder - SaveMaterial - Err:" + ex.ToString());
+            }
+            finally
+            {
+                objDB.Close();
             }
 
             return false;
@@ -891,6 +908,7 @@ namespace Alnefen.DataProvider
             catch (Exception ex)
             {
                 Console.WriteLine("Error - GeiDetailOrder  - Err:" + ex.ToString());
+                return false;
             }
             return true;
         }
@@ -965,6 +983,7 @@ namespace Alnefen.DataProvider
             catch (Exception ex)
             {
                 Console.WriteLine("Error - GeiDetailOrder  - Err:" + ex.ToString());
+                return false;
             }
             return true;
         }
@@ -1081,6 +1100,7 @@ namespace Alnefen.DataProvider
             catch (Exception ex)
             {
                 Console.WriteLine("Error - GetListWorker  - Err:" + ex.ToString());
+                return false;
             }
             return true;
         }
@@ -1171,7 +1191,8 @@ namespace Alnefen.DataProvider
             }
             catch (Exception ex)
             {
-
+                Console.WriteLine("Error - GetListChildOrder  - Err:" + ex.ToString());
+                return null;
             }
 
             return lstOrder;
@@ -1356,6 +1377,7 @@ namespace Alnefen.DataProvider
                     SQLiteConnection objDB = new SQLiteConnection(CmmVariable.M_DataPath, true);
                     string sqlCommand = "DELETE FROM BeanOrder WHERE ID = ? ";
                     objDB.Execute(sqlCommand, new object[] { orderid });
+                    objDB.Close();
 
                     return true;
                 }
