@@ -164,7 +164,8 @@ namespace Alnefen.DataProvider
                                 }
                                 if (lstGetWhereKey.Count == lstAutoItemKeyName.Count)
                                 {
-                                    sql = "SELECT * FROM BeanTask " + whereKey;
+                                    whereKey = "WHERE " + string.Join(" AND ", lstAutoItemKeyName.Select(k => k + " = ?"));
+                                    sql = "SELECT * FROM " + typeof(T).Name + " " + whereKey;
                                     rs = database.Query(new TableMapping(typeof(T)), sql, lstGetWhereKey.ToArray());
                                 }
                             }
@@ -234,9 +235,11 @@ namespace Alnefen.DataProvider
                 }
 
                 database.Commit();
-                database.Close();
 
-                updateDBVariable(new DBVariable(updateID, dateNow), database);
+                if (!updateDBVariable(new DBVariable(updateID, dateNow), database))
+                {
+                    return false;
+                }
                 database.Close();
                 return true;
             }
@@ -245,6 +248,10 @@ namespace Alnefen.DataProvider
                 database.Rollback();
                 errMessage = ex.Message;
 
+            }
+            finally
+            {
+                database.Close();
             }
             return false;
         }
