@@ -145,9 +145,15 @@ namespace Alnefen.DataProvider
 
                     // OPEN DB CONNECTION
                     var database = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
-                    database.Insert(result);
-                    database.Commit();
-                    database.Close();
+                    try
+                    {
+                        database.Insert(result);
+                        database.Commit();
+                    }
+                    finally
+                    {
+                        database.Close();
+                    }
                     return result;
                 }
             }
