@@ -176,8 +176,9 @@ namespace Alnefen.DataProvider
                 return true;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.WriteLine("Error - ProviderUser - RegisterServices - Err:" + ex.ToString());
             }
             return false;
         }
@@ -441,7 +442,7 @@ namespace Alnefen.DataProvider
                         foreach (var dataElement in lstitem)
                         {
                             income = income + (dataElement.PriceMaterial + dataElement.PriceService + dataElement.WorkerPriceBonus);
-                            chager = chager + dataElement.FeeCharge.Value;
+                            chager = chager + dataElement.FeeCharge.GetValueOrDefault();
                         }
                     }
 
@@ -575,8 +576,10 @@ namespace Alnefen.DataProvider
                     return null;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.WriteLine("Error - ProviderUser - GetUsersInfo - Err:" + ex.ToString());
+                return null;
             }
             return lstuser;
         }
@@ -676,9 +679,15 @@ namespace Alnefen.DataProvider
                 if (status.Equals("SUCCESS"))
                 {
                     SQLiteConnection conn = new SQLiteConnection(CmmVariable.M_DataPath, true);
-                    favorite.FlgDel = false;
-                    conn.Update(favorite);
-                    conn.Close();
+                    try
+                    {
+                        favorite.FlgDel = false;
+                        conn.Update(favorite);
+                    }
+                    finally
+                    {
+                        conn.Close();
+                    }
                     UpdateMasterData<BeanFavorite>(null, true);
                     return true;
                 }
@@ -728,9 +737,15 @@ namespace Alnefen.DataProvider
                 if (status.Equals("SUCCESS"))
                 {
                     SQLiteConnection conn = new SQLiteConnection(CmmVariable.M_DataPath, true);
-                    favorite.FlgDel = true;
-                    conn.Update(favorite);
-                    conn.Close();
+                    try
+                    {
+                        favorite.FlgDel = true;
+                        conn.Update(favorite);
+                    }
+                    finally
+                    {
+                        conn.Close();
+                    }
                     return true;
                 }
             }
@@ -825,8 +840,14 @@ namespace Alnefen.DataProvider
                     point = float.Parse(res["data"].ToString());
                     // update to local
                     SQLiteConnection conn = new SQLiteConnection(CmmVariable.M_DataPath, true);
-                    conn.Update(order);
-                    conn.Close();
+                    try
+                    {
+                        conn.Update(order);
+                    }
+                    finally
+                    {
+                        conn.Close();
+                    }
                     return point;
                 }
             }
