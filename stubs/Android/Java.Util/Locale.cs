@@ -12,6 +12,7 @@ namespace Java.Util
             try { Culture = CultureInfo.GetCultureInfo(language.Replace('_', '-')); }
             catch (CultureNotFoundException) { Culture = CultureInfo.InvariantCulture; }
         }
+        public Locale(string language, string country) : this(language + "-" + country) { }
         public static Locale Default { get; set; } = new Locale("vi-VN");
         public override string ToString() => Culture.Name.Replace('-', '_');
     }

@@ -81,7 +81,7 @@ namespace Alnefen.Droid.Code.Class
                     PropertyInfo p;
                     if (vi.GetType().ToString().Contains("EditText"))
                     {
-                        p = vi.GetType().GetProperty("hint");
+                        p = vi.GetType().GetProperty("Hint");
                     }
                     else
                     {
@@ -166,6 +166,7 @@ namespace Alnefen.Droid.Code.Class
         {
             try
             {
+                hideProcessingDialog();
                 _progressing = new ProgressDialog(act);
                 _progressing.Indeterminate = true;
                 _progressing.SetProgressStyle(ProgressDialogStyle.Spinner);
@@ -206,6 +207,7 @@ namespace Alnefen.Droid.Code.Class
         {
             try
             {
+                hideCustomProcessingDialog();
                 cuspro = new CustomProgressDialog(mInflater, steam);
                 cuspro.Indeterminate = true;
                 cuspro.SetCancelable(flgCancelAble);
@@ -249,7 +251,7 @@ namespace Alnefen.Droid.Code.Class
 
         public static void SetLocale(string language = "")
         {
-            var locale = string.IsNullOrEmpty(language) ? new Java.Util.Locale("vi-VN") : new Java.Util.Locale(language);
+            var locale = string.IsNullOrEmpty(language) ? new Java.Util.Locale("vi", "VN") : new Java.Util.Locale(language);
             Java.Util.Locale.Default = locale;
             var config = new Android.Content.Res.Configuration();
             config.Locale = locale;
@@ -301,6 +303,7 @@ namespace Alnefen.Droid.Code.Class
             }
             catch (Exception ex)
             {
+                System.Console.Write("ERR cmmDroidFunction - GetPopup1Button: " + ex.Message);
             }
             return null;
         }
@@ -340,22 +343,25 @@ namespace Alnefen.Droid.Code.Class
             }
             catch (Exception ex)
             {
+                System.Console.Write("ERR cmmDroidFunction - GetPopup1ButtonImage: " + ex.Message);
             }
             return null;
         }
 
         public static BeanServiceCategory GetServices(int ID)
         {
-            SQLiteConnection _conn = new SQLiteConnection(CmmVariable.M_DataPath, true);
-            var sql = "SELECT a.* From BeanServiceCategory a INNER JOIN BeanService b on a.ID=b.ServiceCategory where b.ID = ?";
-            var data = _conn.Query<BeanServiceCategory>(sql, ID);
-            if (data.Count > 0)
+            using (SQLiteConnection _conn = new SQLiteConnection(CmmVariable.M_DataPath, true))
             {
-                return data[0];
-            }
-            else
-            {
-                return null;
+                var sql = "SELECT a.* From BeanServiceCategory a INNER JOIN BeanService b on a.ID=b.ServiceCategory where b.ID = ?";
+                var data = _conn.Query<BeanServiceCategory>(sql, ID);
+                if (data.Count > 0)
+                {
+                    return data[0];
+                }
+                else
+                {
+                    return null;
+                }
             }
         }
         public static View GetPopup2Button(LayoutInflater inflater, string title, string content, string cbutton1, string cbutton2, Action<View> listener, Action<View> listener2)
@@ -383,6 +389,7 @@ namespace Alnefen.Droid.Code.Class
             }
             catch (Exception ex)
             {
+                System.Console.Write("ERR cmmDroidFunction - GetPopup2Button: " + ex.Message);
             }
             return null;
         }
@@ -416,6 +423,7 @@ namespace Alnefen.Droid.Code.Class
             }
             catch (Exception ex)
             {
+                System.Console.Write("ERR cmmDroidFunction - GetPopup22Button: " + ex.Message);
             }
             return null;
         }
@@ -424,12 +432,14 @@ namespace Alnefen.Droid.Code.Class
         {
             try
             {
-                SQLiteConnection _conn = new SQLiteConnection(CmmVariable.M_DataPath, true);
-                var sql = "SELECT * FROM BeanFavorite where UserId = ? AND FavoriteId = ? AND FlgDel = 0";
-                var data = _conn.Query<BeanFavorite>(sql, CmmVariable.sysConfig.UserId, workerID);
-                if (data.Count >= 1)
+                using (SQLiteConnection _conn = new SQLiteConnection(CmmVariable.M_DataPath, true))
                 {
-                    return true;
+                    var sql = "SELECT * FROM BeanFavorite where UserId = ? AND FavoriteId = ? AND FlgDel = 0";
+                    var data = _conn.Query<BeanFavorite>(sql, CmmVariable.sysConfig.UserId, workerID);
+                    if (data.Count >= 1)
+                    {
+                        return true;
+                    }
                 }
             }
             catch (Exception ex)
