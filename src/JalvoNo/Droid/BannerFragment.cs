@@ -17,6 +17,9 @@ namespace JalvoNo.Droid
             base.OnCreate(savedInstanceState);
         }
         string activePath = string.Empty;
+        public BannerFragment()
+        {
+        }
         public BannerFragment(Alnefen.Bean.BeanAdvertisement _adv)
         {
             adv = _adv;
@@ -53,9 +56,11 @@ namespace JalvoNo.Droid
 
                     var result = JalvoNo.Droid.Code.Class.BitmapHelpers.LoadAndResizeBitmap(fileImg, 500, 260);
                     
-                    System.IO.FileStream filestrem = new System.IO.FileStream(fileImg, System.IO.FileMode.Create);
-                    result.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 90, filestrem);
-                    filestrem.Close();
+                    using (System.IO.FileStream filestrem = new System.IO.FileStream(fileImg, System.IO.FileMode.Create))
+                    {
+                        result.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 90, filestrem);
+                        filestrem.Close();
+                    }
                     if (res)
                     {
                         image.SetImageBitmap(result);
