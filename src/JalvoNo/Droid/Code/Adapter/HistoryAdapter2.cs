@@ -141,6 +141,7 @@ namespace JalvoNo.Droid.Code.Adapter
                 SQLiteConnection con = new SQLiteConnection(CmmVariable.M_DataPath);
                 string sql = "SELECT * FROM BeanServiceCategory  WHERE ID  = ?";
                 List<BeanServiceCategory> lstServiceCategory = con.Query<BeanServiceCategory>(sql, o.ServiceCategoryId);
+                con.Dispose();
                 if (lstServiceCategory != null && lstServiceCategory.Count > 0)
                 {
                     tv_service_type.Text = lstServiceCategory[0].Description;
@@ -173,6 +174,7 @@ namespace JalvoNo.Droid.Code.Adapter
                     {
                         o.StatusTitle = "Đang tìm NV";
                         m_SearchingWorkerLable = "Đang tìm nhân viên";
+                        m_OrderStatusWaiting = "";
                     }
                 }
 
@@ -190,7 +192,7 @@ namespace JalvoNo.Droid.Code.Adapter
                 {
                     tv_status.Text = CmmVariable.sysConfig.LangCode == "VN" ? "Đã hủy" : "Cancel";
                     tv_status.SetTextColor(m_OrderStatusCancel);
-                    tv_status.PaintFlags = PaintFlags.StrikeThruText;
+                    tv_status.PaintFlags |= PaintFlags.StrikeThruText;
                 }
                 else if (m_orderStatusWorkingNotYet.Contains(o.Status))
                 {
@@ -403,6 +405,7 @@ namespace JalvoNo.Droid.Code.Adapter
             SQLiteConnection con = new SQLiteConnection(CmmVariable.M_DataPath);
             string sql = "SELECT * FROM BeanOrderStatus Where ID = ?";
             List<BeanOrderStatus> lstStatus = con.Query<BeanOrderStatus>(sql, statusID);
+            con.Dispose();
             string result = "";
 
             if (lstStatus.Count > 0)
