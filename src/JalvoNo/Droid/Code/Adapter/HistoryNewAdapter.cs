@@ -21,6 +21,7 @@ namespace JalvoNo.Droid.Code.Adapter
         private LayoutInflater mInflater;
         private CultureInfo cul;
         private string activePath = string.Empty;
+        private readonly Dictionary<string, Task> pendingAvatars = new Dictionary<string, Task>();
         public HistoryNewAdapter(List<OrderClone> _lst_parent, Context _context)
         {
             lst_parent = _lst_parent;
@@ -190,18 +191,39 @@ namespace JalvoNo.Droid.Code.Adapter
 
                     string localpath = System.IO.Path.Combine(CmmVariable.M_Folder_Avatar, userID + ".jpg");
 
-                    if (!File.Exists(localpath) && localpath != activePath)
+                    if (!pendingAvatars.ContainsKey(localpath) && !File.Exists(localpath) && localpath != activePath)
                     {
                         activePath = localpath;
-                        await Task.Run(() =>
+                        Task download = Task.Run(() =>
                         {
                             result = pro.DownloadFile(url, localpath, CmmVariable.M_AuthenticatedHttpClient);
 
-                            Bitmap bitma = BitmapHelpers.LoadAndResizeBitmap(localpath, 150, 150);
-                            FileStream filess = new FileStream(localpath, FileMode.Create);
-                            bitma.Compress(Bitmap.CompressFormat.Jpeg, 80, filess);
-                            filess.Close();
+                            Bitmap bitma = result ? BitmapHelpers.LoadAndResizeBitmap(localpath, 150, 150) : null;
+                            if (bitma != null)
+                            {
+                                using (FileStream filess = new FileStream(localpath, FileMode.Create))
+                                {
+                                    bitma.Compress(Bitmap.CompressFormat.Jpeg, 80, filess);
+                                }
+                            }
+                            else
+                            {
+                                result = false;
+                                if (File.Exists(localpath))
+                                    File.Delete(localpath);
+                            }
                         });
+                        pendingAvatars[localpath] = download;
+                        try
+                        {
+                            await download;
+                        }
+                        finally
+                        {
+                            pendingAvatars.Remove(localpath);
+                        }
+                        if (!result && activePath == localpath)
+                            activePath = string.Empty;
 
 
                         if (result)
@@ -213,6 +235,9 @@ namespace JalvoNo.Droid.Code.Adapter
                     }
                     else
                     {
+                        Task pending;
+                        if (pendingAvatars.TryGetValue(localpath, out pending))
+                            await pending;
                         Bitmap bitmapAvatar = BitmapFactory.DecodeFile(localpath);
                         img_avata.SetImageBitmap(bitmapAvatar);
                     }
