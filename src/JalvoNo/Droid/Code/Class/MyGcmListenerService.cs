@@ -203,10 +203,10 @@ namespace JalvoNo.Droid.Code.Class
             intent.PutExtras(_Bundle);
             intent.SetAction("RemindLate");
 
-            // PendingIntents match on action and component, not on extras. With request code 0 and
-            // UpdateCurrent, all notifications sharing this action share one PendingIntent, and
-            // the latest push replaces its extras.
-            var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.UpdateCurrent);
+            // PendingIntents match on action and component, not on extras. A request code taken
+            // from the current time gives each chat notification its own PendingIntent, so a later
+            // push does not replace the extras of an earlier one.
+            var pendingIntent = PendingIntent.GetActivity(this, (int)(DateTime.Now.Ticks - new DateTime(2010, 1, 1).Ticks), intent, PendingIntentFlags.UpdateCurrent);
 
             // Uses the default ringtone rather than the default notification sound; every builder
             // in this class does the same.
@@ -258,8 +258,8 @@ namespace JalvoNo.Droid.Code.Class
                 intent.PutExtras(_Bundle);
                 intent.SetAction("PushTestNotify");
 
-                // Shares request code 0 with the other builders, so only the PushTestNotify action
-                // keeps this PendingIntent apart from theirs.
+                // Request code 0; the PushTestNotify action keeps this PendingIntent apart from the
+                // other builders'.
                 var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.UpdateCurrent);
 
                 Android.Net.Uri defaultSoundUri = RingtoneManager.GetDefaultUri(RingtoneType.Ringtone);
@@ -310,7 +310,7 @@ namespace JalvoNo.Droid.Code.Class
 
                 intent.SetAction("MailReceive");
 
-                var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.UpdateCurrent);
+                var pendingIntent = PendingIntent.GetActivity(this, (int)(DateTime.Now.Ticks - new DateTime(2010, 1, 1).Ticks), intent, PendingIntentFlags.UpdateCurrent);
 
                 Android.Net.Uri defaultSoundUri = RingtoneManager.GetDefaultUri(RingtoneType.Ringtone);
 
@@ -356,7 +356,7 @@ namespace JalvoNo.Droid.Code.Class
 
             intent.SetAction("bookorderSuccess");
 
-            var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.UpdateCurrent);
+            var pendingIntent = PendingIntent.GetActivity(this, (int)(DateTime.Now.Ticks - new DateTime(2010, 1, 1).Ticks), intent, PendingIntentFlags.UpdateCurrent);
 
             Android.Net.Uri defaultSoundUri = RingtoneManager.GetDefaultUri(RingtoneType.Ringtone);
 
@@ -397,7 +397,7 @@ namespace JalvoNo.Droid.Code.Class
 
             intent.SetAction("WorkerCancelJob");
 
-            var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.UpdateCurrent);
+            var pendingIntent = PendingIntent.GetActivity(this, (int)(DateTime.Now.Ticks - new DateTime(2010, 1, 1).Ticks), intent, PendingIntentFlags.UpdateCurrent);
 
             Android.Net.Uri defaultSoundUri = RingtoneManager.GetDefaultUri(RingtoneType.Ringtone);
 
@@ -439,7 +439,7 @@ namespace JalvoNo.Droid.Code.Class
 
             intent.SetAction("WorkerCompletedJob");
 
-            var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.UpdateCurrent);
+            var pendingIntent = PendingIntent.GetActivity(this, (int)(DateTime.Now.Ticks - new DateTime(2010, 1, 1).Ticks), intent, PendingIntentFlags.UpdateCurrent);
 
             Android.Net.Uri defaultSoundUri = RingtoneManager.GetDefaultUri(RingtoneType.Ringtone);
 
