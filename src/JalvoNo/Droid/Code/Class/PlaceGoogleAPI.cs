@@ -189,6 +189,9 @@ namespace JalvoNo.Droid.Code.Class
             catch (JSONException)
             {
             }
+            catch (Newtonsoft.Json.JsonException)
+            {
+            }
             return resultAddressList;
         }
     }
