@@ -28,11 +28,13 @@ namespace JalvoNo.Droid.Code.Class
 
         public override void OnDrawerClosed(View drawerView)
         {
+            base.OnDrawerClosed(drawerView);
             owner.InvalidateOptionsMenu();
         }
 
         public override void OnDrawerOpened(View drawerView)
         {
+            base.OnDrawerOpened(drawerView);
             owner.InvalidateOptionsMenu();
         }
         private Runnable runnable;
