@@ -169,7 +169,8 @@ namespace JalvoNo.Droid.Code.Fragment
 			}
 			catch (Exception ex)
 			{
-
+				CmmFunction.logErr(ex, "BtnRegNext_Click", "");
+				Toast.MakeText(btn.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), ToastLength.Short).Show();
 			}
 		    finally
 			{
@@ -237,6 +238,7 @@ namespace JalvoNo.Droid.Code.Fragment
         		CmmDroidFunction.showProcessingDialog("please wait ...", this.Activity, true);
         
         		string obj = null;
+        		MainActivity activity = myActivity;
         
         		await Task.Delay(500);
         		ProviderUser pro = new ProviderUser();
@@ -250,7 +252,7 @@ namespace JalvoNo.Droid.Code.Fragment
         				string[] stringJsons = obj.Split(',');
         				if (stringJsons.Length > 0)
         				{
-        				    myActivity.RunOnUiThread(() =>
+        				    activity.RunOnUiThread(() =>
         					{
         						DataChange(current);
         						if (!string.IsNullOrEmpty(stringJsons[0]))
@@ -266,7 +268,7 @@ namespace JalvoNo.Droid.Code.Fragment
         				}
         				else
         				{
-        					myActivity.RunOnUiThread(() =>
+        					activity.RunOnUiThread(() =>
         					{
         						lblTotalBanlance.Text ="0";
         					});
@@ -274,12 +276,12 @@ namespace JalvoNo.Droid.Code.Fragment
         			}
         			else
         			{		
-        				myActivity.RunOnUiThread(() =>
+        				activity.RunOnUiThread(() =>
         				{
         					lblTotalBanlance.Text ="0";
         				});
 						
-						CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("ACCOUNTINFO_LB_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
+						CmmDroidFunction.showDialog(activity, CmmFunction.getTitle("ACCOUNTINFO_LB_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
 						
         			}
         		});
@@ -334,8 +336,15 @@ namespace JalvoNo.Droid.Code.Fragment
                     AND mh.Created >= ? AND mh.Created < ? Order By mh.Created DESC ";
 
 			DateTime temp = new DateTime(key.Year, key.Month, 1);
-			lstMoney = db.Query<BeanMoneyHistory>(query, CmmVariable.sysConfig.UserId, temp.Date,
-				temp.AddMonths(1).Date);
+			try
+			{
+				lstMoney = db.Query<BeanMoneyHistory>(query, CmmVariable.sysConfig.UserId, temp.Date,
+					temp.AddMonths(1).Date);
+			}
+			finally
+			{
+				db.Dispose();
+			}
 			
 			
 
