@@ -28,6 +28,7 @@ namespace JalvoNo.Droid.Code.Fragment
 			}
 			catch(Exception ex)
 			{ 
+				Android.Util.Log.Error("BonusInfoFragment", ex.ToString());
 			}
 			return null;
 		}
