@@ -164,7 +164,7 @@ namespace JalvoNo.Droid.Code.Fragment
             {
                 foreach (WorkerSchedule ww in lst)
                 {
-                    tam.RemoveAll(o => o >= ww.StartDate && o <= ww.DueDate.Value
+                    tam.RemoveAll(o => o >= ww.StartDate && o <= (ww.DueDate ?? ww.StartDate)
                     );
                 }
             }
@@ -177,7 +177,7 @@ namespace JalvoNo.Droid.Code.Fragment
 
         private void GetListFreeTime(List<WorkerSchedule> lstWorker)
         {
-            if (lstWorker.Count == 0)
+            if (lstWorker.Count == 0 && temp > DateTime.Now.AddDays(-1))
             {
                 foreach (DateTime w in lstWorkTime)
                 {
@@ -217,7 +217,6 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             var txt = (TextView)_rootView.FindViewWithTag(GetTime(w));
             txt.SetTextColor((isType) ? new Android.Graphics.Color(25, 25, 30) : new Android.Graphics.Color(220, 220, 220));
-            txt.SetTextColor(new Android.Graphics.Color(25, 25, 30));
             txt.SetBackgroundResource((isType) ? Resource.Drawable.custom_background_calendar : Resource.Color.brand_info);
             if (isType)
             {
@@ -278,11 +277,13 @@ namespace JalvoNo.Droid.Code.Fragment
                     }
                 }
 
-                SQLiteConnection conn = new SQLiteConnection(CmmVariable.M_DataPath, true);
                 if (listParent.Count > 0)
                 {
                     string query = string.Format("SELECT * FROM BeanServiceCategory where ParentCategoryId = 0 AND Status = 0 AND ID IN ({0}) Order By [Order] DESC", string.Join(",", listParent));
-                    m_lstParentServices = conn.Query<BeanServiceCategory>(query);
+                    using (SQLiteConnection conn = new SQLiteConnection(CmmVariable.M_DataPath, true))
+                    {
+                        m_lstParentServices = conn.Query<BeanServiceCategory>(query);
+                    }
                     if (m_lstParentServices != null && m_lstParentServices.Count > 0)
                     {
                         List<string> lstText = new List<string>();
@@ -325,12 +326,14 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             RemoveEvent();
             temp = dt;
+            tempValueTime = "";
+            tempTextView = null;
             SetListDefault();
             SetData(text, temp);
             GetData();
         }
 
-        static TextView tempTextView;
+        TextView tempTextView;
 
         private async void GetData()
         {
