@@ -167,7 +167,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             if (!string.IsNullOrEmpty(order.Address))
             {
-                tv_from.Text = order.Address;
+                tv_to.Text = order.Address;
                 linear_xoafrom.Visibility = ViewStates.Visible;
             }
             else
@@ -290,6 +290,11 @@ namespace JalvoNo.Droid.Code.Fragment
 
         public override void OnDestroyView()
         {
+            if (timer1 != null)
+            {
+                timer1.Dispose();
+                timer1 = null;
+            }
             base.OnDestroyView();
         }
         private void SetCar()
@@ -304,7 +309,7 @@ namespace JalvoNo.Droid.Code.Fragment
 
                     // default 
                     float f = r.Next(180);
-                    if (f > 0 && f < 60)
+                    if (f >= 0 && f < 60)
                     {
                         f = r.Next(180);
                         LatLng postiondriver = new LatLng(item.AdLat, (double)item.AdLong);
@@ -313,7 +318,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         lst_markerop.Add(optionsDri);
                         lst_marker.Add(driver_marker);
                     }
-                    else if (f > 60 && f < 120)
+                    else if (f >= 60 && f < 120)
                     {
                         f = r.Next(180);
                         LatLng postiondriver = new LatLng(item.AdLat, (double)item.AdLong);
@@ -322,7 +327,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         lst_markerop.Add(optionsDri);
                         lst_marker.Add(driver_marker);
                     }
-                    else if (f > 120 && f < 180)
+                    else if (f >= 120 && f < 180)
                     {
                         f = r.Next(180);
                         LatLng postiondriver = new LatLng(item.AdLat, (double)item.AdLong);
