@@ -148,7 +148,20 @@ namespace JalvoNo.Droid.Code.Fragment
         /// </summary>
         static int DelayRefresh = 10000; // in milliseconds
         Marker driver_marker;
-        SQLiteConnection con;
+        SQLiteConnection _con;
+        SQLiteConnection con
+        {
+            get { return _con; }
+            set
+            {
+                if (_con != null && _con != value)
+                {
+                    _con.Close();
+                }
+                _con = value;
+            }
+        }
+        private static readonly HttpClient searchClient = new HttpClient();
 
         /// <summary>
         /// The order is filled in place. id is the service category the routing lookup and the
@@ -166,6 +179,17 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+        }
+
+        public override void OnDestroyView()
+        {
+            if (timer1 != null)
+            {
+                timer1.Dispose();
+                timer1 = null;
+            }
+            con = null;
+            base.OnDestroyView();
         }
 
         /// <summary>
@@ -307,7 +331,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 linear_lv.Visibility = ViewStates.Gone;
                 linear_xoato.Visibility = ViewStates.Gone;
                 edt_to.Text = "";
-                edt_to.Hint = "Chọn điểm đón";
+                edt_to.Hint = "Chọn điểm đến";
             }
             catch (System.Exception)
             {
@@ -537,7 +561,7 @@ namespace JalvoNo.Droid.Code.Fragment
             {
                 if (!string.IsNullOrEmpty(url))
                 {
-                    HttpClient hc = new HttpClient();
+                    HttpClient hc = searchClient;
                     // GetStringAsync(...).Result blocks a thread-pool thread inside Task.Run, not
                     // the UI thread; failures surface as exceptions that the surrounding catch
                     // swallows.
@@ -551,14 +575,13 @@ namespace JalvoNo.Droid.Code.Fragment
 
                             if (response.status == "OK")
                             {
-                                // tam is reassigned on the background thread before TaoList is
-                                // posted, so for a moment it can differ from the rows the adapter
-                                // is showing.
-                                tam = new List<results>();
-                                tam = response.results.ToList();
+                                // tam is reassigned on the UI thread together with TaoList, so it
+                                // matches the rows the adapter is showing.
+                                List<results> newResults = new List<results>();
+                                newResults = response.results.ToList();
                                 myActivity.RunOnUiThread(() =>
                                 {
-
+                                    tam = newResults;
                                     TaoList();
 
 
@@ -1475,8 +1498,12 @@ namespace JalvoNo.Droid.Code.Fragment
                 float distancea = loctam.DistanceTo(loca);
 
                 float distanceb = loctam.DistanceTo(locb);
-                // Equal distances also return -1; a result of 0 is never returned.
-                if (distanceb >= distancea)
+                // Equal distances return 0.
+                if (distanceb == distancea)
+                {
+                    return 0;
+                }
+                if (distanceb > distancea)
                 {
                     return -1;
                 }
