@@ -190,7 +190,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 var mss = CmmFunction.getTitle("MESS_CANCEL_ORDER_WAITING", "Bạn thực sự muốn hủy đơn hàng này?");
                 var view = new AlertDialog.Builder(_rootView.Context);
                 view.SetTitle(mss);
-                view.SetNegativeButton(CmmFunction.getTitle("CMM_BUTTON_NO", ""), (senderAlert, args) => { });
+                view.SetNegativeButton(CmmFunction.getTitle("CMM_BUTTON_NO", ""), (senderAlert, args) => { linear_huy0.Enabled = true; linear_huy1.Enabled = true; });
                 view.SetPositiveButton(CmmFunction.getTitle("MAIN_LB_YES", ""), (senderAlert, args) =>
                 {
                     cancelOrder();
@@ -252,7 +252,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
                         lblChargeCancel.Text = "0đ";
                     }
-                    lblStartDate.Text = order.StartDate.Value.ToString("dd/MM/yyyy HH:mm");
+                    lblStartDate.Text = order.StartDate?.ToString("dd/MM/yyyy HH:mm") ?? "";
                     CheckBox cbDelAll = viewPopupVoucher.FindViewById<CheckBox>(Resource.Id.cbDelAll);
 
                     if (order.WeekDays == 0)
@@ -272,8 +272,12 @@ namespace JalvoNo.Droid.Code.Fragment
 
                                 string orderServ = string.Format(@"SELECT * FROM BeanOrder WHERE ID = ?");
                                 var resultOrder = db.Query<BeanOrder>(orderServ, order.ParentId).FirstOrDefault();
-                                lblOrderIDCancel.Text = resultOrder.OrderId;
-                                lblStartDate.Text = resultOrder.StartDate.Value.ToString("dd/MM/yyyy HH:mm");
+                                db.Close();
+                                if (resultOrder != null)
+                                {
+                                    lblOrderIDCancel.Text = resultOrder.OrderId;
+                                    lblStartDate.Text = resultOrder.StartDate.Value.ToString("dd/MM/yyyy HH:mm");
+                                }
                                 lblTypeOrder.Text = "Định kỳ: " + CmmFunction.calculatorPeriodic(order.WeekDays.Value);
                                 lblNumOrder.Text = "Số đơn hủy: " + result.Count;
                                 
@@ -313,8 +317,11 @@ namespace JalvoNo.Droid.Code.Fragment
                     SetPopupView(viewPopupVoucher, 110, iconRegMenuLeft);
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                CmmFunction.logErr(ex, "Lỗi hủy đơn hàng");
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
+            }
             finally
             {
                 linear_huy0.Enabled = true;
@@ -380,6 +387,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 var db = new SQLiteConnection(CmmVariable.M_DataPath, true);
                 string queryString = "SELECT * FROM BeanOrder Where ID = ? ";
                 List<BeanOrder> list = db.Query<BeanOrder>(queryString, parentId);
+                db.Close();
                 if (list != null && list.Count > 0)
                 {
                     return list[0];
@@ -524,6 +532,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         tv_loaidv.Text = lisser[0].Title;
                     }
                 }
+                db.Close();
                 if (string.IsNullOrEmpty(order.Notes))
                 {
                     linear_notes.Visibility = ViewStates.Gone;
@@ -570,6 +579,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     window.SetGravity(global::Android.Views.GravityFlags.Center);
                     var metrics = Resources.DisplayMetrics;
                     var p = pop.LayoutParameters;
+                    dig.DismissEvent += (ds, de) => { linear_money.Enabled = true; };
 
                     dig.SetContentView(pop);
                     dig.Show();
@@ -626,6 +636,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         }
                     }
                 }
+                db.Close();
                 if (order.Status == 0)
                 {
                     linear_3.Visibility = ViewStates.Gone;
@@ -773,6 +784,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                 {
                                     if (polyline != null) { polyline.Remove(); }
                                     var arrayll = listLatLng.Distinct().ToArray();
+                                    polyline = mMap.AddPolyline(new PolylineOptions().Add(arrayll));
                                     var leng = SphericalUtil.ComputeLength(arrayll);
                                     order.CarRouteLong = short.Parse(Math.Ceiling(leng / 1000).ToString());
                                     string s = JsonConvert.SerializeObject(arrayll.Select(ll => new { latitude = ll.Latitude, longitude = ll.Longitude }), Formatting.Indented);
@@ -780,14 +792,16 @@ namespace JalvoNo.Droid.Code.Fragment
                             }
                             else
                             {
-                                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAP_LB_ERROR", ""), CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""));
+                                myActivity.RunOnUiThread(() => { CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAP_LB_ERROR", ""), CmmFunction.getTitle("MAIN_ERROR_NOTICE", "")); });
                             }
                         }
                     });
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                CmmFunction.logErr(ex, "Lỗi tải tuyến đường");
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAP_LB_ERROR", ""), CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""));
             }
             finally
             {
