@@ -39,6 +39,10 @@ namespace JalvoNo.Droid.Code.Fragment
         EditText edt_note;
         OrderClone orderC;
         BeanOrder order;
+        public CarInfoServiceFragment()
+        {
+        }
+
         public CarInfoServiceFragment(OrderClone pa_order)
         {
             orderC = pa_order;
@@ -193,6 +197,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     }
                     else
                     {
+                        CmmDroidFunction.hideProcessingDialog();
                         CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
                     }
                 }
@@ -203,7 +208,11 @@ namespace JalvoNo.Droid.Code.Fragment
                
 
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                CmmDroidFunction.hideProcessingDialog();
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
+            }
             finally { tv_gui.Enabled = true; }
         }
 
@@ -239,10 +248,15 @@ namespace JalvoNo.Droid.Code.Fragment
                     }
                     else
                     {
+                        CmmDroidFunction.hideProcessingDialog();
                         CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
                     }
                 }
-                catch (Exception) { }
+                catch (Exception)
+                {
+                    CmmDroidFunction.hideProcessingDialog();
+                    CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
+                }
             }
             finally
             {
@@ -282,12 +296,17 @@ namespace JalvoNo.Droid.Code.Fragment
                     }
                     else
                     {
+                        CmmDroidFunction.hideProcessingDialog();
                         CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
                     }
 
 
                 }
-                catch (Exception) { }
+                catch (Exception)
+                {
+                    CmmDroidFunction.hideProcessingDialog();
+                    CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
+                }
             }
             finally
             {
@@ -403,7 +422,9 @@ namespace JalvoNo.Droid.Code.Fragment
             {
                 SQLiteConnection db = new SQLiteConnection(CmmVariable.M_DataPath, true);
                 string cmd = "SELECT * FROM BeanOrder  WHERE OrderId  = ?";
-                var lst_order = db.Query<BeanOrder>(cmd, orderC.OrderId);
+                List<BeanOrder> lst_order;
+                try { lst_order = db.Query<BeanOrder>(cmd, orderC.OrderId); }
+                finally { db.Close(); }
                 if (lst_order != null && lst_order.Count > 0)
                 {
                     order = lst_order[0];
@@ -414,7 +435,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         if (order.WorkerRateNum > 0)
                         {
                             tv_gui.Enabled = false;
-                            rating_danhgia.Rating = (float)(order.WorkerRateNum.Value / 2);
+                            rating_danhgia.Rating = (float)order.WorkerRateNum.Value / 2;
                             edt_note.Visibility = ViewStates.Invisible;
                             tv_danhgia1.Visibility = ViewStates.Invisible;
                             if (rating_danhgia.Rating == 1)
