@@ -62,6 +62,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
+                CmmFunction.logErr(ex, "ChossenFragment OnCreateView", "");
             }
             return null;
         }
@@ -205,11 +206,15 @@ namespace JalvoNo.Droid.Code.Fragment
                                     FROM  BeanService 
                                     WHERE ServiceCategory IN ({0}) AND Status = 0 
                                     Order By [Rank] ASC ", string.Join(",", lstid));
-                lst = db.Query<BeanService>(query);
+                using (db)
+                {
+                    lst = db.Query<BeanService>(query);
+                }
                 return lst;
             }
             catch (Exception ex)
             {
+                CmmFunction.logErr(ex, "ChossenFragment GetListServices", "");
                 
             }
             return new List<BeanService>();
@@ -222,8 +227,11 @@ namespace JalvoNo.Droid.Code.Fragment
             {
                 SQLiteConnection db = new SQLiteConnection(CmmVariable.M_DataPath, true);
                 string query = @"SELECT * FROM BeanServiceCategory where ParentCategoryId = ? AND Status = 0 ";
-                var lst = db.Query<BeanServiceCategory>(query, beanServiceCategory.ID);
-                return lst;
+                using (db)
+                {
+                    var lst = db.Query<BeanServiceCategory>(query, beanServiceCategory.ID);
+                    return lst;
+                }
             }
             catch (Exception ex)
             {
@@ -263,7 +271,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
-
+                CmmFunction.logErr(ex, "ChossenFragment OnItemClick", "");
             }
         }
 
