@@ -141,7 +141,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         layoutDetailK3.Alpha = (float)0.4;
                         layoutRatingWorker.Enabled = false;
                         layoutComplainC.Enabled = false;
-                        lblPriceServicesC.PaintFlags = PaintFlags.StrikeThruText;
+                        lblPriceServicesC.PaintFlags |= PaintFlags.StrikeThruText;
                     }
                 }
 
@@ -254,6 +254,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     var conn = new SQLite.SQLiteConnection(CmmVariable.M_DataPath);
                     var sql = "SELECT * FROM BeanFavorite Where FavoriteId = ? And UserId = ?";
                     var temp = conn.Query<BeanFavorite>(sql,user.ID,CmmVariable.sysConfig.UserId);
+                    conn.Close();
                     if(temp !=null && temp.Count>0)
                     {
                         // xóa
@@ -266,7 +267,8 @@ namespace JalvoNo.Droid.Code.Fragment
                         if (result)
                         {
 
-                            lbl.Text = (user.LoveCount - 1).ToString();
+                            user.LoveCount--;
+                            lbl.Text = user.LoveCount.ToString();
                             btn.SetImageResource(Resource.Drawable.icon_heart_empty);
                         }
 
@@ -296,7 +298,8 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
 
                         CmmDroidFunction.IsWorkerFavourite(user.ID);
-                        lbl.Text = (user.LoveCount + 1).ToString();
+                        user.LoveCount++;
+                        lbl.Text = user.LoveCount.ToString();
                         btn.SetImageResource(Resource.Drawable.icon_heart_full);
                     }
 
@@ -309,6 +312,8 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
+                CmmFunction.logErr(ex, "view ClosedOrders", "");
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
                 return;
             }
             finally
@@ -381,6 +386,8 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
+                CmmFunction.logErr(ex, "view ClosedOrders", "");
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
         }
 
@@ -457,10 +464,20 @@ namespace JalvoNo.Droid.Code.Fragment
                 await Task.Run(() =>
                 {
                     result = pro.DownloadFile(url, localpath, CmmVariable.M_AuthenticatedHttpClient);
+                    if (!result)
+                        return;
                     Bitmap bp = JalvoNo.Droid.Code.Class.BitmapHelpers.LoadAndResizeBitmap(localpath, 150, 150);
+                    if (bp == null)
+                        return;
                     FileStream stream2 = new FileStream(localpath, FileMode.Create);
-                    bp.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 80, stream2);
-                    stream2.Close();
+                    try
+                    {
+                        bp.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 80, stream2);
+                    }
+                    finally
+                    {
+                        stream2.Close();
+                    }
                 });
                 if (result)
                 {
@@ -714,7 +731,10 @@ namespace JalvoNo.Droid.Code.Fragment
             var conn = new SQLite.SQLiteConnection(CmmVariable.M_DataPath);
             var sql = string.Format("SELECT * FROM " + "BeanOrderMaterialDetail" + " WHERE " + "OrderId" + " =? AND FlgDelete=0 ");
             orderMaterialDetail = conn.Query<BeanOrderMaterialDetail>(sql, order.ID);
+            conn.Close();
             totalCostMaterial = 0;
+            long totalVattu = 0;
+            long totalTiencong = 0;
             if (orderMaterialDetail.Count > 0)
             {
                 foreach (var item in orderMaterialDetail)
@@ -732,11 +752,13 @@ namespace JalvoNo.Droid.Code.Fragment
 
                     if (item.Type == (int)OrderMaterialTypeEnum.Oriented)
                     {
-                        lblVattu.Text = CmmFunction.formatNumberInt(item.Price);
+                        totalVattu = totalVattu + subCos;
+                        lblVattu.Text = CmmFunction.formatNumberInt(totalVattu);
                     }
                     else
                     {
-                        lblTiencong.Text = CmmFunction.formatNumberInt(item.Price);
+                        totalTiencong = totalTiencong + subCos;
+                        lblTiencong.Text = CmmFunction.formatNumberInt(totalTiencong);
                     }
 
                     totalCostMaterial = totalCostMaterial + subCos;
@@ -817,7 +839,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
                         if(order.Status==(int)BeanStatusCode.CANCELED || order.Status==(int)BeanStatusCode.WAITING || order.Status==(int)BeanStatusCode.ACCEPTED || order.Status==(int)BeanStatusCode.CONFIRMED || order.Status==(int)BeanStatusCode.JOB_CONFIRMED)
                         {
-                            lblTotalFinalPerP.PaintFlags = PaintFlags.StrikeThruText;
+                            lblTotalFinalPerP.PaintFlags |= PaintFlags.StrikeThruText;
                         }
                     }
        
@@ -959,7 +981,7 @@ namespace JalvoNo.Droid.Code.Fragment
         private void ImgDesCosDiscount_Click(object sender, EventArgs e)
         {
             View v = null;
-            if (sub.TotalPriceDiscount >= 0)
+            if (order.PriceDiscount >= 0)
             {
                 v = CmmDroidFunction.GetPopup1Button(_inflater, CmmFunction.getTitle("SERVICECOMPLETE_LB_SALEPRICE", "Giảm giá"), CmmFunction.getTitle("CMM_GIAMGIAM_QUESTION", "Đây là mức giảm giá hỗ trợ khách hàng từ Alnefen"), CmmFunction.getTitle("REGISTERB2_BT_CLOSE", ""), OnClick, _rootView.Context, Resources.DisplayMetrics);
             }
