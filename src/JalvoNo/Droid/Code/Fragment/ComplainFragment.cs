@@ -46,6 +46,9 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             this.order = order;
         }
+        public ComplainFragment()
+        {
+        }
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
@@ -91,6 +94,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
+                System.Console.Write("ERR ComplainFragment - OnCreateView: " + ex.Message);
 
 
             }
@@ -140,6 +144,7 @@ namespace JalvoNo.Droid.Code.Fragment
             catch (Exception ex)
             {
                 CmmDroidFunction.hideProcessingDialog();
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
@@ -189,6 +194,7 @@ namespace JalvoNo.Droid.Code.Fragment
             catch (Exception ex)
             {
                 CmmDroidFunction.hideProcessingDialog();
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
@@ -255,10 +261,21 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
                         result = pro.DownloadFile(url, localpath, CmmVariable.M_AuthenticatedHttpClient);
 
-                        Bitmap bm = JalvoNo.Droid.Code.Class.BitmapHelpers.LoadAndResizeBitmap(localpath, 150, 150);
-                        FileStream fs = new FileStream(localpath, FileMode.Create);
-                        bm.Compress(Bitmap.CompressFormat.Jpeg, 80, fs);
-                        fs.Close();
+                        Bitmap bm = result ? JalvoNo.Droid.Code.Class.BitmapHelpers.LoadAndResizeBitmap(localpath, 150, 150) : null;
+                        if (bm != null)
+                        {
+                            using (FileStream fs = new FileStream(localpath, FileMode.Create))
+                            {
+                                bm.Compress(Bitmap.CompressFormat.Jpeg, 80, fs);
+                                fs.Close();
+                            }
+                        }
+                        else
+                        {
+                            result = false;
+                            if (File.Exists(localpath))
+                                File.Delete(localpath);
+                        }
 
                     });
                     if (result)
@@ -316,7 +333,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 }
                 else
                 {
-                    amount = order.Price + order.CustomerBonus * order.ServiceNum - (long)order.PromotionValue - promotion;
+                    amount = order.Price + order.CustomerBonus * order.ServiceNum - promotion;
                 }
                 tv_money.Text = CmmFunction.formatNumberInt(amount, "") + "đ";
 
