@@ -17,7 +17,8 @@ namespace Android.Graphics
         public int Width => Pixels.Width;
         public int Height => Pixels.Height;
         // The memory is left to the GC, so a bitmap used after Recycle still draws.
-        public void Recycle() { }
+        public void Recycle() { IsRecycled = true; }
+        public bool IsRecycled { get; private set; }
 
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {

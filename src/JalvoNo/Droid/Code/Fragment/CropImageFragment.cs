@@ -82,14 +82,27 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnPause()
         {
             base.OnPause();
-            realPathUri = null;
             if (myBitmap!=null)
             {
                 myBitmap.Recycle();
                 
             }
-            realPath = "";
             luu = 0;
+        }
+        public override void OnResume()
+        {
+            base.OnResume();
+            if (myBitmap != null && myBitmap.IsRecycled)
+            {
+                SetImage();
+                addHighlightView();
+            }
+        }
+        public override void OnDestroy()
+        {
+            base.OnDestroy();
+            realPathUri = null;
+            realPath = "";
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -200,12 +213,24 @@ namespace JalvoNo.Droid.Code.Fragment
                 try
                 {
                     var tam = false;
+                    if (string.IsNullOrEmpty(realPath.Trim()))
+                    {
+                        realPath = System.IO.Path.Combine(Activity.CacheDir.AbsolutePath, "crop_" + DateTime.Now.Ticks + ".png");
+                    }
                     await Task.Run(() =>
                     {
                         using(var stream = new FileStream(realPath, FileMode.Create))  
                         {
 
                             tam = croppedImage.Compress(Bitmap.CompressFormat.Png, 100, stream);  
+                            if (!tam)
+                            {
+                                mainAct.RunOnUiThread(() =>
+                                {
+                                    CmmDroidFunction.hideProcessingDialog();
+                                    Android.Widget.Toast.MakeText(mainAct, "Thao tác không thực hiện được, vui lòng thử lại sau. Xin cảm ơn.", ToastLength.Long).Show();
+                                });
+                            }
                             if (tam)
                             {
                                 mainAct.RunOnUiThread(() =>
@@ -231,9 +256,11 @@ namespace JalvoNo.Droid.Code.Fragment
                 }
                 catch (Exception ex)
                 {
+                    CmmFunction.logErr(ex, "CropImageFragment - Luu", "");
                     mainAct.RunOnUiThread(() =>
                     {
                         CmmDroidFunction.hideProcessingDialog();
+                        Android.Widget.Toast.MakeText(mainAct, "Thao tác không thực hiện được, vui lòng thử lại sau. Xin cảm ơn.", ToastLength.Long).Show();
                     });
                     return;
                 }
@@ -349,8 +376,9 @@ namespace JalvoNo.Droid.Code.Fragment
                 {
                     myBitmap.Recycle();
                 }
-                myBitmap = BitmapFactory.DecodeFile(realPath);
-                img_hinh.SetImageBitmap(myBitmap);
+                myBitmap = null;
+                SetImage();
+                addHighlightView();
             }
             catch (Exception ex)
             {
@@ -362,7 +390,7 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             try
             {
-                if (!string.IsNullOrEmpty(realPath.Trim()))
+                if (realPathUri == null && !string.IsNullOrEmpty(realPath.Trim()))
                 {
 
                     Bitmap bitmap2 = BitmapFactory.DecodeFile(realPath);
