@@ -132,6 +132,9 @@ namespace JalvoNo.Droid.Code.Fragment
             catch (System.Exception exc)
             {
                 CmmFunction.logErr(exc, "Lỗi khi cập nhật mật khẩu mới", "");
+                (mainAct as Activity).RunOnUiThread(() => {
+                    CmmDroidFunction.showDialog(mainAct, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
+                });
             }
             finally
             {
