@@ -15,15 +15,28 @@ namespace JalvoNo.Droid.Code.Fragment
         private int v1;
         private string title;
 
+        public CustomTabFragment()
+        {
+        }
+
         public CustomTabFragment(int v1, string _title)
         {
             this.v1 = v1;
             this.title = _title;
+            Bundle args = new Bundle();
+            args.PutInt("v1", v1);
+            args.PutString("title", _title);
+            this.Arguments = args;
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (Arguments != null)
+            {
+                v1 = Arguments.GetInt("v1");
+                title = Arguments.GetString("title");
+            }
         }
 
         internal static Android.Support.V4.App.Fragment NewInstance(int v1, string v2)
