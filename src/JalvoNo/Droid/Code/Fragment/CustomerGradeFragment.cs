@@ -82,6 +82,8 @@ namespace JalvoNo.Droid.Code.Fragment
                       lst_users = pu2.GetUsersInfo(lst_userID);
                       myActivity.RunOnUiThread(() =>
                       {
+                          try
+                          {
                           if (lst_users.Count > 0)
                           {
                               int con = 0;
@@ -143,6 +145,11 @@ namespace JalvoNo.Droid.Code.Fragment
                               }
                               loadData();
                           }
+                          }
+                          catch (Exception ex)
+                          {
+                              Android.Util.Log.WriteLine(Android.Util.LogPriority.Error, "CustomerGrade - getUserinfo - ERR: ", ex.ToString());
+                          }
                       });
                   });
             }
@@ -156,9 +163,11 @@ namespace JalvoNo.Droid.Code.Fragment
             try
             {
                 lst_orders = new List<BeanOrder>();
-                SQLiteConnection db1 = new SQLiteConnection(CmmVariable.M_DataPath, true);
+                using (SQLiteConnection db1 = new SQLiteConnection(CmmVariable.M_DataPath, true))
+                {
                 string queryStr = "SELECT * FROM BeanOrder WHERE CustomerId = ? AND ParentID IS NOT NULL AND (Status = 4 OR Status = 5) ORDER BY StartDate DESC";
                 lst_orders = db1.Query<BeanOrder>(queryStr, CmmVariable.sysConfig.UserId);
+                }
                 if (lst_orders.Count > 0)
                 {
                     CustomerGradeAdapter adapter = new CustomerGradeAdapter(_rootView.Context, lst_orders);
