@@ -18,14 +18,14 @@ namespace JalvoNo.Droid.Code.Fragment
             "X:" + typeof(DateMinFragment).Name.ToUpper();
         private Action<DateTime> _dateSelectedHandler = delegate { };
         private static DateTime _dtChoosen;
-        private static View parent_view;
+        private View parent_view;
 
         public static DateMinFragment NewInstance(Action<DateTime> onDateSelected, DateTime dtChoosen, View _parentView)
         {
             DateMinFragment frag = new DateMinFragment();
             _dtChoosen = dtChoosen;
             frag._dateSelectedHandler = onDateSelected;
-            parent_view = _parentView;
+            frag.parent_view = _parentView;
             return frag;
         }
 
@@ -67,7 +67,7 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             DateTime d11 = DateTime.Now;
             DateTime d12 = d11.AddMonths(2);
-            TimeSpan t12 = d11 - d12;
+            TimeSpan t12 = d12 - d11;
             int d112 = t12.Days;
             long a = (long)TimeSpan.FromDays(d112).TotalMilliseconds;
             return a;
