@@ -110,8 +110,11 @@ namespace JalvoNo.Droid.Code.Fragment
                 }
                 return _rootView;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Error("DescriptionServiceFragment", ex.ToString());
+                if (Activity != null)
+                    Toast.MakeText(Activity, ex.Message, ToastLength.Short).Show();
             }
 
             return null;
@@ -167,8 +170,11 @@ namespace JalvoNo.Droid.Code.Fragment
                 OrderService1Fragment frag = new OrderService1Fragment(order, obj, obj1, false, justOne, justOneID);
                 myActivity.ShowFragment(FragmentManager, frag, "orderService1", 0);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Error("DescriptionServiceFragment", ex.ToString());
+                if (Activity != null)
+                    Toast.MakeText(Activity, ex.Message, ToastLength.Short).Show();
             }
         }
     }
