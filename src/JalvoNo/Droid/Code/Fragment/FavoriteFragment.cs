@@ -134,12 +134,14 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             try
             {
-                var db = new SQLiteConnection(CmmVariable.M_DataPath);
                 var lstFav = new List<BeanFavorite>();
                 var sql = "";
 
                 sql = "SELECT * FROM BeanFavorite Where FlgDel = 0";
-                lstFav = db.Query<BeanFavorite>(sql);
+                using (var db = new SQLiteConnection(CmmVariable.M_DataPath))
+                {
+                    lstFav = db.Query<BeanFavorite>(sql);
+                }
 
                 FavotiteAdapter adapter = null;
 
@@ -201,9 +203,12 @@ namespace JalvoNo.Droid.Code.Fragment
 
         private List<BeanServiceCategory> GetListServices()
         {
-            var db = new SQLiteConnection(CmmVariable.M_DataPath);
             var sql = "SELECT * FROM BeanServiceCategory where ParentCategoryId = 0 AND Status = 0 Order By [Order] ASC";
-            var lstServices = db.Query<BeanServiceCategory>(sql);
+            List<BeanServiceCategory> lstServices;
+            using (var db = new SQLiteConnection(CmmVariable.M_DataPath))
+            {
+                lstServices = db.Query<BeanServiceCategory>(sql);
+            }
 
             var temp = new BeanServiceCategory();
             temp.ID = 0;
@@ -232,12 +237,13 @@ namespace JalvoNo.Droid.Code.Fragment
     
         private async void TabLayout_TabSelected(object sender, TabLayout.TabSelectedEventArgs e)
         {
+            SQLiteConnection db = null;
             try
             {
                 CmmDroidFunction.showProcessingDialog("", myActivity, true);
                 if (lstSer[e.Tab.Position].ID != 0)
                 {
-                    var db = new SQLiteConnection(CmmVariable.M_DataPath);
+                    db = new SQLiteConnection(CmmVariable.M_DataPath);
                     var sql = "SELECT * FROM BeanServiceCategory where ParentCategoryId = ? AND Status = 0 ";
                     var lstChild = db.Query<BeanServiceCategory>(sql, lstSer[e.Tab.Position].ID);
 
@@ -299,6 +305,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             finally
             {
+            db?.Dispose();
             CmmDroidFunction.hideProcessingDialog();
             }
         }
