@@ -156,6 +156,8 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
+                Android.Util.Log.Error("Forgot1Fragment", ex.ToString());
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
