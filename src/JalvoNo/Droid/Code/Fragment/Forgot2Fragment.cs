@@ -22,14 +22,25 @@ namespace JalvoNo.Droid.Code.Fragment
         private LayoutInflater _inflater;
         private View _rootView;
 
+        public Forgot2Fragment()
+        {
+        }
+
         public Forgot2Fragment(string tempPhone)
         {
             this.tempPhone = tempPhone;
+            var args = new Bundle();
+            args.PutString("tempPhone", tempPhone);
+            Arguments = args;
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (tempPhone == null && Arguments != null)
+            {
+                tempPhone = Arguments.GetString("tempPhone");
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -140,6 +151,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
@@ -194,6 +206,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
