@@ -97,7 +97,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
-
+                Alnefen.Class.CmmFunction.logErr(ex, "HistoryFragment OnCreateView", "");
             }
 
             return null;
@@ -210,6 +210,7 @@ namespace JalvoNo.Droid.Code.Fragment
             sortDateIndex = 1;
             lstBox = null;
             lst = null;
+            adapter = null;
             myActivity = null;
             _rootView = null;
             base.OnDestroyView();
@@ -229,6 +230,10 @@ namespace JalvoNo.Droid.Code.Fragment
                         result = proOrder.UpdateOrder(true, 1000);
                     }
                 });
+                if (isUpdate)
+                    ord = GetList();
+                lst = new List<BeanOrder>(ord);
+                adapter = new HistoryAdapter(lst, _rootView.Context);
                 if (adapter != null)
                 {
                     this.lstHistory.Adapter = adapter;
@@ -257,7 +262,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
-
+                Alnefen.Class.CmmFunction.logErr(ex, "HistoryFragment SetData", "");
             }
             finally
             {
@@ -355,11 +360,14 @@ namespace JalvoNo.Droid.Code.Fragment
 
         private List<BeanOrder> GetList()
         {
-            var db = new SQLite.SQLiteConnection(Alnefen.Class.CmmVariable.M_DataPath, true);
-            var queryAddRole = "SELECT * FROM BeanOrder  ORDER BY StartDate desc ";
-            lstTemp = db.Query<BeanOrder>(queryAddRole);
+            using (var db = new SQLite.SQLiteConnection(Alnefen.Class.CmmVariable.M_DataPath, true))
+            {
+                var queryAddRole = "SELECT * FROM BeanOrder  ORDER BY StartDate desc ";
+                lstTemp = db.Query<BeanOrder>(queryAddRole);
+            }
 
             totalPage = (lstTemp.Count + visibleThreshold - 1) / visibleThreshold;
+            lst = new List<BeanOrder>();
 
             if (lstTemp.Count > 0)
             {
@@ -433,6 +441,7 @@ namespace JalvoNo.Droid.Code.Fragment
 
                         for (int i = startingPageIndex; i < endingPageIndex && i < lstTemp.Count; i++)
                             lst.Add(lstTemp[i]);
+                        adapter.NotifyDataSetChanged();
                     }
                 }
                 bottomLayout.Visibility = ViewStates.Gone;
