@@ -56,6 +56,7 @@ namespace JalvoNo.Droid.Code.Fragment
         ListView lv_his;
         //
         int hoanthanh = 0;
+        int hoanthanhCu = 0;
         Dialog digtemp;
         //
         public override void OnCreate(Bundle savedInstanceState)
@@ -138,6 +139,7 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnPause()
         {
             base.OnPause();
+            hoanthanhCu = hoanthanh;
             thuchien = 1;
             hoanthanh = 0;
         }
@@ -146,17 +148,24 @@ namespace JalvoNo.Droid.Code.Fragment
             base.OnResume();
             thuchien = 1;
             hoanthanh = 0;
-
+            if (hoanthanhCu == 1 && _rootView != null)
+            {
+                hoanthanhCu = 0;
+                SetView();
+            }
         }
         void loadServices()
         {
             try
             {
                 lst_categoryService = new List<BeanServiceCategory>();
+                lst_chuyenmuc.Clear();
+                lst_gachchan.Clear();
 
                 SQLiteConnection conn = new SQLiteConnection(CmmVariable.M_DataPath, true);
                 var query = string.Format("SELECT * FROM BeanServiceCategory WHERE ParentCategoryId = 0 AND Status = 0 Order By [Order] ASC");
                 lst_categoryService = conn.Query<BeanServiceCategory>(query, new object[] { });
+                conn.Close();
                 List<BeanServiceCategory> lst_AllService = new List<BeanServiceCategory>();
                 foreach (var a in lst_categoryService)
                 {
@@ -172,9 +181,9 @@ namespace JalvoNo.Droid.Code.Fragment
                     TextView tv_mess = view_tempImage.FindViewById<TextView>(Resource.Id.tv_mess);
                     View view_gachan = view_tempImage.FindViewById<View>(Resource.Id.view_gachan);
 
-                    string tam = (CmmVariable.sysConfig.LangCode == "VN" ? lst_AllService[i].TitleHome : lst_AllService[i].TitleHomeEN).ToLower();
-                    string tem = tam.Substring(0, 1).ToUpper();
-                    string tam2 = tam.Substring(1);
+                    string tam = ((CmmVariable.sysConfig.LangCode == "VN" ? lst_AllService[i].TitleHome : lst_AllService[i].TitleHomeEN) ?? "").ToLower();
+                    string tem = tam.Length > 0 ? tam.Substring(0, 1).ToUpper() : "";
+                    string tam2 = tam.Length > 0 ? tam.Substring(1) : "";
                     tv_mess.Text = tem + tam2;
                     tv_mess.Click += ((object sender, EventArgs e) =>
                     {
@@ -208,6 +217,10 @@ namespace JalvoNo.Droid.Code.Fragment
                         {
                             string[] lstcar = carservices.Split(new char[] { ',' });
                             iscar = lstcar.Contains(lst_AllService[i].ID.ToString().Trim());
+                        }
+                        else
+                        {
+                            iscar = carservices.Trim() == lst_AllService[i].ID.ToString().Trim();
                         }
                         if (iscar)
                         {
@@ -367,6 +380,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 string query2 = "SELECT* FROM BeanOrder Where ID = ? ORDER BY Modified desc";
                 List<OrderClone> items = conn.Query<OrderClone>(query, new object[] { parentID });
                 List<OrderClone> items2 = conn.Query<OrderClone>(query2, new object[] { parentID });
+                conn.Close();
                 //Load item phân trang
                 int totalpage = ((items.Count) + visibleThreshold - 1) / visibleThreshold;
 
@@ -612,21 +626,24 @@ namespace JalvoNo.Droid.Code.Fragment
                             }
                             else if (Pa_order.IsCar)
                             {
-                                if (Pa_order.Status == 1 || Pa_order.Status == 2 || Pa_order.Status == 3)
+                                mainAct.RunOnUiThread(() =>
                                 {
-                                    CarDetailServiceFragment f2 = new CarDetailServiceFragment(Pa_order);
-                                    mainAct.ShowFragment(FragmentManager, f2, "CarDetailService", 0);
-                                }
-                                else if (Pa_order.Status == 4 || Pa_order.Status == 5)
-                                {
-                                    CarInfoServiceFragment f2 = new CarInfoServiceFragment(Pa_order);
-                                    mainAct.ShowFragment(FragmentManager, f2, "CarDetailService", 0);
-                                }
-                                else if (Pa_order.Status == 0)
-                                {
-                                    CarDetailServiceFragment f2 = new CarDetailServiceFragment(Pa_order);
-                                    mainAct.ShowFragment(FragmentManager, f2, "CarDetailService", 0);
-                                }
+                                    if (Pa_order.Status == 1 || Pa_order.Status == 2 || Pa_order.Status == 3)
+                                    {
+                                        CarDetailServiceFragment f2 = new CarDetailServiceFragment(Pa_order);
+                                        mainAct.ShowFragment(FragmentManager, f2, "CarDetailService", 0);
+                                    }
+                                    else if (Pa_order.Status == 4 || Pa_order.Status == 5)
+                                    {
+                                        CarInfoServiceFragment f2 = new CarInfoServiceFragment(Pa_order);
+                                        mainAct.ShowFragment(FragmentManager, f2, "CarDetailService", 0);
+                                    }
+                                    else if (Pa_order.Status == 0)
+                                    {
+                                        CarDetailServiceFragment f2 = new CarDetailServiceFragment(Pa_order);
+                                        mainAct.ShowFragment(FragmentManager, f2, "CarDetailService", 0);
+                                    }
+                                });
                             }
                             else
                             {
