@@ -30,6 +30,9 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             this.order = order;
         }
+        public KhieuNaiStep2()
+        {
+        }
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
@@ -129,12 +132,15 @@ namespace JalvoNo.Droid.Code.Fragment
                     }
                     else
                     {
+                        CmmDroidFunction.hideProcessingDialog();
                         CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
                     }
                 }
             }
             catch (Exception ex)
             {
+                CmmDroidFunction.hideProcessingDialog();
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
