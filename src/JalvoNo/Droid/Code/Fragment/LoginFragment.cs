@@ -150,12 +150,12 @@ namespace JalvoNo.Droid.Code.Fragment
                 alert.SetMessage(CmmFunction.getTitle("LOGIN_WARNING", ""));
                 alert.SetNegativeButton(CmmFunction.getTitle("REGISTERB2_BT_CLOSE", ""), delegate { });
                 alert.Show();
+                btn.Enabled = true;
             }
             else
             {
                 SignIn(phone.Text.getTextFromStr().Trim(), pass.Text.getTextFromStr().Trim().GetMd5Hash(), (int)Enum.Login.IsRequest);
             }
-            btn.Enabled = true;
         }
 
         public async void SignIn(string phone, string pass, int status, View viewtemp = null)
@@ -174,7 +174,7 @@ namespace JalvoNo.Droid.Code.Fragment
 
                 Stream fs = Resources.Assets.Open("loading2.gif");
 
-                CmmDroidFunction.showProcessingDialogGif("please wait ...", Activity, false, _rootView.Context,fs);
+                CmmDroidFunction.showProcessingDialogGif("please wait ...", Activity, false, (_rootView ?? viewtemp).Context,fs);
                 var handlerHttpClient = new HttpClient();
 
                 if (_rootView == null)
@@ -240,10 +240,19 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
+                Log.WriteLine(LogPriority.Error, "LoginFragment - SignIn", ex.ToString());
+                if (_rootView != null)
+                {
+                    CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("LOGINVIEW_BT_LOGIN2", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
+                }
             }
             finally
             {
                 CmmDroidFunction.hideCustomProcessingDialog();
+                if (btnLogin != null)
+                {
+                    btnLogin.Enabled = true;
+                }
             }
         }
 
@@ -366,7 +375,7 @@ namespace JalvoNo.Droid.Code.Fragment
 
         public bool OnEditorAction(TextView v, [GeneratedEnum] ImeAction actionId, KeyEvent e)
         {
-            if (v.Id == txtPassword.Id)
+            if (v.Id == txtPassword.Id && btnLogin.Enabled && (e == null || e.Action == KeyEventActions.Down))
             {
                 LOGIN(btnLogin, txtPhoneLogin, txtPassword);
             }
