@@ -22,6 +22,10 @@ namespace JalvoNo.Droid.Code.Fragment
         private BeanMailbox _mailItem;
         private View _rootView;
 
+        public MailBoxDetailFragment()
+        {
+        }
+
         public MailBoxDetailFragment(BeanMailbox mailItem)
         {
             _mailItem = mailItem;
@@ -48,7 +52,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 webViewMailDetail.HorizontalScrollBarEnabled = false;
                 webViewMailDetail.SetPadding(10, 0, 10, 0);
 
-                webViewMailDetail.LoadData(_mailItem.Content, "text/html; charset=utf-8", "UTF-8");
+                webViewMailDetail.LoadDataWithBaseURL(null, _mailItem.Content, "text/html", "UTF-8", null);
 
                 imgMailBoxDetailClose.Click += ImgMailBoxDetailClose_Click;
 
