@@ -61,7 +61,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
-
+                global::Android.Util.Log.Error("MailBoxFragment", ex.ToString());
             }
             return null;
         }
@@ -80,7 +80,8 @@ namespace JalvoNo.Droid.Code.Fragment
 
         private void loadData()
         {
-            SQLiteConnection db = new SQLiteConnection(CmmVariable.M_DataPath);
+            using (SQLiteConnection db = new SQLiteConnection(CmmVariable.M_DataPath))
+            {
 
             string sql = string.Empty;
             if (isGift)
@@ -93,6 +94,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
 
             _lstMail = db.Query<BeanMailbox>(sql, CmmVariable.sysConfig.UserId);
+            }
 
             if (_lstMail.Count > 0)
             {
@@ -127,7 +129,8 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
-
+                global::Android.Util.Log.Error("MailBoxFragment", ex.ToString());
+                CmmDroidFunction.showDialog(Activity, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
 
         }
