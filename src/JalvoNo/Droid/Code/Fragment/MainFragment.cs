@@ -46,9 +46,9 @@ namespace JalvoNo.Droid.Code.Fragment
         BeanOrder orderMenu;
         TextView txtWelcome;
         SwipeRefreshLayout swipeView;
-        private static ViewPager mPager;
-        private static CirclePageIndicator mIndicator;
-        private static CirclePageIndicator pageIndicator;
+        private ViewPager mPager;
+        private CirclePageIndicator mIndicator;
+        private CirclePageIndicator pageIndicator;
         BannerAdapter mAdapter;
         RecyclerView lstServices;
         Dialog dig;
@@ -104,10 +104,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 CmmEvent.EventPushAccept_Cancel += this.RefeshOrder;
 
                 CmmDroidFunction.SetTitleToView(_rootView);
-                myActivity.refreshMenu += (s, v) =>
-                {
-                    CmmDroidFunction.SetTitleToView(_rootView);
-                };
+                myActivity.refreshMenu += RefreshMenu;
 
                 _rootView.SystemUiVisibility = StatusBarVisibility.Hidden;
 
@@ -151,6 +148,11 @@ namespace JalvoNo.Droid.Code.Fragment
             public int count { get; set; }
         }
 
+        void RefreshMenu(object sender, EventArgs e)
+        {
+            CmmDroidFunction.SetTitleToView(_rootView);
+        }
+
         void RefeshOrder(object sender, EventArgs e)
         {
             try
@@ -178,7 +180,8 @@ namespace JalvoNo.Droid.Code.Fragment
                         string GetGrade = CmmFunction.getTitle("CMM_TEXT_CUS_GRADE_" + lst_users[0].Level.ToString(), "");
                         int Point = lst_users[0].Point;
 
-                        CmmVariable.sysConfig = new ConfigVariable();
+                        if (CmmVariable.sysConfig == null)
+                            CmmVariable.sysConfig = new ConfigVariable();
                         CmmVariable.sysConfig.Point = Point.ToString();
                         CmmVariable.sysConfig.CusGrade = GetGrade;
                         CmmFunction.writeSetting();
@@ -205,6 +208,8 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnDestroyView()
         {
             ResetViewpager();
+            CmmEvent.EventPushAccept_Cancel -= this.RefeshOrder;
+            if (myActivity != null) myActivity.refreshMenu -= RefreshMenu;
             myActivity = null;
             swipeView = null;
             lst = null;
@@ -224,6 +229,7 @@ namespace JalvoNo.Droid.Code.Fragment
             SQLiteConnection con = new SQLiteConnection(CmmVariable.M_DataPath, true);
             string sql = string.Format("SELECT * FROM BeanOrder WHERE CustomerId = ? AND Status = 4 AND (WorkerRateNum IS NULL OR WorkerRateNum = 0) AND ParentId IS NOT NULL");
             var _arrOrder = con.Query<OrderClone>(sql, CmmVariable.sysConfig.UserId);
+            con.Close();
 
             ProviderUser p_user = new ProviderUser();
             foreach (var item in _arrOrder)
@@ -406,6 +412,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     string sql = "SELECT * FROM BeanUserJobNotify  Where " +
                 "Status = 0 AND LocalDueDate > ?";
                     List<BeanUserJobNotify> count = con.Query<BeanUserJobNotify>(sql, DateTime.Now);
+                    con.Close();
                     if (count.Count > 0)
                     {
                         lblNotifyCount.Visibility = ViewStates.Visible;
@@ -436,6 +443,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                                 WHERE CustomerId = ? AND Status = 4 AND (WorkerRateNum IS NULL OR WorkerRateNum = 0 ) 
                                                     AND ParentId IS NOT NULL AND (WorkerRateText IS NULL OR WorkerRateText != 'notRate') ORDER BY CompleteJobTime");
                 lst_orders = con.Query<BeanOrder>(sql, CmmVariable.sysConfig.UserId);
+                con.Close();
 
                 var lst_worker = new List<string>();
                 if (lst_orders.Count > 0)
@@ -674,24 +682,25 @@ namespace JalvoNo.Droid.Code.Fragment
 
                     SQLiteConnection con = new SQLiteConnection(CmmVariable.M_DataPath, true);
                     string sql = "DELETE FROM BeanAdvertisement";
-                    con.Execute(sql);
+                    var lstAdv = new List<BeanAdvertisement>();
 
                     await Task.Run(() =>
                     {
                         ProviderAdvertisement pro = new ProviderAdvertisement();
-                        lst_adv = pro.getAdvertisement();
+                        lstAdv = pro.getAdvertisement();
 
-                        if (lst_adv.Count > 0)
+                        if (lstAdv.Count > 0)
                         {
                             con.RunInTransaction(() =>
                             {
-                                con = new SQLiteConnection(CmmVariable.M_DataPath, true);
-                                con.InsertAll(lst_adv, true);
-                                con.Close();
+                                con.Execute(sql);
+                                con.InsertAll(lstAdv, true);
 
                             });
                         }
+                        con.Close();
                     });
+                    lst_adv = lstAdv;
 
                     mAdapter = new BannerAdapter(myActivity.SupportFragmentManager, _rootView.Context, lst_adv);
                     mPager.Adapter = mAdapter;
@@ -702,6 +711,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     SQLiteConnection con = new SQLiteConnection(CmmVariable.M_DataPath, true);
                     string sql = "SELECT * FROM BeanAdvertisement";
                     lst_adv = con.Query<BeanAdvertisement>(sql);
+                    con.Close();
                     mAdapter = new BannerAdapter(myActivity.SupportFragmentManager, _rootView.Context, lst_adv);
                     mPager.Adapter = mAdapter;
                     pageIndicator.SetViewPager(mPager);
@@ -740,6 +750,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 SQLiteConnection con = new SQLiteConnection(CmmVariable.M_DataPath, true);
                 string sql = "SELECT * FROM BeanServiceCategory where ParentCategoryId = 0 AND Status = 0 Order By [Order] ASC";
                 lst = con.Query<BeanServiceCategory>(sql);
+                con.Close();
 
                 return lst;
 
@@ -771,6 +782,7 @@ namespace JalvoNo.Droid.Code.Fragment
                             CmmVariable.sysConfig.UserId, DateTime.Now.Date
                     }
                     );
+                con.Close();
 
                 if (obj != null && obj.Count > 0)
                 {
@@ -780,6 +792,8 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
                         //Nếu là Order con(không phải Orderhead) thì trả về
                         BeanOrder orderFirst = obj.FirstOrDefault(o => o.ParentId != null);
+                        if (orderFirst == null)
+                            return myOrder;
 
                         //Nếu như phải đặt cho Nhiều người (WeekDay > 0 || (WeekDay == 0 && personInGroup > 1)) 
                         //->> Bắt lấy Thông tin Orderhead dùng để hiển thị ListWorkers
@@ -940,7 +954,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                 {
                                     lblServicesMenu.Text = order.ServiceTitle;
                                 }
-
+                                con.Close();
                             }
                             else
                             {
@@ -992,7 +1006,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                 {
                                     lblServicesMenu.Text = order.ServiceTitle;
                                 }
-
+                                con.Close();
                             }
                             else
                             {
@@ -1266,7 +1280,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         }
                         else if (orderClone[0].ParentCateID == CmmFunction.getAppSetting("TUTOR_SERVICEID"))
                         {
-                            await Task.Run(() =>
+                            myActivity.RunOnUiThread(() =>
                             {
                                 ChoKetNoiFragment frg_choket = new ChoKetNoiFragment(orderMenu);
                                 if (frg_choket != null && orderMenu != null)
@@ -1277,7 +1291,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         }
                         else
                         {
-                            await Task.Run(() =>
+                            myActivity.RunOnUiThread(() =>
                             {
                                 DetailServiceFragment frg_detail = new DetailServiceFragment(orderMenu, _user, 3, null);
                                 if (frg_detail != null && orderMenu != null)
@@ -1318,7 +1332,7 @@ namespace JalvoNo.Droid.Code.Fragment
                             }
                             else if (orderClone[0].ParentCateID == CmmFunction.getAppSetting("TUTOR_SERVICEID"))
                             {
-                                await Task.Run(() =>
+                                myActivity.RunOnUiThread(() =>
                                 {
                                     ChatFragment frg_chat = new ChatFragment(orderMenu, 0);
                                     if (frg_chat != null && orderMenu != null)
@@ -1349,6 +1363,7 @@ namespace JalvoNo.Droid.Code.Fragment
             finally
             {
                 lay_work.Enabled = true;
+                con.Close();
                 CmmDroidFunction.hideProcessingDialog();
             }
         }
