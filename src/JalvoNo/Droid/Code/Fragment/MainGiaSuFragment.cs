@@ -49,9 +49,9 @@ namespace JalvoNo.Droid.Code.Fragment
         private TextView _txtWelcome;
         private SwipeRefreshLayout _swipeView;
 
-        private static ViewPager _mPager;
-        private static CirclePageIndicator _mIndicator;
-        private static CirclePageIndicator _pageIndicator;
+        private ViewPager _mPager;
+        private CirclePageIndicator _mIndicator;
+        private CirclePageIndicator _pageIndicator;
         private BannerAdapter _mAdapter;
 
         private ListView _lvMonHoc;
@@ -80,15 +80,22 @@ namespace JalvoNo.Droid.Code.Fragment
         private static readonly int[] Content = { Resource.Drawable.giasu_onboarding_1, Resource.Drawable.giasu_onboarding_2, Resource.Drawable.giasu_onboarding_3 };
         private List<BeanServiceCategory> _lstServiceCate = new List<BeanServiceCategory>();
 
+        public MainGiaSuFragment()
+        {
+        }
+
         public MainGiaSuFragment(int parentCategoryId)
         {
             _parentCategoryId = parentCategoryId;
+            Arguments = new Bundle();
+            Arguments.PutInt("parentCategoryId", parentCategoryId);
         }
 
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (Arguments != null) _parentCategoryId = Arguments.GetInt("parentCategoryId", _parentCategoryId);
             LoadAdvertisement(true);
         }
 
@@ -114,7 +121,7 @@ namespace JalvoNo.Droid.Code.Fragment
 
                 CmmDroidFunction.SetTitleToView(_rootView);
 
-                _myActivity.refreshMenu += (s, v) => { CmmDroidFunction.SetTitleToView(_rootView); };
+                _myActivity.refreshMenu += RefreshMenu;
 
                 _rootView.SystemUiVisibility = StatusBarVisibility.Hidden;
                 return _rootView;
@@ -128,6 +135,13 @@ namespace JalvoNo.Droid.Code.Fragment
         }
         #endregion
 
+        private void RefreshMenu(object s, EventArgs v) { CmmDroidFunction.SetTitleToView(_rootView); }
+
+        public override void OnDestroyView()
+        {
+            if (_myActivity != null) _myActivity.refreshMenu -= RefreshMenu;
+            base.OnDestroyView();
+        }
 
         public void OnRefresh()
         {
@@ -143,12 +157,14 @@ namespace JalvoNo.Droid.Code.Fragment
                 var sql = "SELECT * FROM BeanServiceCategory where ParentCategoryId = ?";
 
                 _lstServiceCate = con.Query<BeanServiceCategory>(sql, _parentCategoryId);
+                con.Close();
 
                 var lstCount = _lstServiceCate.Count();
                 TaoMonHoc(_lstServiceCate);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                CmmFunction.logErr(ex, "Lỗi khi lấy danh mục dịch vụ");
             }
         }
         private void TaoMonHoc(List<BeanServiceCategory> lstServiceCate)
@@ -171,23 +187,24 @@ namespace JalvoNo.Droid.Code.Fragment
                     var con = new SQLiteConnection(CmmVariable.M_DataPath, true);
                     const string sql = "DELETE FROM BeanAdvertisement";
                     con.Execute(sql);
+                    var lstAdv = new List<BeanAdvertisement>();
                     await Task.Run(() =>
                     {
                         var p = new ProviderAdvertisement();
 
-                        _lstAdv = p.getAdvertisement();
-                        if (_lstAdv.Count > 0)
+                        lstAdv = p.getAdvertisement();
+                        if (lstAdv.Count > 0)
                         {
-                            _lstAdv = _lstAdv.Where(c => c.Title == "Gia sư").ToList();
+                            lstAdv = lstAdv.Where(c => c.Title == "Gia sư").ToList();
                             con.RunInTransaction(() =>
                             {
-                                con = new SQLiteConnection(CmmVariable.M_DataPath, true);
-                                con.InsertAll(_lstAdv, true);
-                                con.Close();
+                                con.InsertAll(lstAdv, true);
                             });
                         }
 
                     });
+                    con.Close();
+                    _lstAdv = lstAdv;
                     _mAdapter = new BannerAdapter(_myActivity.SupportFragmentManager, _rootView.Context, _lstAdv);
                     _mPager.Adapter = _mAdapter;
                     _pageIndicator.SetViewPager(_mPager);
@@ -199,6 +216,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     var sql = "SELECT * FROM BeanAdvertisement";
 
                     _lstAdv = con.Query<BeanAdvertisement>(sql);
+                    con.Close();
 
                     _mAdapter = new BannerAdapter(_myActivity.SupportFragmentManager, _rootView.Context, _lstAdv);
                     _mPager.Adapter = _mAdapter;
@@ -308,9 +326,10 @@ namespace JalvoNo.Droid.Code.Fragment
                 const string sql = "SELECT * FROM BeanOrder WHERE CustomerId = ? AND StartDate >= ? AND (Status = 1 OR Status = 2 OR Status = 3 )" +
                                    " Order by StartDate ASC";
                 var lst = con.Query<BeanOrder>(sql, CmmVariable.sysConfig.UserId, DateTime.Now.Date);
+                con.Close();
                 if (lst != null && lst.Count > 0)
                 {
-                    BeanOrder workerOrderDb = lst.FirstOrDefault(o => o.ParentId != null);
+                    BeanOrder workerOrderDb = lst.FirstOrDefault(o => o.ParentId != null) ?? lst[0];
 
                     if (workerOrderDb.WeekDays > 0 )// Đơn hàng định kỳ
                     {
@@ -399,6 +418,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 var con = new SQLiteConnection(CmmVariable.M_DataPath, true);
                 var sql = "SELECT * FROM BeanUserJobNotify Where Status = 0 AND LocalDueDate > ?";
                 var lst = con.Query<BeanUserJobNotify>(sql, DateTime.Now);
+                con.Close();
                 if (lst.Count > 0){
                     _lblNotifyCount.Visibility = ViewStates.Visible;
                     _lblNotifyCount.Text = lst.Count.ToString(); 
@@ -462,7 +482,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 await Task.Run(() =>
                 {
                     result = proOrder.UpdateOrder(true);
-                    result = proSer.GetService(true);
+                    result = proSer.GetService(true) || result;
                     pro.UpdateMasterData<BeanMoneyHistory>(null, true, 1000, false, false);
                     pro.UpdateMasterData<BeanActionCategory>(null, true, 1000, false, false);
 
@@ -593,8 +613,9 @@ namespace JalvoNo.Droid.Code.Fragment
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                CmmFunction.logErr(ex, "Lỗi mở chi tiết đơn hàng");
             }
             finally{
                 mLinearLayout.Enabled = true;
