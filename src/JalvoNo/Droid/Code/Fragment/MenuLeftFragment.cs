@@ -55,7 +55,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch(Exception e)
             {
-
+                CmmFunction.logErr(e, "Lỗi tạo view menu trái", "");
             }
             return null;
         }
