@@ -19,16 +19,29 @@ namespace JalvoNo.Droid.Code.Fragment
         string url;
         string title;
 
+        public MenuWebViewFragment()
+        {
+        }
+
         public MenuWebViewFragment(string _url, string _title)
         {
             url     = _url;
             title   = _title;
+            Bundle args = new Bundle();
+            args.PutString("url", _url);
+            args.PutString("title", _title);
+            Arguments = args;
         }        
         
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (Arguments != null)
+            {
+                url     = Arguments.GetString("url");
+                title   = Arguments.GetString("title");
+            }
         }
 
         public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Bundle savedInstanceState)
