@@ -34,6 +34,10 @@ namespace JalvoNo.Droid.Code.Fragment
             user = _user;
         }
 
+        public MultiPerFragment()
+        {
+        }
+
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
@@ -70,9 +74,10 @@ namespace JalvoNo.Droid.Code.Fragment
             lblNameWorkerM.Click                                    += LblNameWorkerM_Click;
 
             
-            checkFav                                                = CmmDroidFunction.IsWorkerFavourite(user.ID);
             if (user != null)
             {
+                checkFav                                            = CmmDroidFunction.IsWorkerFavourite(user.ID);
+
                 myActivity.RunOnUiThread
                 (
                     () =>
@@ -136,10 +141,12 @@ namespace JalvoNo.Droid.Code.Fragment
                         fav.UserId = CmmVariable.sysConfig.UserId;
                         fav.FavoriteId = user.ID;
 
-                        SQLiteConnection db = new SQLiteConnection(CmmVariable.M_DataPath, true);
-
                         string exc = "SELECT * FROM BeanFavorite Where FavoriteId = ? And UserId = ?";
-                        List<BeanFavorite> temp = (List<BeanFavorite>)db.Query<BeanFavorite>(exc, user.ID, CmmVariable.sysConfig.UserId);
+                        List<BeanFavorite> temp;
+                        using (SQLiteConnection db = new SQLiteConnection(CmmVariable.M_DataPath, true))
+                        {
+                            temp = (List<BeanFavorite>)db.Query<BeanFavorite>(exc, user.ID, CmmVariable.sysConfig.UserId);
+                        }
                         if (temp != null && temp.Count > 0)
                         {
                             await Task.Run(() =>
@@ -150,7 +157,8 @@ namespace JalvoNo.Droid.Code.Fragment
                             if (result)
                             {
                                 checkFav = false;
-                                lbl.Text = (user.LoveCount - 1).ToString();
+                                user.LoveCount--;
+                                lbl.Text = user.LoveCount.ToString();
                                 btn.SetImageResource(Resource.Drawable.work);
                                 return;
                             }
@@ -184,7 +192,8 @@ namespace JalvoNo.Droid.Code.Fragment
                         {
                             checkFav = true;
                             bool check = CmmDroidFunction.IsWorkerFavourite(user.ID);
-                            lbl.Text = (user.LoveCount + 1).ToString();
+                            user.LoveCount++;
+                            lbl.Text = user.LoveCount.ToString();
                             btn.SetImageResource(Resource.Drawable.nowork);
                             return;
                         }
@@ -201,6 +210,9 @@ namespace JalvoNo.Droid.Code.Fragment
                 }
                 catch(Exception ex)
                 {
+                    CmmDroidFunction.showDialog(Context
+                        , CmmFunction.getTitle("MAIN_ERROR_NOTICE", "")
+                        , CmmFunction.getTitle("TITLE_ERROR", ""));
                     return;
                 }
                 finally
@@ -235,15 +247,16 @@ namespace JalvoNo.Droid.Code.Fragment
             try
             {
                 string urlImage = CmmVariable.sysConfig.Domain + "/Data/Users/" + iD + "/avatar.jpg";
+                string avatarPath = CmmVariable.M_Avatar + "_" + iD;
                 ProviderBase probase = new ProviderBase();
                 bool result = false;
                 await Task.Run(() =>
                 {
-                    result = probase.DownloadFile(urlImage, CmmVariable.M_Avatar, CmmVariable.M_AuthenticatedHttpClient);
+                    result = probase.DownloadFile(urlImage, avatarPath, CmmVariable.M_AuthenticatedHttpClient);
                 });
                 if (result)
                 {
-                    Bitmap myBitmap = BitmapHelpers.getRoundedShape(BitmapFactory.DecodeFile(CmmVariable.M_Avatar), 120, 110);
+                    Bitmap myBitmap = BitmapHelpers.getRoundedShape(BitmapFactory.DecodeFile(avatarPath), 120, 110);
                     KeyValuePair<string, Bitmap> pair = new KeyValuePair<string, Bitmap>(iD, myBitmap);
                     lst.Add(pair);
                     myActivity.RunOnUiThread
