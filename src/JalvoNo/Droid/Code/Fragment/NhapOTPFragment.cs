@@ -33,6 +33,10 @@ namespace JalvoNo.Droid.Code.Fragment
         BeanUser _userResult;
         string flgResult;
         string _Opt;
+        public NhapOTPFragment()
+        {
+        }
+
         public NhapOTPFragment(BeanUser userResult,string flgResult,string opt)
         {
             _userResult = userResult;
@@ -43,6 +47,23 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (_userResult == null && savedInstanceState != null && savedInstanceState.ContainsKey("userResult"))
+            {
+                _userResult = JsonConvert.DeserializeObject<BeanUser>(savedInstanceState.GetString("userResult"));
+                flgResult = savedInstanceState.GetString("flgResult");
+                _Opt = savedInstanceState.GetString("opt");
+            }
+        }
+
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            if (_userResult != null)
+            {
+                outState.PutString("userResult", JsonConvert.SerializeObject(_userResult));
+                outState.PutString("flgResult", flgResult);
+                outState.PutString("opt", _Opt);
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -294,7 +315,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         result = str[0];
                         flgResult = str[1];
                         _Opt = str[2];
-                        cID = str[3];
+                        cID = str.Length > 3 ? str[3] : _userResult.ID;
                         _userResult.ID = cID;
                     }
                     if (!string.IsNullOrEmpty(result))
@@ -316,6 +337,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("REGISTERB1_LB_OTPCODEERROR", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
         }
 
@@ -435,7 +457,7 @@ namespace JalvoNo.Droid.Code.Fragment
                             ProviderOrder proOrder = new ProviderOrder();
                             ProviderService proService = new ProviderService();
 
-                            SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
+                            using (SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true))
                             await Task.Run(() =>
                             {
                                 proOrder.UpdateOrder(false, 1000);
@@ -479,7 +501,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
-
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("REGISTER_NOTICE2", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
