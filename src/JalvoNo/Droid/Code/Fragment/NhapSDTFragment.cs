@@ -59,7 +59,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 if (edt_sdt.Text.Trim().Length >= 8)
                 {
                     tv_tieptheo.Enabled = false;
-                    if (!edt_sdt.Text.StartsWith("0"))
+                    if (!edt_sdt.Text.Trim().StartsWith("0"))
                     {
                         sdt = "0" + edt_sdt.Text.Trim();
                     }
@@ -85,7 +85,7 @@ namespace JalvoNo.Droid.Code.Fragment
                             result = str[0];
                             FlgResult = str[1];
                             Opt = str[2];
-                            cID = str[3];
+                            cID = str.Length > 3 ? str[3] : "";
                             userResult.ID = cID;
                             userResult.Mobile = sdt;
                             userResult.Tel = sdt;
@@ -111,13 +111,14 @@ namespace JalvoNo.Droid.Code.Fragment
                                 CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("REGISTER_NOTICE2", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
                             });
                         }
-                        tv_tieptheo.Enabled = true;
+                        myActivity.RunOnUiThread(() => { tv_tieptheo.Enabled = true; });
                     });
                 }
             }
             catch (Exception ex)
             {
-
+                tv_tieptheo.Enabled = true;
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("REGISTER_NOTICE2", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
         }
 
