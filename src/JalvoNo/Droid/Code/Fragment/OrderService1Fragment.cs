@@ -237,7 +237,7 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
-
+                CmmFunction.logErr(ex, "OrderService1Fragment - OnCreateView", "");
             }
             return null;
         }
@@ -289,6 +289,7 @@ namespace JalvoNo.Droid.Code.Fragment
                             SQLite.SQLiteConnection connection = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
                             var query = "SELECT * FROM BeanProvince";
                             List<BeanProvince> getListPro = connection.Query<BeanProvince>(query);
+                            connection.Close();
                             if (getListPro != null && getListPro.Count > 0)
                             {
                                 if (!string.IsNullOrEmpty(state))
@@ -387,7 +388,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 }
                 String city = addresses[0].PostalCode;
                 String state = addresses[0].FeatureName;
-                if (addresses.Count > 0 && addresses[0].Latitude > 0 && addresses[0].Longitude > 0)
+                if (addresses.Count > 0 && addresses[0].Latitude != 0 && addresses[0].Longitude != 0)
                 {
 
                     order.AdLat = float.Parse(addresses[0].Latitude.ToString());
@@ -562,9 +563,10 @@ namespace JalvoNo.Droid.Code.Fragment
                     for (int i = 0; i < listData.Count; i++)
                     {
                         string st = listData[i];
-                        if(st ==  order.StartDate.Value.ToString(CmmVariable.M_WorkDateFormatTime))
+                        if(st.PadLeft(5, '0') ==  order.StartDate.Value.ToString(CmmVariable.M_WorkDateFormatTime))
                         {
                             pos = i;
+                            cbTime.Text = st;
                         }
                     }
                 }
@@ -574,6 +576,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
                         layoutPrieoc.Visibility = ViewStates.Visible;
                         cbPeriodic.Visibility = ViewStates.Visible;
+                        cbPeriodic.Checked = true;
                         if ((order.WeekDays & 2) != 0)
                         {
                             cbMon.Checked = true;
@@ -1007,6 +1010,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     SQLite.SQLiteConnection connection = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
                     var query = "SELECT * FROM BeanProvince";
                     List<BeanProvince> getListPro = connection.Query<BeanProvince>(query);
+                    connection.Close();
                     if (getListPro != null && getListPro.Count > 0)
                     {
                         if (!string.IsNullOrEmpty(state))
@@ -1032,6 +1036,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 SQLite.SQLiteConnection connection = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
                 var query = "SELECT * FROM BeanProvince";
                 List<BeanProvince> getListPro = connection.Query<BeanProvince>(query);
+                connection.Close();
                 if (getListPro != null && getListPro.Count > 0)
                 {
                     if (!string.IsNullOrEmpty(state))
@@ -1172,6 +1177,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 SQLite.SQLiteConnection connection = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
                 var query = "SELECT * FROM BeanService where BeanService.ID = ? ";
                 List<BeanService> getListService = connection.Query<BeanService>(query, new object[] { order.ServiceId });
+                connection.Close();
                 if (getListService != null && getListService.Count > 0)
                 {
                     DescriptionServiceFragment service1Fragment = new DescriptionServiceFragment(null, obj, getListService[0], true);
