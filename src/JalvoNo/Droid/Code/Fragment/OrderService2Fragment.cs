@@ -379,10 +379,11 @@ namespace JalvoNo.Droid.Code.Fragment
 
             SQLiteConnection db = new SQLiteConnection(CmmVariable.M_DataPath, true);
             string spa = tv_voucher.Text;
-            string spaq = string.Format("SELECT * FROM BeanPromotionCode");
+            string spaq = string.Format("SELECT * FROM BeanPromotionCode WHERE PromotionCode = ?");
 
 
             promocode = db.Query<BeanPromotionCode>(spaq, spa);
+            db.Close();
             if (promocode.Count > 0)
             {
                 if (!string.IsNullOrEmpty(promocode[0].PromotionCode))
@@ -538,6 +539,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 SQLiteConnection conn = new SQLiteConnection(CmmVariable.M_DataPath, true);
                 String sql = "SELECT * FROM BeanService where BeanService.ID = ? ";
                 List<BeanService> services = conn.Query<BeanService>(sql, order.ServiceId);
+                conn.Close();
                 if (services != null && services.Count > 0)
                 {
                     DescriptionServiceFragment dr = new DescriptionServiceFragment(null, obj, services[0], true);
@@ -625,6 +627,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         TextView lblServicesPriceD, TextView lblCostManage, TextView lblCostTransport, TextView lblTotalPer,
                         TextView lblDiscountValue, TextView lblDiscountPirce, TextView lblTotalFinal, TextView lblTotalFinalValue, LinearLayout layoutDiscount, TextView lblBOnusCUssValue)
         {
+            ProgressDialog _progressing = null;
             try
             {
                 TextView lblSumTime = _rootView.FindViewById<TextView>(Resource.Id.lblSumTime);
@@ -640,7 +643,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 string voucher = MainActivity.chooseVoucher;
                 if (string.IsNullOrEmpty(voucher))
                 {
-                    ProgressDialog _progressing = new ProgressDialog(myActivity);
+                    _progressing = new ProgressDialog(myActivity);
                     _progressing.Indeterminate = true;
                     _progressing.SetProgressStyle(ProgressDialogStyle.Spinner);
                     _progressing.SetMessage(CmmFunction.getTitle("MESS_PLEASE_WAIT", ""));
@@ -828,7 +831,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 }
                 else
                 {
-                    ProgressDialog _progressing = new ProgressDialog(myActivity);
+                    _progressing = new ProgressDialog(myActivity);
                     _progressing.Indeterminate = true;
                     _progressing.SetProgressStyle(ProgressDialogStyle.Spinner);
                     _progressing.SetMessage(CmmFunction.getTitle("MESS_PLEASE_WAIT", ""));
@@ -1002,6 +1005,11 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ee)
             {
+                Log.WriteLine(LogPriority.Error, "OrderService2Fragment - SetData", ee.ToString());
+                if (_progressing != null)
+                {
+                    _progressing.Dismiss();
+                }
             }
         }
 
@@ -1011,7 +1019,7 @@ namespace JalvoNo.Droid.Code.Fragment
             int sobuoi = 1;
             int h = order.StartDate.Value.Hour;
             int m = order.DueDate.Value.Minute;
-            for (DateTime jumpDate = order.StartDate.Value.AddDays(1); jumpDate <= order.DueDate.Value.Date; jumpDate = jumpDate.Date.AddDays(1))
+            for (DateTime jumpDate = order.StartDate.Value.Date.AddDays(1); jumpDate <= order.DueDate.Value.Date; jumpDate = jumpDate.Date.AddDays(1))
             {
                 int weekDay = (int)Math.Pow(2, (int)jumpDate.DayOfWeek);
                 if ((weekDay & weekDays) > 0)
@@ -1136,6 +1144,10 @@ namespace JalvoNo.Droid.Code.Fragment
         private string GetRealPathFromURI_API19(OrderService2Fragment workerAuthenInfoFragment, Android.Net.Uri data)
         {
             string filePath = "";
+            if (!DocumentsContract.IsDocumentUri(_rootView.Context, data))
+            {
+                return GetRealPathFromURI_API11to18(workerAuthenInfoFragment, data);
+            }
             string wholeID = DocumentsContract.GetDocumentId(data);
 
             // Split at colon, use second item in the array
@@ -1167,6 +1179,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 int column_index = cursor.GetColumnIndexOrThrow("_data");
                 cursor.MoveToFirst();
                 result = cursor.GetString(column_index);
+                cursor.Close();
             }
             return result;
         }
@@ -1177,7 +1190,9 @@ namespace JalvoNo.Droid.Code.Fragment
             ICursor cursor = _rootView.Context.ContentResolver.Query(data, proj, null, null, null);
             int column_index = cursor.GetColumnIndexOrThrow("_data");
             cursor.MoveToFirst();
-            return cursor.GetString(column_index);
+            string result = cursor.GetString(column_index);
+            cursor.Close();
+            return result;
         }
 
         public string getRealPathFromURI(int reqCode, [GeneratedEnum] Result resultCode, Intent data)
@@ -1527,6 +1542,9 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ee)
             {
+                Log.WriteLine(LogPriority.Error, "OrderService2Fragment - NEXT", ee.ToString());
+                btnRegNext.Enabled = true;
+                CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("ACCOUNTINFO_LB_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
@@ -1637,9 +1655,12 @@ namespace JalvoNo.Droid.Code.Fragment
                     string requestUri = string.Format(MainActivity.GoogleApi + "/maps/api/geocode/json?latlng={0},{1}&sensor=true", lat1, lon1);
 
                     WebRequest request = WebRequest.Create(requestUri);
-                    WebResponse response = await request.GetResponseAsync();
-
-                    string json = new StreamReader(response.GetResponseStream()).ReadToEnd();
+                    string json;
+                    using (WebResponse response = await request.GetResponseAsync())
+                    using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    {
+                        json = reader.ReadToEnd();
+                    }
 
                     GoogleGeoCodeResponse result = JsonConvert.DeserializeObject<GoogleGeoCodeResponse>(json);
                     if (result.results.Count() > 0)
@@ -1761,7 +1782,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
                         MainActivity.lstFile = new List<BeanFile>();
                     }
-                    if (requestCode == 0 && data != null)
+                    if (requestCode == 0 && data != null && fileuri == null)
                     {
                         string pathImge1 = data.Data.Path;
 
@@ -2019,6 +2040,7 @@ namespace JalvoNo.Droid.Code.Fragment
             catch (Exception ex)
             {
                 Android.Util.Log.WriteLine(LogPriority.Error, "OrderServices2Fragment - OnTextChanged", ex.ToString());
+                txtBonusCustomer.AddTextChangedListener(this);
             }
         }
 
