@@ -56,6 +56,9 @@ namespace JalvoNo.Droid.Code.Fragment
         private List<BeanOrder> lst_checkmoney1;
         private int parentServiceId = -1;
 
+        public PagerFragment()
+        {
+        }
         public PagerFragment(BeanServiceCategory beanServiceCategory, int width, List<BeanOrder> _lst_checkmoney1)
         {
             this.beanServiceCategory = beanServiceCategory;
@@ -126,10 +129,12 @@ namespace JalvoNo.Droid.Code.Fragment
                 tv_title.Text = beanServiceCategory.Title;
 
 
-                SQLiteConnection sql = new SQLiteConnection(CmmVariable.M_DataPath, true);
-                string query = "SELECT * FROM BeanServiceCategory  WHERE ParentCategoryId  = ?";
-                lst_order = new List<BeanServiceCategory>();
-                lst_order = sql.Query<BeanServiceCategory>(query, beanServiceCategory.ID);
+                using (SQLiteConnection sql = new SQLiteConnection(CmmVariable.M_DataPath, true))
+                {
+                    string query = "SELECT * FROM BeanServiceCategory  WHERE ParentCategoryId  = ?";
+                    lst_order = new List<BeanServiceCategory>();
+                    lst_order = sql.Query<BeanServiceCategory>(query, beanServiceCategory.ID);
+                }
 
                 GridLayoutManager manager = new GridLayoutManager(view.Context, 3, Android.Support.V7.Widget.GridLayoutManager.Horizontal, false);
                 StaggeredGridLayoutManager manager1 = new StaggeredGridLayoutManager(1, 0);
@@ -156,6 +161,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     click1 = true;
                     int position = e;
                     Events.detail(null, new Events.service(lst_checkmoney1[e]) { });
+                    click1 = false;
                 }
             }
             catch (System.Exception es)
@@ -175,6 +181,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     int position = e;
 
                     Events.baocaomet(null, new Events.service1(lst_order[e]) { });
+                    click = false;
                 };
             }
 
