@@ -28,6 +28,10 @@ namespace JalvoNo.Droid.Code.Fragment
         LayoutInflater _inflater;
 
         private InputMethodManager imm;
+        public Reg2Fragment()
+        {
+        }
+
         public Reg2Fragment(BeanUser userResult)
         {
             this.userResult = userResult;
@@ -36,7 +40,16 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
+            if (userResult == null && savedInstanceState != null && savedInstanceState.ContainsKey("userResult"))
+                userResult = JsonConvert.DeserializeObject<BeanUser>(savedInstanceState.GetString("userResult"));
 		}
+
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            if (userResult != null)
+                outState.PutString("userResult", JsonConvert.SerializeObject(userResult));
+        }
 
 
         public override Android.Views.View OnCreateView(LayoutInflater inflater, Android.Views.ViewGroup container, Bundle savedInstanceState)
@@ -119,7 +132,11 @@ namespace JalvoNo.Droid.Code.Fragment
 
             }catch(Exception ex)
             {
-
+                CmmFunction.logErr(ex, "Lỗi gửi OTP", "");
+                if (_rootView != null)
+                    CmmDroidFunction.showDialog(_rootView.Context,
+                           CmmFunction.getTitle("REGISTERB1_LB_OTPCODEERROR", ""),
+                           CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
@@ -195,7 +212,11 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch(Exception ex)
             {
-
+                CmmFunction.logErr(ex, "Lỗi dk 2", "");
+                if (_rootView != null)
+                    CmmDroidFunction.showDialog(_rootView.Context,
+                           CmmFunction.getTitle("REGISTER_NOTICE2", ""),
+                           CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
