@@ -55,6 +55,9 @@ namespace JalvoNo.Droid.Code.Fragment
         BeanService serviceSelected;
         CultureInfo cul;
         int i;
+        public SendServiceFragment()
+        {
+        }
         public SendServiceFragment(BeanServiceCategory beanServiceCategory, string realPath)
         {
             this.beanServiceCategory = beanServiceCategory;
@@ -64,7 +67,18 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (savedInstanceState != null)
+            {
+                realPath = savedInstanceState.GetString("realPath");
+                beanServiceCategory = JsonConvert.DeserializeObject<BeanServiceCategory>(savedInstanceState.GetString("beanServiceCategory", "null"));
+            }
             createOrder();
+        }
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutString("realPath", realPath);
+            outState.PutString("beanServiceCategory", JsonConvert.SerializeObject(beanServiceCategory));
         }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -140,9 +154,11 @@ namespace JalvoNo.Droid.Code.Fragment
             try
             {
                 lst_chuyenmuc = new List<TextView>();
-                SQLiteConnection M_Cnn = new SQLiteConnection(Alnefen.Class.CmmVariable.M_DataPath, true);
-                string cmText = "SELECT * FROM BeanService where ServiceCategory = ?";
-                lst_service = M_Cnn.Query<BeanService>(cmText, beanServiceCategory.ID);
+                using (SQLiteConnection M_Cnn = new SQLiteConnection(Alnefen.Class.CmmVariable.M_DataPath, true))
+                {
+                    string cmText = "SELECT * FROM BeanService where ServiceCategory = ?";
+                    lst_service = M_Cnn.Query<BeanService>(cmText, beanServiceCategory.ID);
+                }
                 string abc = "";
                 for (int tam = 0; tam < lst_service.Count; tam++)
                 {
@@ -161,9 +177,10 @@ namespace JalvoNo.Droid.Code.Fragment
                     });
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Toast.MakeText(myActivity, "Thao tác không thực hiện được, vui lòng thử lại sau. Xin cảm ơn.", ToastLength.Long).Show();
+                Alnefen.Class.CmmFunction.logErr(ex, "SendServiceFragment - SetDichVu", "");
             }
         }
         void Web(object sender, EventArgs e)
@@ -351,9 +368,10 @@ namespace JalvoNo.Droid.Code.Fragment
                             }
                         });
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-
+                        Toast.MakeText(myActivity, "Thao tác không thực hiện được, vui lòng thử lại sau. Xin cảm ơn.", ToastLength.Long).Show();
+                        Alnefen.Class.CmmFunction.logErr(ex, "SendServiceFragment - Gui", "");
                     }
                     finally
                     {
