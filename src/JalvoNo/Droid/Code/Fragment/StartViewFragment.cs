@@ -142,7 +142,9 @@ namespace JalvoNo.Droid.Code.Fragment
                 CmmDroidFunction.hideProcessingDialog();
             }
             catch (Exception)
-            { }
+            {
+                CmmDroidFunction.hideProcessingDialog();
+            }
         }
 
     }
