@@ -9,6 +9,8 @@ namespace Android.Provider
 {
     public class DocumentsContract : Java.Lang.Object
     {
+        public static bool IsDocumentUri(Context context, Net.Uri uri) => uri?.Path?.Contains("/document/") == true;
+
         // "content://.../document/image%3A12" -> "image:12".
         public static string GetDocumentId(Net.Uri documentUri)
         {

@@ -149,7 +149,15 @@ namespace JalvoNo.Droid.Code.Fragment
                 {
                     return;
                 }
-                byte[] surfaceData = System.IO.File.ReadAllBytes(realPath);
+                byte[] surfaceData = null;
+                try
+                {
+                    surfaceData = System.IO.File.ReadAllBytes(realPath);
+                }
+                catch (Exception ex)
+                {
+                    System.Console.Out.WriteLine(ex.Message);
+                }
                 FileOutputStream outStream = null;
                 string filename = string.Format(DateTime.Now.ToString("ddMMyyyyHHmmss") + ".jpg");
                 dataDir = new Java.IO.File(file, filename);
@@ -176,6 +184,13 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
                         System.Console.Out.WriteLine(ioe.Message);
                     }
+                    finally
+                    {
+                        if (outStream != null)
+                        {
+                            try { outStream.Close(); } catch (IOException) { }
+                        }
+                    }
                 }
             }
         }
@@ -190,6 +205,10 @@ namespace JalvoNo.Droid.Code.Fragment
         private string GetRealPathFromURI_API19(TakePhotoFragment workerAuthenInfoFragment, Android.Net.Uri data)
         {
             string filePath = "";
+            if (!DocumentsContract.IsDocumentUri(workerAuthenInfoFragment._rootView.Context, data))
+            {
+                return GetRealPathFromURI_API11to18(workerAuthenInfoFragment, data);
+            }
             string wholeID = DocumentsContract.GetDocumentId(data);
             string id = wholeID.Split(':')[1];
             string[] column = { MediaStore.Images.ImageColumns.Data };
@@ -220,6 +239,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 int column_index = cursor.GetColumnIndexOrThrow(MediaStore.Images.Media.InterfaceConsts.Data);
                 cursor.MoveToFirst();
                 result = cursor.GetString(column_index);
+                cursor.Close();
             }
             return result;
         }
@@ -343,6 +363,13 @@ namespace JalvoNo.Droid.Code.Fragment
                 catch (IOException ioe)
                 {
                     System.Console.Out.WriteLine(ioe.Message);
+                }
+                finally
+                {
+                    if (outStream != null)
+                    {
+                        try { outStream.Close(); } catch (IOException) { }
+                    }
                 }
             }
         }
