@@ -10,6 +10,10 @@ namespace JalvoNo.Droid.Code.Fragment
     {
         private int v1;
 
+        public TempFragment()
+        {
+        }
+
         public TempFragment(int v1)
         {
             this.v1 = v1;
