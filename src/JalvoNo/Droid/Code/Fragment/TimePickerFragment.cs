@@ -35,7 +35,7 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             var frag = new TimePickerFragment();
             _timeChoosen = timeChoosen;
-            frag._timeSelectedHandler = onTimeSelected;
+            _timeSelectedHandler = onTimeSelected;
             return frag;
         }
 
@@ -54,7 +54,7 @@ namespace JalvoNo.Droid.Code.Fragment
         #endregion
 
         #region privates properties
-        private Action<DateTime> _timeSelectedHandler = delegate { };
+        private static Action<DateTime> _timeSelectedHandler = delegate { };
         #endregion
     }
 }
