@@ -74,6 +74,12 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             base.OnCreate(savedInstanceState);
         }
+        public override void OnDestroyView()
+        {
+            if (myActivity == Activity)
+                myActivity = null;
+            base.OnDestroyView();
+        }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             _inflater = inflater;
@@ -103,6 +109,8 @@ namespace JalvoNo.Droid.Code.Fragment
         #region Method
         public static void XuLyVoucher(string a, int tam)
         {
+            if (myActivity == null)
+                return;
             if (tam == 1)
             {
                 MainActivity.chooseVoucher = a;
@@ -133,7 +141,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 {
                     Android.Net.Uri uri = Android.Net.Uri.Parse(url);
                     var intent = new Intent(Intent.ActionView, uri);
-                    VoucherFragment.myActivity.StartActivity(intent);
+                    mActivity.StartActivity(intent);
 
                     return true;
                 }
