@@ -117,7 +117,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 
                 myActivity.RunOnUiThread(() =>
                 {
-                    checkback = 1;
+                    checkback = 0;
                     myActivity.BackFragment();
                 });
             }
@@ -129,6 +129,7 @@ namespace JalvoNo.Droid.Code.Fragment
         #region Method
         public override void OnDestroyView()
         {
+            stream?.Dispose();
             stream = null;
             _rootView = null;
             myActivity = null;
@@ -270,7 +271,8 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception e)
             {
-
+                if (_rootView != null)
+                    CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("ACCOUNTINFO_LB_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
@@ -412,7 +414,8 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception e)
             {
-
+                if (_rootView != null)
+                    CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("ACCOUNTINFO_LB_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
             }
         }
         private byte[] streamToBytes(System.IO.Stream iss)
