@@ -37,6 +37,7 @@ namespace JalvoNo.Droid.Code.Fragment
         BeanOrder order;
         SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
         bool justOne = false;
+        bool daThoat = false;
 
         int minuss;
 
@@ -86,6 +87,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 stream = Resources.Assets.Open("dribbble_load.gif");
                 gifImageView = _rootView.FindViewById<GifImageView>(Resource.Id.gifImageView);
                 gifImageView.SetBytes(CmmDroidFunction.streamToBytes(stream));
+                stream.Dispose();
                 gifImageView.StartAnimation();
 
                 countOrder = int.Parse(CmmFunction.getAppSetting("T51") != null ? CmmFunction.getAppSetting("T51") : "1");
@@ -149,6 +151,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                 {
                                     myActivity.RunOnUiThread(() =>
                                     {
+                                        if (daThoat) return;
                                         //nếu là đơn hàng cha thì push ra màn hình chat để theo dõi tiến độ của đơn con luôn
                                         if (order.ParentId == null)
                                         {
@@ -163,6 +166,10 @@ namespace JalvoNo.Droid.Code.Fragment
                                         }
                                     });
                                 }
+                                else
+                                {
+                                    myActivity.RunOnUiThread(HideAndBackToMain);
+                                }
                         }
                         // nếu có nhiều hơn 1 ng có giá bid cao nhất hoặc đang phải đợi số lượng thợ bid phải đạt được thì phải chờ thợ
                         else
@@ -176,6 +183,7 @@ namespace JalvoNo.Droid.Code.Fragment
                             if (result)
                             {
                                 myActivity.RunOnUiThread(() => {
+                                    if (daThoat) return;
                                     gifImageView.Visibility = ViewStates.Invisible;
                                     ChoKetNoiFragment f = new ChoKetNoiFragment(sub.OrderObject);
                                     myActivity.ShowFragment(FragmentManager, f, "choketnoi", 0);
@@ -185,6 +193,7 @@ namespace JalvoNo.Droid.Code.Fragment
                             else
                             {
                                 myActivity.RunOnUiThread(() => {
+                                    if (daThoat) return;
                                     gifImageView.Visibility = ViewStates.Invisible;
                                     myActivity.BackFragment(null);
                                     Toast.MakeText(myActivity, "Thao tác không thực hiện được ! Vui lòng thực hiện lại", ToastLength.Long).Show();
@@ -201,6 +210,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         myActivity.saveMainFragmentState(args);
 
                         myActivity.RunOnUiThread(() => {
+                            if (daThoat) return;
                             gifImageView.Visibility = ViewStates.Invisible;
                             myActivity.BackFragment(null);
                             CmmDroidFunction.hideProcessingDialog();
@@ -210,7 +220,8 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
-
+                Log.WriteLine(LogPriority.Error, "WaitingWorkerFragment - TimGiaSu", ex.ToString());
+                myActivity.RunOnUiThread(HideAndBackToMain);
             }
         }
 
@@ -225,6 +236,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     if (result)
                     {
                         myActivity.RunOnUiThread(() => {
+                            if (daThoat) return;
                             string query = "SELECT * FROM BeanOrder \r\n                                                    WHERE ParentId = ?";
                             List<BeanOrder> lstOrder = conn.Query<BeanOrder>(query, iD.ToLower());
                             if (lstOrder.Count > 0)
@@ -247,6 +259,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     else
                     {
                         myActivity.RunOnUiThread(() => {
+                            if (daThoat) return;
                             CmmDroidFunction.hideProcessingDialog();
                             myActivity.BackFragment("Main");
                         });
@@ -255,13 +268,15 @@ namespace JalvoNo.Droid.Code.Fragment
             }
             catch (Exception ex)
             {
-
+                Log.WriteLine(LogPriority.Error, "WaitingWorkerFragment - GetOrderChild", ex.ToString());
+                myActivity.RunOnUiThread(HideAndBackToMain);
             }
         }
 
         private void Back(object sender, EventArgs e)
         {
             timeCheck2.Dispose();
+            daThoat = true;
             myActivity.RunOnUiThread(() => {
                 myActivity.BackFragment(null);
             });
@@ -270,7 +285,7 @@ namespace JalvoNo.Droid.Code.Fragment
         private void HideAndBackToMain()
         {
             CmmDroidFunction.hideProcessingDialog();
-            myActivity.BackFragment("Main");
+            if (!daThoat) myActivity.BackFragment("Main");
         }
     }
 
