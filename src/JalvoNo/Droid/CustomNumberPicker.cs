@@ -8,7 +8,7 @@ namespace JalvoNo.Droid
 
     public class CustomNumberPicker : NumberPicker
     {
-        public CustomNumberPicker(Context context, IAttributeSet attrs) : base(context)
+        public CustomNumberPicker(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             
         }
