@@ -110,6 +110,7 @@ namespace JalvoNo.Droid
                 Alnefen.DataProvider.ProviderOrder proOrder = new Alnefen.DataProvider.ProviderOrder();
                 bool result = false;
                 await Task.Run(() => { result = proOrder.UpdateOrder(true, 1000); });
+                GetList(tabLayout.SelectedTabPosition);
             }
             catch (Exception ex)
             {
@@ -127,7 +128,8 @@ namespace JalvoNo.Droid
             try
             {
                 // local db
-                SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(Alnefen.Class.CmmVariable.M_DataPath, true);
+                using (SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(Alnefen.Class.CmmVariable.M_DataPath, true))
+                {
                 List<JalvoNo.Droid.Code.Class.OrderClone> dataLocal;
                 string add = "";
                 if (type == 0)
@@ -153,6 +155,7 @@ namespace JalvoNo.Droid
                     }
                     else lstDuplicate.Add(item);
                 }
+                }
             }
             catch (Exception ex)
             {
@@ -165,6 +168,7 @@ namespace JalvoNo.Droid
         {
             try
             {
+                currentPage = 1;
                 lstTemp = GetDataNew(type);
 
                 if (lstTemp != null && lstTemp.Count > 0)
@@ -196,17 +200,20 @@ namespace JalvoNo.Droid
             }
             catch (Exception ex)
             {
+                Android.Util.Log.WriteLine(Android.Util.LogPriority.Error, "", ex.ToString());
             }
         }
 
         private int CountChild(Alnefen.Bean.BeanOrder parent)
         {
             int intRes = 0;
-            SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(Alnefen.Class.CmmVariable.M_DataPath, true);
+            using (SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(Alnefen.Class.CmmVariable.M_DataPath, true))
+            {
             string query = "SELECT Count(*) AS intData1 FROM BeanOrder Where ParentId = ? ORDER BY Modified asc ";
             var cmt = conn.Query<Alnefen.Bean.BeanGetDataCommon>(query, string.IsNullOrEmpty(parent.ParentId) ? parent.ID : parent.ParentId).First();
             if (cmt != null)
                 intRes = cmt.intData1;
+            }
             return intRes;
         }
         private void RemoveParent(List<Alnefen.Bean.BeanOrder> lst)
@@ -283,7 +290,8 @@ namespace JalvoNo.Droid
         {
             try
             {
-                SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(Alnefen.Class.CmmVariable.M_DataPath, true);
+                using (SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(Alnefen.Class.CmmVariable.M_DataPath, true))
+                {
 
                 string cmd = "SELECT* FROM BeanOrder Where ParentId = ? ORDER BY Modified desc";
                 string cmdParent = "SELECT* FROM BeanOrder Where ID = ? ORDER BY Modified desc";
@@ -303,9 +311,11 @@ namespace JalvoNo.Droid
                     lsts.Insert(0, lstP[0]);
                     return lsts;
                 }
+                }
             }
             catch (Exception ex)
             {
+                Android.Util.Log.WriteLine(Android.Util.LogPriority.Error, "", ex.ToString());
             }
             return new List<JalvoNo.Droid.Code.Class.OrderClone>();
         }
@@ -388,6 +398,7 @@ namespace JalvoNo.Droid
                     {
                         lst.Add(lstTemp[i]);
                     }
+                    (lstHistory.Adapter as JalvoNo.Droid.Code.Adapter.HistoryAdapter2)?.NotifyDataSetChanged();
                 }
                 bottomLayout.Visibility = ViewStates.Gone;
             }
