@@ -29,7 +29,7 @@ namespace JalvoNo.Droid
         int previousTotalItemCount = 0;
         int startingPageIndex = 0;
         int visibleThreshold = 5;
-        static JalvoNo.Droid.Code.Adapter.HistoryAdapter2 adapter;
+        JalvoNo.Droid.Code.Adapter.HistoryAdapter2 adapter;
         int currentPage = 1;
         int totalPage = 1;
         MainActivity myActivity;
@@ -45,6 +45,10 @@ namespace JalvoNo.Droid
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (Arguments != null)
+            {
+                _Type = Arguments.GetInt("Type", _Type);
+            }
         }
 
         internal static Android.Support.V4.App.Fragment NewInstance(int v1, string v2)
@@ -53,9 +57,16 @@ namespace JalvoNo.Droid
             return pageViewFragment;
         }
 
+        public HistoryListFragment()
+        {
+        }
+
         public HistoryListFragment(int Type)
         {
             _Type = Type;
+            Bundle args = new Bundle();
+            args.PutInt("Type", Type);
+            Arguments = args;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -64,11 +75,11 @@ namespace JalvoNo.Droid
             {
                 myActivity = (MainActivity)Activity;
                 _rootView = inflater.Inflate(Resource.Layout.historylistfragment, null);
-                return null;
+                return _rootView;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                CmmFunction.logErr(ex, "HistoryListFragment OnCreateView", "");
             }
             return null;
 
@@ -89,7 +100,14 @@ namespace JalvoNo.Droid
             {
                 sql = "SELECT * FROM BeanOrder Where [Status] != 1 and [Status] != 2 and [Status] != 0 ORDER BY StartDate desc ";
             }
-            lstTemp = conn.Query<OrderClone>(sql, new object[0]);
+            try
+            {
+                lstTemp = conn.Query<OrderClone>(sql, new object[0]);
+            }
+            finally
+            {
+                conn.Dispose();
+            }
             totalPage = (lstTemp.Count + visibleThreshold - 1) / visibleThreshold;
             if (lstTemp.Count > 0)
             {
@@ -160,6 +178,7 @@ namespace JalvoNo.Droid
                     {
                         lst.Add(lstTemp[i]);
                     }
+                    adapter.NotifyDataSetChanged();
                 }
 
                 bottomLayout.Visibility = ViewStates.Gone;
