@@ -87,6 +87,10 @@ namespace JalvoNo.Droid
             this.order = _order;
         }
 
+        public RateWorkerFragment()
+        {
+        }
+
         public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
         {
             try
@@ -174,11 +178,15 @@ namespace JalvoNo.Droid
             }
             catch (Exception ex)
             {
-
+                CmmFunction.logErr(ex, "Gui RateWorkerFragment", "");
+                CmmDroidFunction.showDialog(_rootView.Context,
+                    CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""),
+                    CmmFunction.getTitle("TITLE_ERROR", ""));
             }
             finally
             {
                 tv_gui.Enabled = true;
+                CmmDroidFunction.hideProcessingDialog();
             }
         }
 
@@ -224,20 +232,21 @@ namespace JalvoNo.Droid
         {
             try
             {
+                if (worker == null) return;
                 linear_addlike.Enabled = false;
                 if (checkFavChange)
                 {
                     checkFavChange = false;
   
                     img_heat.SetImageResource(Resource.Drawable.ic_heart);
-                    tv_like.Text = (countfa - 1).ToString();
+                    tv_like.Text = (checkFav ? countfa - 1 : countfa).ToString();
                     tv_addlike.Text = "THÊM VÀO ƯA THÍCH";
                 }
                 else
                 {
                     img_heat.SetImageResource(Resource.Drawable.ic_heart1);
                     checkFavChange = true;
-                    tv_like.Text = (countfa + 1).ToString();
+                    tv_like.Text = (checkFav ? countfa : countfa + 1).ToString();
                     tv_addlike.Text = "BỎ ƯA THÍCH";
                 }
             }
@@ -265,6 +274,7 @@ namespace JalvoNo.Droid
                         var conn = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
                         var sqlFav = "SELECT * FROM BeanFavorite where UserId = ? AND FavoriteId = ? AND FlgDel = 0";
                         var temp = conn.Query<BeanFavorite>(sqlFav, CmmVariable.sysConfig.UserId, worker.ID);
+                        conn.Close();
                         if (temp.Count >= 1)
                         {
                             temp[0].FlgDel = true;
@@ -421,7 +431,7 @@ namespace JalvoNo.Droid
                     edt_note.Visibility = ViewStates.Invisible;
                     rating_big.Visibility = ViewStates.Invisible;
                     tv_danhgia1.Visibility = ViewStates.Invisible;
-                    rating_big.Rating = (float)(order.WorkerRateNum.Value / 2);
+                    rating_big.Rating = (float)order.WorkerRateNum.Value / 2;
                     if (rating_big.Rating == 1)
                     {
                         tv_danhgia.Text = CmmFunction.getTitle("CMM_WORKER_RATING_1SAO",
