@@ -61,6 +61,7 @@ namespace JalvoNo.Droid
                 sub = new BeanSubOrder();
                 stream = base.Resources.Assets.Open("waitingworker.gif");
                 streamToBytess = streamToBytes(stream);
+                stream.Dispose();
                 checkback = 1;
                 second = int.Parse(CmmFunction.getAppSetting("T1") != null ? CmmFunction.getAppSetting("T1") : "1");
                 int displaySecond = second;
@@ -88,6 +89,7 @@ namespace JalvoNo.Droid
                 btnBack.Click += BtnBack_Click;
                 stream = base.Resources.Assets.Open("dribbble_load.gif");
                 gifImageView.SetBytes(streamToBytes(stream));
+                stream.Dispose();
                 gifImageView.Visibility = Android.Views.ViewStates.Visible;
                 gifImageView.StartAnimation();
                 ChangeGif();
@@ -106,7 +108,7 @@ namespace JalvoNo.Droid
             {
                 this.myActivity.RunOnUiThread(() =>
                 {
-                    checkback = 1;
+                    checkback = 0;
                     this.myActivity.BackFragment();
                 });
             }
@@ -168,6 +170,7 @@ namespace JalvoNo.Droid
                             System.Threading.Thread.Sleep(2000);
                             result = pro.GetListWorker(order, ref sub);
                         });
+                        if (checkback != 1) return;
                         if (result == true)
                         {
                             if (sub.WorkerNeedNum == 0 && !string.IsNullOrEmpty(sub.ListWorkersBid))
@@ -176,6 +179,7 @@ namespace JalvoNo.Droid
                                 await Task.Run(() => {
                                     lst = pro.GetWorkerApprovedJob(sub.OrderObject);
                                 });
+                                if (checkback != 1) return;
                                 if (lst != null && lst.Count > 0)
                                 {
                                     this.myActivity.RunOnUiThread(() =>
@@ -219,7 +223,12 @@ namespace JalvoNo.Droid
                     else minuss--;
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                Log.WriteLine(LogPriority.Error, "WaitingWorkerFragment - ChangeGif", ex.ToString());
+                if (_rootView != null)
+                    CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("ACCOUNTINFO_LB_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
+            }
             finally
             {
                 CmmDroidFunction.hideProcessingDialog();
@@ -265,7 +274,13 @@ namespace JalvoNo.Droid
                         });
                     });
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                Log.WriteLine(LogPriority.Error, "WaitingWorkerFragment - WaitingOrders", ex.ToString());
+                CmmDroidFunction.hideProcessingDialog();
+                if (_rootView != null)
+                    CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("ACCOUNTINFO_LB_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
+            }
         }
 
         private byte[] streamToBytes(Stream iss)
