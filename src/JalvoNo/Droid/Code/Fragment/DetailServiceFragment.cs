@@ -869,7 +869,8 @@ namespace JalvoNo.Droid.Code.Fragment
                         {
                             this.myActivity.RunOnUiThread(() =>
                             {
-                                lblCountLove.Text = (userT.LoveCount - 1).ToString();
+                                userT.LoveCount--;
+                                lblCountLove.Text = userT.LoveCount.ToString();
                                 btnCountLoveO.SetImageResource(Resource.Drawable.iconfavouritew);
                             });
                         }
@@ -902,7 +903,8 @@ namespace JalvoNo.Droid.Code.Fragment
                         this.myActivity.RunOnUiThread(() =>
                         {
                             CmmDroidFunction.IsWorkerFavourite(userT.ID);
-                            lblCountLove.Text = (userT.LoveCount + 1).ToString();
+                            userT.LoveCount++;
+                            lblCountLove.Text = userT.LoveCount.ToString();
                             btnCountLoveO.SetImageResource(Resource.Drawable.iconfavouritey);
                         });
                     }
@@ -1489,9 +1491,10 @@ namespace JalvoNo.Droid.Code.Fragment
                                 // get the smaller copy.
                                 checkD = pro.DownloadFile(urlImage, localpath, CmmVariable.M_AuthenticatedHttpClient);
                                 Bitmap b = BitmapHelpers.LoadAndResizeBitmap(localpath, 150, 150);
-                                var stream = new FileStream(localpath, FileMode.Create);
-                                b.Compress(Bitmap.CompressFormat.Jpeg, 80, stream);
-                                stream.Close();
+                                if (b == null)
+                                    return;
+                                using (var stream = new FileStream(localpath, FileMode.Create))
+                                    b.Compress(Bitmap.CompressFormat.Jpeg, 80, stream);
                             });
                             // The avatar view only exists in single-worker mode; in pager mode
                             // nothing is drawn here.

@@ -297,10 +297,10 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
                         result = pro.DownloadFile(url, localpath, CmmVariable.M_AuthenticatedHttpClient);
                         var bitmap1 = BitmapHelpers.LoadAndResizeBitmap(localpath, 150, 150);
-
-                        var stream = new FileStream(localpath, FileMode.Create);
-                        bitmap1.Compress(Bitmap.CompressFormat.Jpeg, 100, stream);
-                        stream.Close();
+                        if (bitmap1 == null)
+                            return;
+                        using (var stream = new FileStream(localpath, FileMode.Create))
+                            bitmap1.Compress(Bitmap.CompressFormat.Jpeg, 100, stream);
                     });
 
                     if (result)
@@ -373,13 +373,15 @@ namespace JalvoNo.Droid.Code.Fragment
                        {
                            if (isFav == false)
                            {
-                               lblLovecount.Text = (user.LoveCount - 1).ToString();
+                               user.LoveCount--;
+                               lblLovecount.Text = user.LoveCount.ToString();
                                text.Text = CmmFunction.getTitle("WORKERINFO_LB_FAVORITE", "Ưa thích");
                                img.SetImageResource(Resource.Mipmap.icon_Unheart);
                            }
                            else
                            {
-                               lblLovecount.Text = (user.LoveCount + 1).ToString();
+                               user.LoveCount++;
+                               lblLovecount.Text = user.LoveCount.ToString();
                                text.Text = CmmFunction.getTitle("WORKERINFO_LB_FAVORITE2", "Bỏ ưa thích");
                                img.SetImageResource(Resource.Mipmap.icon_heart);
                            }
@@ -390,6 +392,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""), CmmFunction.getTitle("TITLE_ERROR", ""));
                     }
                 });
+                conn.Close();
             }
             catch (Exception ex)
             {
