@@ -36,6 +36,13 @@ namespace Tests
 				Assert.DoesNotContain("tv_status", p.Do("tap tv_mess[1]"));
 				Assert.Contains("tv_status \"Hoàn thành\"", p.Do("tap tv_mess[0]"));
 				Assert.Contains("tag=closedOrders", p.Do("item lv_his 0"));
+				// The worker's heart: add, then remove, counts from the shown number.
+				p.Do("tap btnCountLoveC");
+				p.Do("button Có");
+				Assert.Contains("lblCountLoveC \"1\"", p.Until("icon_heart_full"));
+				p.Do("tap btnCountLoveC");
+				p.Do("button Có");
+				Assert.Contains("lblCountLoveC \"0\"", p.Until("icon_heart_empty"));
 			}
 		}
 

@@ -180,6 +180,9 @@ namespace Tests
 				p.Do("button Có");
 				Assert.Contains("lblLoveCountProD \"0\"", p.Until("lblFav \"Ưa thích\""));
 				Assert.Contains("\"FlgDel\": true", Store(p));
+				p.Do("tap btnFarvirite");
+				p.Do("button Có");
+				Assert.Contains("lblLoveCountProD \"1\"", p.Until("lblFav \"Bỏ ưa thích\""));
 			}
 		}
 
