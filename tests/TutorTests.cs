@@ -28,7 +28,7 @@ namespace Tests
 		}
 
 		// Home -> tutor tile -> subject "Toán" -> camera picture -> crop -> SendService.
-		internal static void ToSendService(PhoneSession p)
+		internal static void ToSendService(PhoneSession p, bool refresh = false)
 		{
 			var photo = Path.Combine(p.Dir, "q.png");
 			using (var img = new Image<Rgb24>(200, 150)) img.SaveAsPng(photo);
@@ -37,6 +37,7 @@ namespace Tests
 			p.Do("item lvMonHoc 0");
 			p.Do("tap button_capture");
 			Assert.Contains("crop_hinh <bitmap 768x1024>", p.Do("answer " + photo));
+			if (refresh) Assert.Contains("crop_hinh <bitmap 768x1024>", p.Do("tap crop_refesh"));
 			p.Do("tap crop_xoay");
 			p.Do("tap crop_button");
 			p.Until("SendServiceFragment");
@@ -70,7 +71,7 @@ namespace Tests
 		{
 			using (var p = Start())
 			{
-				ToSendService(p);
+				ToSendService(p, true);
 				Assert.Contains("img_anh <bitmap 614x614>", p.Screen);
 				var id = Send(p);
 				var sent = Directory.GetFiles(Path.Combine(p.Dir, "server", "files", "Orders", id)).Single();
