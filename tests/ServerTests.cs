@@ -118,6 +118,14 @@ namespace Tests
         }
 
         [Fact]
+        public void GetService_StoresItsSyncDate()
+        {
+            var ps = new ProviderService();
+            Assert.True(ps.GetService(false, 1000));
+            Assert.NotNull(ps.getVariableFromDB("BeanService"));
+        }
+
+        [Fact]
         public void OfferedOrder_AcceptedByWorker_ReadBackByUpdateOrder_AndPushed()
         {
             SignIn();
