@@ -188,6 +188,15 @@ namespace Tests
 				Assert.Contains("Vui lòng chọn dịch vụ và giờ làm việc", p.Do("tap btn_reg_next"));
 				p.Do("button Đóng");
 				p.Do("button 15:00");
+				p.Do("tap LayoutCalendar"); // another day: the time picked for tomorrow is not kept
+				p.Do("type datePicker " + DateTime.Now.AddDays(2).ToString("yyyy-MM-dd"));
+				p.Do("button OK");
+				Assert.Contains("Vui lòng chọn dịch vụ và giờ làm việc", p.Do("tap btn_reg_next"));
+				p.Do("button Đóng");
+				p.Do("tap LayoutCalendar");
+				p.Do("type datePicker " + Tomorrow);
+				p.Do("button OK");
+				p.Do("button 15:00");
 				p.Do("tap btn_reg_next");
 				p.Do("item lst_chossenServices 0");
 				p.Do("tap btnRegNext");
