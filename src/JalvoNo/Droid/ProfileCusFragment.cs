@@ -375,7 +375,7 @@ namespace JalvoNo.Droid
                     {
                         Geocoder gc = new Geocoder(_rootView.Context);
                         var add = gc.GetFromLocationName(andress, 1);
-                        if (add.Count > 0 && add[0].Latitude > 0 && add[0].Longitude > 0)
+                        if (add.Count > 0 && add[0].Latitude != 0 && add[0].Longitude != 0)
                         {
                             user.AdLat = float.Parse(add[0].Latitude.ToString());
                             user.AdLong = float.Parse(add[0].Longitude.ToString());

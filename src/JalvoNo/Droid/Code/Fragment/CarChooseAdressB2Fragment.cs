@@ -188,7 +188,20 @@ namespace JalvoNo.Droid.Code.Fragment
         /// Given a new SQLiteConnection on M_DataPath before most queries. Each new connection
         /// simply replaces the previous one in this field.
         /// </summary>
-        private SQLiteConnection con;
+        private SQLiteConnection _con;
+        private SQLiteConnection con
+        {
+            get { return _con; }
+            set
+            {
+                if (_con != null && _con != value)
+                {
+                    _con.Close();
+                }
+                _con = value;
+            }
+        }
+        private static readonly HttpClient searchClient = new HttpClient();
         /// <summary>
         /// Timer due time and period in milliseconds. Driver markers are first redrawn 10 s after
         /// the map is ready and then every 10 s.
@@ -301,6 +314,12 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnDestroyView()
         {
             myActivity = null;
+            if (timer1 != null)
+            {
+                timer1.Dispose();
+                timer1 = null;
+            }
+            con = null;
             base.OnDestroyView();
         }
 
@@ -351,7 +370,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 linear_lv.Visibility = ViewStates.Gone;
                 linear_xoato.Visibility = ViewStates.Gone;
                 edt_to.Text = "";
-                edt_to.Hint = "Chọn điểm đón";
+                edt_to.Hint = "Chọn điểm đến";
             }
             catch (Exception ex)
             {
@@ -571,7 +590,7 @@ namespace JalvoNo.Droid.Code.Fragment
             {
                 if (!string.IsNullOrEmpty(url))
                 {
-                    var hc = new HttpClient();
+                    var hc = searchClient;
                     await Task.Run(() =>
                     {
                         // .Result blocks the worker thread and not the UI thread, because this
@@ -582,12 +601,13 @@ namespace JalvoNo.Droid.Code.Fragment
                             Code.Class.GoogleGeoCodeResponse obj = JsonConvert.DeserializeObject<Code.Class.GoogleGeoCodeResponse>(json);
                             if (obj.status == "OK")
                             {
-                                // tam is written on the worker thread and read afterwards by the
-                                // TaoList call posted to the UI thread.
-                                tam = new List<results>();
-                                tam = obj.results.ToList();
+                                // tam is written on the UI thread together with TaoList, so it
+                                // matches the rows the adapter is showing.
+                                List<results> newResults = new List<results>();
+                                newResults = obj.results.ToList();
                                 myActivity.RunOnUiThread(() =>
                                 {
+                                    tam = newResults;
                                     TaoList();
                                 });
                             }
@@ -1642,7 +1662,11 @@ namespace JalvoNo.Droid.Code.Fragment
                 locc.Longitude = b.geometry.location.lng;
                 float kc1 = loca.DistanceTo(locb);
                 float kc2 = loca.DistanceTo(locc);
-                if (kc2 >= kc1)
+                if (kc2 == kc1)
+                {
+                    return 0;
+                }
+                if (kc2 > kc1)
                 {
                     return -1;
                 }
