@@ -218,6 +218,7 @@ namespace Tests
 				Assert.Contains("tag=orderService1", p.Screen);
 				Assert.Contains("txtWorkerAdressOrder [\"12 Nguyễn Huệ, Quận 1, Hồ Chí Minh\"]", p.Screen);
 				Assert.Contains("txtWorkerIDDateOrder [\"" + DateTime.Now.AddDays(1).ToString("dd/MM/yyyy") + "\"]", p.Screen);
+				Assert.Contains("txtWorkerIDTimeOrder [\"9:00\"]", p.Screen);
 			}
 		}
 	

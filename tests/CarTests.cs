@@ -61,7 +61,13 @@ namespace Tests
 		public void J30_RouteNotServed_IsRefused()
 		{
 			using (var p = Ride(3, "Landmark"))
+			{
 				p.Until("Tuyến đường bạn chọn không có sẵn");
+				p.Do("button Đồng ý");
+				p.Do("tap img_back"); // back on B1: pickup in tv_from, drop-off in tv_to
+				Assert.Contains("tv_from \"Công trường Lam Sơn, Quận 1, Hồ Chí Minh\"", p.Screen);
+				Assert.Contains("tv_to \"720A Điện Biên Phủ, Bình Thạnh, Hồ Chí Minh\"", p.Screen);
+			}
 		}
 
 		[Fact]
