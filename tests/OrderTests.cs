@@ -18,7 +18,7 @@ namespace Tests
 		{
 			p.SignIn(mobile);
 			foreach (var c in new[] { "item lstListService 0", "item lst_chossenServices 0", "tap btnRegNext", "tap txtWorkerIDDateOrder",
-				"type datePicker " + DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"), "button OK", "tap txtWorkerIDTimeOrder", "tap btnTimeFinish" }
+				"type datePicker " + DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"), "button OK", "tap txtWorkerIDTimeOrder", "type timePicker_to 9:00", "tap btnTimeFinish" }
 				.Concat(extra).Concat(new[] { "item cbPerNumOrder " + (persons - 1), "tap btnRegNext" }))
 				p.Do(c);
 			if (p.Until("tag=orderService2").Contains("Cám ơn bạn đã tin tưởng")) p.Do("button OK");
