@@ -30,6 +30,10 @@ namespace JalvoNo.Droid
         Felipecsl.GifImageViewLibrary.GifImageView gifImageView;
         TextView lblValueCountdown,lblStatusWaiting;
         int checkback = 0;
+        public WaittingWorkerFragment()
+        {
+        }
+
         public WaittingWorkerFragment(BeanOrder order, bool _justOne)
         {
             this.order = order;

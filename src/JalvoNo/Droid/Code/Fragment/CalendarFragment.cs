@@ -35,6 +35,10 @@ namespace JalvoNo.Droid.Code.Fragment
         bool m_flgFirstLoadCompleted = false;
         
 
+        public CalendarFragment()
+        {
+        }
+
         public CalendarFragment(BeanUser user, List<BeanServiceCategory> lst)
         {
             this.user = user;

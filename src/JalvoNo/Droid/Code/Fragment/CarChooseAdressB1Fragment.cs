@@ -42,6 +42,10 @@ namespace JalvoNo.Droid.Code.Fragment
         IList<string> providers;
         List<BeanUser> lst_driver;
         string caraddress = "";
+        public CarChooseAdressB1Fragment()
+        {
+        }
+
         public CarChooseAdressB1Fragment(int iD, BeanOrder order)
         {
             this.iD = iD;

@@ -220,6 +220,10 @@ namespace JalvoNo.Droid.Code.Fragment
             this.check_to = check_to;
         }
 
+        public CarChooseAdressB2Fragment()
+        {
+        }
+
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);

@@ -168,6 +168,10 @@ namespace JalvoNo.Droid.Code.Fragment
         /// station-list behaviour depend on, and check_to true makes SetData open in destination
         /// mode.
         /// </summary>
+        public CarChooseAdressFragment()
+        {
+        }
+
         public CarChooseAdressFragment(BeanOrder order, int id, bool check_to)
         {
             this.order = order;

@@ -50,6 +50,10 @@ namespace JalvoNo.Droid.Code.Fragment
         private LayoutInflater _inflater;
         private Dialog dig;
         private long m_totalchager, m_chager;
+        public CarDetailServiceFragment()
+        {
+        }
+
         public CarDetailServiceFragment(BeanOrder orderObject)
         {
             order = orderObject;

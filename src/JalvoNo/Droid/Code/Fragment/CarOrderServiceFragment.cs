@@ -34,6 +34,9 @@ namespace JalvoNo.Droid.Code.Fragment
             this.iD = iD;
             this.order = order;
         }
+        public CarOrderServiceFragment()
+        {
+        }
         private View _rootView, PopupBill;
         private MainActivity myActivity;
         private MapFragment mapFragment;

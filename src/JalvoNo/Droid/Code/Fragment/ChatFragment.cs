@@ -36,6 +36,10 @@ namespace JalvoNo.Droid.Code.Fragment
             this.mode = mode;
         }
 
+        public ChatFragment()
+        {
+        }
+
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);

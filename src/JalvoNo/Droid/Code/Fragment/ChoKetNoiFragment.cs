@@ -32,6 +32,10 @@ namespace JalvoNo.Droid.Code.Fragment
             this.realPath = realPath;
         }
 
+        public ChoKetNoiFragment()
+        {
+        }
+
         LayoutInflater _inflater;
 
         MainActivity myActivity;

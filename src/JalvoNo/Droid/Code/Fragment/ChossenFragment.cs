@@ -31,6 +31,10 @@ namespace JalvoNo.Droid.Code.Fragment
         string justOneID;
         System.DateTime dt;
 
+        public ChossenFragment()
+        {
+        }
+
         public ChossenFragment(BeanServiceCategory beanServiceCategory, bool _isJustOne = false, string _justOneID = null, System.DateTime startdate = new System.DateTime(), List<BeanServiceCategory> lst=null)
         {
             this.beanServiceCategory = beanServiceCategory;

@@ -56,6 +56,10 @@ namespace JalvoNo.Droid.Code.Fragment
             base.OnCreate(savedInstanceState);
         }
 
+        public ClosedOrdersFragment()
+        {
+        }
+
         public ClosedOrdersFragment(BeanOrder _order, BeanUser _user, string _statusName, Bitmap _avatar, List<BeanUser> _lst = null)
         {
             order = _order;

@@ -153,6 +153,10 @@ namespace JalvoNo.Droid.Code.Fragment
             this.orderObject = orderObject;
         }
 
+        public DetailServiceFragment()
+        {
+        }
+
         /// <summary>
         /// Full constructor. A null user selects the searching layout, and _lstUserAp feeds the
         /// pager and map markers directly.

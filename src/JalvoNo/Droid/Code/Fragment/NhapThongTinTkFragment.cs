@@ -31,6 +31,10 @@ namespace JalvoNo.Droid.Code.Fragment
             this.user = user ?? new BeanUser();
         }
 
+        public NhapThongTinTkFragment() : this(null)
+        {
+        }
+
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);

@@ -92,6 +92,10 @@ namespace JalvoNo.Droid.Code.Fragment
         BeanVourcherUser vourcherUser = new BeanVourcherUser();
         long giamgia = 0;
 
+        public OrderService2Fragment()
+        {
+        }
+
         public OrderService2Fragment(BeanOrder order)
         {
             this.order = order;

@@ -47,6 +47,10 @@ namespace JalvoNo.Droid.Code.Fragment
             user = _user;
         }
 
+        public ProfileWorkerFragment()
+        {
+        }
+
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);

@@ -46,6 +46,10 @@ namespace JalvoNo.Droid.Code.Fragment
         private ImageView img_info;
         #endregion
 
+        public TakePhotoFragment()
+        {
+        }
+
         public TakePhotoFragment(BeanServiceCategory beanServiceCategory)
         {
             this.beanServiceCategory = beanServiceCategory;

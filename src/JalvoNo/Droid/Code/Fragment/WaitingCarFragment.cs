@@ -42,6 +42,10 @@ namespace JalvoNo.Droid.Code.Fragment
             base.OnCreate(savedInstanceState);
         }
 
+        public WaitingCarFragment()
+        {
+        }
+
         public WaitingCarFragment(BeanOrder order, bool _justOne) : base()
         {
             this.order = order;

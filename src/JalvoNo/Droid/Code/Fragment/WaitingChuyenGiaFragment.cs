@@ -54,6 +54,10 @@ namespace JalvoNo.Droid.Code.Fragment
         long countOrder;
 
         string realPath;
+        public WaitingChuyenGiaFragment()
+        {
+        }
+
         public WaitingChuyenGiaFragment(BeanOrder order, bool v)
         
         {
