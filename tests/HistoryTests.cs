@@ -82,6 +82,13 @@ namespace Tests
 				p.Do("tap relative_dahoanthanh");
 				Assert.Contains("pagerService page 1/2", p.Do("item lv_his 0"));
 				Assert.Contains("LblNameWorkerM \"Trần Thị Bình\"", p.Do("item pagerService 1"));
+				// Her heart: add, then remove, counts from the shown number.
+				p.Do("tap btnCountLoveM");
+				p.Do("button Có");
+				Assert.Contains("LblCountLoveM \"1\"", p.Until("<res:nowork>"));
+				p.Do("tap btnCountLoveM");
+				p.Do("button Có");
+				Assert.Contains("LblCountLoveM \"0\"", p.Until("<res:work>"));
 			}
 		}
 
@@ -115,6 +122,10 @@ namespace Tests
 				}
 				Assert.Contains("Nguyễn Văn An cung cấp dịch vụ cho bạn như thế nào?", p.Until("btnSendRate"));
 				p.Do("tap btnSendRate");
+				// The like button on and off again: back to the worker's count.
+				Assert.Contains("tv_like \"0\"", p.Until("tv_addlike \"THÊM VÀO ƯA THÍCH\""));
+				Assert.Contains("tv_like \"1\"", p.Do("tap linear_addlike"));
+				Assert.Contains("tv_like \"0\"", p.Do("tap linear_addlike"));
 				Assert.Contains("Vui lòng chọn số sao", p.Do("tap tv_gui"));
 				p.Do("button Đóng");
 				p.Do("type rating_big 4");
