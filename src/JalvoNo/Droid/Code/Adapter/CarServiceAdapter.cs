@@ -55,7 +55,7 @@ namespace JalvoNo.Droid.Code.Adapter
     }
 
     /// <summary>
-    /// The vehicle card row (layout CarItemServiceCar) shared by CarServiceAdapter and tes.
+    /// The vehicle card row (layout CarItemServiceCar) shared by CarServiceAdapter and CarPageAdapter.
     /// </summary>
     internal static class CarCard
     {

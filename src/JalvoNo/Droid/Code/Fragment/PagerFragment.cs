@@ -139,7 +139,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 GridLayoutManager manager = new GridLayoutManager(view.Context, 3, Android.Support.V7.Widget.GridLayoutManager.Horizontal, false);
                 StaggeredGridLayoutManager manager1 = new StaggeredGridLayoutManager(1, 0);
                 recy.SetLayoutManager(manager1);
-                var adapter = new tes(lst_order, view.Context, width, parentServiceId, lst_checkmoney1, myActivity);
+                var adapter = new CarPageAdapter(lst_order, view.Context, width, parentServiceId, lst_checkmoney1, myActivity);
                 recy.SetAdapter(adapter);
                 recy.ScrollBarSize = 1;
                 adapter.ItemClick += ChooseCar;

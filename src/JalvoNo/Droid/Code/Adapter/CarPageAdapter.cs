@@ -12,7 +12,7 @@ namespace JalvoNo.Droid.Code.Adapter
     /// Vehicle cards of one ride category page (PagerFragment): each sub-category with the fare quoted for it.
     /// A card tap raises ItemClick, its info icon ItemClick1 (fare detail).
     /// </summary>
-    public class tes : RecyclerView.Adapter
+    public class CarPageAdapter : RecyclerView.Adapter
     {
         private List<BeanServiceCategory> lst;
         private Context context;
@@ -23,7 +23,7 @@ namespace JalvoNo.Droid.Code.Adapter
         public event EventHandler<int> ItemClick;
         public event EventHandler<int> ItemClick1;
 
-        public tes(List<BeanServiceCategory> lst, Context context, int width, int parentServiceId, List<BeanOrder> prices, MainActivity myActivity)
+        public CarPageAdapter(List<BeanServiceCategory> lst, Context context, int width, int parentServiceId, List<BeanOrder> prices, MainActivity myActivity)
         {
             this.lst = lst;
             this.context = context;
