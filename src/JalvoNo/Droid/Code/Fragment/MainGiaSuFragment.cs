@@ -74,7 +74,7 @@ namespace JalvoNo.Droid.Code.Fragment
         private Bitmap _mDefaultAvata;
         private int _parentCategoryId;
 
-        #region APP (122-274)
+        #region APP
 
         private string _activePath = string.Empty;
         private static readonly int[] Content = { Resource.Drawable.giasu_onboarding_1, Resource.Drawable.giasu_onboarding_2, Resource.Drawable.giasu_onboarding_3 };
