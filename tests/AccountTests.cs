@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J38-J41, J43: money, vouchers, grade, mailbox and favourite workers of a signed-in customer.
+	// Money, vouchers, grade, mailbox and favourite workers of a signed-in customer.
 	public class AccountTests
 	{
 		const string Mobile = TutorTests.Mobile;
@@ -18,7 +18,7 @@ namespace Tests
 			Regex.Matches(screen.Substring(0, screen.IndexOf(text)), @"\[(\d+)\] ").Last().Groups[1].Value;
 
 		[Fact]
-		public void J38_PaymentPage_ThenHistoryWithBalanceAndMonthRows()
+		public void PaymentPage_ThenHistoryWithBalanceAndMonthRows()
 		{
 			using (var p = TutorTests.Start())
 			{
@@ -33,7 +33,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J39_VoucherList_DetailOpensInTheApp_CloseGoesBack()
+		public void VoucherList_DetailOpensInTheApp_CloseGoesBack()
 		{
 			using (var p = TutorTests.Start(false))
 			{
@@ -50,7 +50,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J40_Grade_PointsAndFinishedOrders_RedeemOpensVouchers()
+		public void Grade_PointsAndFinishedOrders_RedeemOpensVouchers()
 		{
 			using (var p = TutorTests.Start())
 			{
@@ -70,7 +70,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J41_Mailbox_GiftOpensItsVoucher_NoticeOpensItsContent()
+		public void Mailbox_GiftOpensItsVoucher_NoticeOpensItsContent()
 		{
 			using (var p = TutorTests.Start(false))
 			{
@@ -97,7 +97,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J43_Favourites_FromServer_TabFilters_RowOpensProfile()
+		public void Favourites_FromServer_TabFilters_RowOpensProfile()
 		{
 			using (var p = TutorTests.Start(false))
 			{

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 8: book a home service (J14), voucher (J15), note/tip/photos (J16), a favourite worker's free slot (J17), order again (J19).
+	// Booking a home service, a voucher, note/tip/photos, a favourite worker's free slot, order again.
 	public class BookingTests
 	{
 		static readonly string Tomorrow = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"), Place = "answer 12 Nguyễn Huệ, Quận 1, Hồ Chí Minh|10.7740|106.7030";
@@ -67,7 +67,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J14_Book_WorkerAccepts_DetailShowsTheWorker_NoneAccepts_WaitingList()
+		public void Book_WorkerAccepts_DetailShowsTheWorker_NoneAccepts_WaitingList()
 		{
 			using (var p = ToOrder1("0913000001"))
 			{
@@ -121,7 +121,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J15_Voucher_ApplyChangesThePrice_RemoveShowsItsToast()
+		public void Voucher_ApplyChangesThePrice_RemoveShowsItsToast()
 		{
 			using (var p = ToOrder1("0913000003"))
 			{
@@ -139,7 +139,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J16_NoteTipAndPhotos_AreSentWithTheOrder()
+		public void NoteTipAndPhotos_AreSentWithTheOrder()
 		{
 			using (var p = ToOrder1("0913000004"))
 			{
@@ -170,7 +170,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J17_FavouriteWorkersFreeSlot_BooksThatWorker()
+		public void FavouriteWorkersFreeSlot_BooksThatWorker()
 		{
 			using (var p = ToOrder1("0913000005"))
 			{
@@ -208,7 +208,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J19_OrderAgain_OpensOrder1FilledFromTheOrder()
+		public void OrderAgain_OpensOrder1FilledFromTheOrder()
 		{
 			using (var p = ToOrder1("0913000006"))
 			{
@@ -224,7 +224,7 @@ namespace Tests
 	
 
 		[Fact]
-		public void J18_NoTutorAccepted_Order2OffersFindAgainChangeTimeOrWaitingList()
+		public void NoTutorAccepted_Order2OffersFindAgainChangeTimeOrWaitingList()
 		{
 			using (var p = TutorTests.Start())
 			{

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J30-J34: car rides booked, changed, paid, followed, cancelled and reviewed from MainActivity on the phone host.
+	// Car rides booked, changed, paid, followed, cancelled and reviewed from MainActivity on the phone host.
 	public class CarTests
 	{
 		// Signs in, opens car tile n (3 long-distance, 4 airport, 5 city) and picks the drop-off: typed (geocoding list) or, for the airport, the first station.
@@ -38,7 +38,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J30_BooksALaterCityRide_NoDriverGoesToTheWaitingList()
+		public void BooksALaterCityRide_NoDriverGoesToTheWaitingList()
 		{
 			using (var p = Ride(5, "Bến xe Miền Đông"))
 			{
@@ -58,7 +58,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J30_RouteNotServed_IsRefused()
+		public void RouteNotServed_IsRefused()
 		{
 			using (var p = Ride(3, "Landmark"))
 			{
@@ -71,7 +71,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J30_PickupTimeInThePast_IsRefused()
+		public void PickupTimeInThePast_IsRefused()
 		{
 			using (var p = Ride(5, "Bến xe Miền Đông"))
 			{
@@ -83,7 +83,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J30_Voucher_TakesItsValueOffTheFare()
+		public void Voucher_TakesItsValueOffTheFare()
 		{
 			using (var p = Ride(4, null))
 			{
@@ -96,7 +96,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J31_ChangesThePickupFromTheRideScreen()
+		public void ChangesThePickupFromTheRideScreen()
 		{
 			using (var p = Ride(5, "Bến xe Miền Đông"))
 			{
@@ -113,7 +113,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J32_AlnefenPay_NeedsBalance_GivesItsDiscount_AndTopUpOpensPayment()
+		public void AlnefenPay_NeedsBalance_GivesItsDiscount_AndTopUpOpensPayment()
 		{
 			using (var p = Ride(4, null))
 			{
@@ -135,7 +135,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J33_FollowsTheRide_DialsDriverAndSos_CancelNeedsAReason()
+		public void FollowsTheRide_DialsDriverAndSos_CancelNeedsAReason()
 		{
 			using (var p = Ride(5, "Bến xe Miền Đông"))
 			{
@@ -155,7 +155,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J34_FinishedRide_RatingZeroRefused_RatingSaved()
+		public void FinishedRide_RatingZeroRefused_RatingSaved()
 		{
 			using (var p = Ride(5, "Bến xe Miền Đông"))
 			{

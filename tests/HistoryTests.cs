@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 10: order history, a finished or cancelled order, rating a worker, complaints (J26-J29).
+	// Order history, a finished or cancelled order, rating a worker, complaints.
 	public class HistoryTests
 	{
 		// Books an order, has a worker take it and then finish (or cancel) it, and opens the history's done tab.
@@ -25,7 +25,7 @@ namespace Tests
 		static string Store(PhoneSession p) => File.ReadAllText(Path.Combine(p.Dir, "server", "store.json"));
 
 		[Fact]
-		public void J26_History_DoneTabAndCategoryChips()
+		public void History_DoneTabAndCategoryChips()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -47,7 +47,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J26_PeriodicOrder_SubOrdersOpenDetail()
+		public void PeriodicOrder_SubOrdersOpenDetail()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -67,7 +67,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J27_TwoWorkers_ClosedOrderPager()
+		public void TwoWorkers_ClosedOrderPager()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -93,7 +93,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J27_CancelledByWorker_ClosedOrderAndBreakdown()
+		public void CancelledByWorker_ClosedOrderAndBreakdown()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -106,7 +106,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J28_HomePrompt_ZeroStarsRefused_RatingReachesServer()
+		public void HomePrompt_ZeroStarsRefused_RatingReachesServer()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -138,7 +138,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J29_Complaints_DirectAndWithText_ReachServer()
+		public void Complaints_DirectAndWithText_ReachServer()
 		{
 			using (var p = new PhoneSession())
 			{

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 7: home screen, banners, support page, notifications, drawer, profile (J6, J10-J13).
+	// Home screen, banners, support page, notifications, drawer, profile.
 	public class HomeTests
 	{
 		const string Mobile = "0912000007";
@@ -36,7 +36,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J10_HomeShowsBannersServicesUpcomingOrderAndDrawer()
+		public void HomeShowsBannersServicesUpcomingOrderAndDrawer()
 		{
 			using (var p = Home())
 			{
@@ -80,7 +80,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J11_J12_BannerAndSupportOpenTheirPages()
+		public void BannerAndSupportOpenTheirPages()
 		{
 			using (var p = Home())
 			{
@@ -99,7 +99,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J13_PushNotificationsListedNewestFirst_BadgeGoesDownWhenRead()
+		public void PushNotificationsListedNewestFirst_BadgeGoesDownWhenRead()
 		{
 			using (var p = Home())
 			{
@@ -133,7 +133,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J6_ProfileEditSavedOnServer_ShownAfterRestart_AddressKeptWhenNotRepicked()
+		public void ProfileEditSavedOnServer_ShownAfterRestart_AddressKeptWhenNotRepicked()
 		{
 			using (var p = Home())
 			{

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 9: an order in progress (J20-J25): detail, call, cancel, cancel while waiting, favourites, worker profile.
+	// An order in progress: detail, call, cancel, cancel while waiting, favourites, worker profile.
 	public class OrderTests
 	{
 		const string W1 = "6f1c2a10-0000-4000-8000-000000000001", W2 = "6f1c2a10-0000-4000-8000-000000000002";
@@ -49,7 +49,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J20_AcceptedOrder_DetailWithWorkerAndPriceBreakdown()
+		public void AcceptedOrder_DetailWithWorkerAndPriceBreakdown()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -63,7 +63,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J20_TwoWorkers_PagerWithBoth()
+		public void TwoWorkers_PagerWithBoth()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -74,7 +74,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J21_CallWorker_Dials()
+		public void CallWorker_Dials()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -84,7 +84,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J22_Cancel_EmptyReasonRefused_ThenCancelledWithFee()
+		public void Cancel_EmptyReasonRefused_ThenCancelledWithFee()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -100,7 +100,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J22_PeriodicOrder_CancelAllSessions()
+		public void PeriodicOrder_CancelAllSessions()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -119,7 +119,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J23_WaitingOrder_CancelledFromDetail()
+		public void WaitingOrder_CancelledFromDetail()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -135,7 +135,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J23_WaitingCarAndTutorOrders_Cancelled()
+		public void WaitingCarAndTutorOrders_Cancelled()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -166,7 +166,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J24_Favourite_AddedOnDetail_RemovedOnProfile()
+		public void Favourite_AddedOnDetail_RemovedOnProfile()
 		{
 			using (var p = new PhoneSession())
 			{
@@ -189,7 +189,7 @@ namespace Tests
 		static string Store(PhoneSession p) => File.ReadAllText(Path.Combine(p.Dir, "server", "store.json"));
 
 		[Fact]
-		public void J25_WorkerProfile_DetailsAndServices()
+		public void WorkerProfile_DetailsAndServices()
 		{
 			using (var p = new PhoneSession())
 			{

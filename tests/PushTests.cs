@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 14: pushes from the server's worker-side calls reach the phone as notifications; a tap opens their screen.
+	// Pushes from the server's worker-side calls reach the phone as notifications; a tap opens their screen.
 	public class PushTests
 	{
 		// Signs in, books a 2-hour cleaning through the booking screens, comes back home; returns the order's ID.

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 6: start, sign in with phone and OTP, new customer details, auto sign-in, sign out, push registration.
+	// Start, sign in with phone and OTP, new customer details, auto sign-in, sign out, push registration.
 	public class SessionTests
 	{
 		static void ToOtpScreen(PhoneSession phone, string mobile)

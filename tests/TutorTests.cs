@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J35-J37: a photo question to a tutor, the waiting list, the chat (tutor side through the server's calls).
+	// A photo question to a tutor, the waiting list, the chat (tutor side through the server's calls).
 	public class TutorTests
 	{
 		internal const string Mobile = "0907000001";
@@ -67,7 +67,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J35_PhotoQuestion_CroppedPhotoSent_ChatOpensWhenATutorAccepts()
+		public void PhotoQuestion_CroppedPhotoSent_ChatOpensWhenATutorAccepts()
 		{
 			using (var p = Start())
 			{
@@ -83,7 +83,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J35_SendService_AsksNoteThenPackage_AndOffersTopUpWhenBalanceShort()
+		public void SendService_AsksNoteThenPackage_AndOffersTopUpWhenBalanceShort()
 		{
 			using (var p = Start(false))
 			{
@@ -101,7 +101,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J36_WaitingList_ShowsTheQuestion_CancelReturnsHome()
+		public void WaitingList_ShowsTheQuestion_CancelReturnsHome()
 		{
 			using (var p = Start())
 			{
@@ -118,7 +118,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J37_Chat_MessagesBothWays_PushOpensTheChat()
+		public void Chat_MessagesBothWays_PushOpensTheChat()
 		{
 			using (var p = Start())
 			{
