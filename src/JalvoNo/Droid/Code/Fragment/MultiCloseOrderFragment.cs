@@ -93,8 +93,8 @@ namespace JalvoNo.Droid.Code.Fragment
                         
                         lblNameWorkerM.Text                     = user.FullName;                        
                         lblCountLoveM.Text                      = user.LoveCount.ToString();                        
-                        lblRateIndexM.Text                      = ((float)((float)user.Rate / 2)).ToString();
-                        ratingbarDetailM.Rating                 = float.Parse(((float)((float)user.Rate / 2)).ToString());
+                        lblRateIndexM.Text                      = ((float)user.Rate / 2).ToString();
+                        ratingbarDetailM.Rating                 = (float)user.Rate / 2;
                         if (checkFav)
                         {
                             btnCountLoveM.SetImageResource(Resource.Drawable.nowork);

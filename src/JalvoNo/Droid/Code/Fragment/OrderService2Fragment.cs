@@ -1177,7 +1177,7 @@ namespace JalvoNo.Droid.Code.Fragment
             string[] proj = { "_data" };
             string result = null;
             CursorLoader cursorLoader = new CursorLoader(_rootView.Context, data, proj, null, null, null);
-            ICursor cursor = (ICursor)(Android.Database.ICursor)cursorLoader.LoadInBackground();
+            ICursor cursor = (ICursor)cursorLoader.LoadInBackground();
             if (cursor != null)
             {
                 int column_index = cursor.GetColumnIndexOrThrow("_data");
