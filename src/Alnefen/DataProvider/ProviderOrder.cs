@@ -334,8 +334,7 @@ namespace Alnefen.DataProvider
                 //check dung ko
                 string status = jsonObj.Value<string>("status");
                 string valReturn = string.Empty;
-                List<BeanPromotionCode> lstPromotionCode = new List<BeanPromotionCode>();
-                lstPromotionCode = jsonObj["data"].ToObject<List<BeanPromotionCode>>();
+                List<BeanPromotionCode> lstPromotionCode = jsonObj["data"].ToObject<List<BeanPromotionCode>>();
 
                 if (status == "SUCCESS" && lstPromotionCode != null && lstPromotionCode.Count > 0)
                 {
@@ -348,8 +347,7 @@ namespace Alnefen.DataProvider
                     SQLiteConnection objDB = new SQLiteConnection(CmmVariable.M_DataPath, true);
                     string sqlCommand = string.Format("SELECT * FROM BeanPromotionCode WHERE PromotionCode = ?");
 
-                    List<BeanPromotionCode> lstpromotion = new List<BeanPromotionCode>();
-                    lstpromotion = objDB.Query<BeanPromotionCode>(sqlCommand, new object[] { lstPromotionCode[0].PromotionCode });
+                    List<BeanPromotionCode> lstpromotion = objDB.Query<BeanPromotionCode>(sqlCommand, new object[] { lstPromotionCode[0].PromotionCode });
                     if (lstpromotion.Count > 0)//Neu co roi thi update ko thi insert
                     {
                         objDB.Update(lstPromotionCode[0]);
@@ -1486,8 +1484,7 @@ namespace Alnefen.DataProvider
 
                 if (status.Equals("SUCCESS"))
                 {
-                    List<WorkerSchedule> lstResult = new List<WorkerSchedule>();
-                    lstResult = jsonObj["data"].ToObject<List<WorkerSchedule>>();
+                    List<WorkerSchedule> lstResult = jsonObj["data"].ToObject<List<WorkerSchedule>>();
                     return lstResult;
                 }
 

@@ -167,8 +167,7 @@ namespace JalvoNo.Droid
                                         INNER JOIN BeanServiceCategory CAT 
                                             ON CAT.ID = OD.ServiceCategoryId
                                         WHERE OD.ID = ?";
-                        List<OrderClone> ColOrder = new List<OrderClone>();
-                        ColOrder = p_DB.Query<OrderClone>(strSql3, lstOrder[0].ID);
+                        List<OrderClone> ColOrder = p_DB.Query<OrderClone>(strSql3, lstOrder[0].ID);
                         if (ColOrder.Count > 0)
                         {
                             if (ColOrder[0].ParentCateID == CmmFunction.getAppSetting("TUTOR_SERVICEID"))
@@ -257,8 +256,7 @@ namespace JalvoNo.Droid
                                             ON CAT.ID = OD.ServiceCategoryId
                                         WHERE OD.ID = ?";
 						SQLite.SQLiteConnection p_DB2 = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
-						List<OrderClone> ColOrder = new List<OrderClone>();
-						ColOrder = p_DB2.Query<OrderClone>(strSql3, lst_orderItem[0].ID);
+						List<OrderClone> ColOrder = p_DB2.Query<OrderClone>(strSql3, lst_orderItem[0].ID);
 						if (ColOrder.Count > 0)
 						{
 							if (ColOrder[0].ParentCateID == CmmFunction.getAppSetting("TUTOR_SERVICEID"))
@@ -357,8 +355,7 @@ namespace JalvoNo.Droid
                                         INNER JOIN BeanServiceCategory CAT 
                                             ON CAT.ID = OD.ServiceCategoryId
                                         WHERE OD.ID = ?";
-		                List<OrderClone> ColOrder = new List<OrderClone>();
-		                ColOrder = p_DB.Query<OrderClone>(strSql3, lst_orderItem[0].ID);
+		                List<OrderClone> ColOrder = p_DB.Query<OrderClone>(strSql3, lst_orderItem[0].ID);
 		                if (ColOrder.Count > 0)
 						{
 							if (ColOrder[0].ParentCateID == CmmFunction.getAppSetting("TUTOR_SERVICEID"))

@@ -607,8 +607,7 @@ namespace JalvoNo.Droid.Code.Fragment
                             {
                                 // tam is written on the UI thread together with TaoList, so it
                                 // matches the rows the adapter is showing.
-                                List<results> newResults = new List<results>();
-                                newResults = obj.results.ToList();
+                                List<results> newResults = obj.results.ToList();
                                 myActivity.RunOnUiThread(() =>
                                 {
                                     tam = newResults;

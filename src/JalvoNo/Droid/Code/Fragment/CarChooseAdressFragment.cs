@@ -581,8 +581,7 @@ namespace JalvoNo.Droid.Code.Fragment
                             {
                                 // tam is reassigned on the UI thread together with TaoList, so it
                                 // matches the rows the adapter is showing.
-                                List<results> newResults = new List<results>();
-                                newResults = response.results.ToList();
+                                List<results> newResults = response.results.ToList();
                                 myActivity.RunOnUiThread(() =>
                                 {
                                     tam = newResults;

@@ -1283,8 +1283,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                 string moneys = "";
                                 conn = new SQLiteConnection(CmmVariable.M_DataPath, true);
                                 string queryServiceCategory = "SELECT * FROM BeanServiceCategory  WHERE ParentCategoryId  = ?";
-                                List<BeanServiceCategory> serviceCategory = new List<BeanServiceCategory>();
-                                serviceCategory = conn.Query<BeanServiceCategory>(queryServiceCategory, lst_service[i].ID);
+                                List<BeanServiceCategory> serviceCategory = conn.Query<BeanServiceCategory>(queryServiceCategory, lst_service[i].ID);
                                 if (serviceCategory != null && serviceCategory.Count > 0)
                                 {
                                     lst_checkmoney1 = new List<BeanOrder>();

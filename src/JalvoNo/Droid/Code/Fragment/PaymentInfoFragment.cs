@@ -299,8 +299,7 @@ namespace JalvoNo.Droid.Code.Fragment
             ProviderOrder po = new ProviderOrder();
             await Task.Run(() =>
             {
-                var voucherCode = new KeyValuePair<string, string>();
-                voucherCode = po.GetVoucherByUser(CmmVariable.sysConfig.UserId);
+                var voucherCode = po.GetVoucherByUser(CmmVariable.sysConfig.UserId);
                 if (voucherCode.Key == "SUCCESS" && !string.IsNullOrEmpty(voucherCode.Value))
                 {
                     var result = po.GetVoucherByPromotionCode(voucherCode.Value);

@@ -148,8 +148,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     {
                         if (sub.WorkerNeedNum == 0 && !string.IsNullOrEmpty(sub.ListWorkersBid))
                         {
-                                List<BeanUser> lstWorker = new List<BeanUser>();
-                                lstWorker = pro.GetWorkerApprovedJob(sub.OrderObject);
+                                List<BeanUser> lstWorker = pro.GetWorkerApprovedJob(sub.OrderObject);
                                 BeanOrder order = sub.OrderObject;
                                 if (lstWorker != null && lstWorker.Count > 0)
                                 {
