@@ -116,19 +116,19 @@ namespace JalvoNo.Droid.Code.Adapter
                 tv_address.Text = o.Address;
                 tv_status.Text = o.Notes;
 
-                if (o.Status == 1)
+                if (o.Status == (int)BeanStatusCode.ACCEPTED)
                 {
                     tv_status.Text = "Chờ đón";
                 }
-                else if (o.Status == 0)
+                else if (o.Status == (int)BeanStatusCode.WAITING)
                 {
                     tv_status.Visibility = ViewStates.Gone;
                 }
-                else if (o.Status == 4 || o.Status == 5)
+                else if (o.Status == (int)BeanStatusCode.FINISHED || o.Status == (int)BeanStatusCode.FINISHED_AUTO)
                 {
                     tv_status.Text = "Đã hoàn thành";
                 }
-                else if (o.Status == -1 || o.Status == -2 || o.Status == -3)
+                else if (o.Status == (int)BeanStatusCode.CANCELED || o.Status == -2 || o.Status == -3)
                 {
                     tv_status.Text = "Đã hủy";
                 }
@@ -160,7 +160,7 @@ namespace JalvoNo.Droid.Code.Adapter
                 tv_BookingDate_Day.Text = o.StartDate.Value.ToString("dd/MM/yyyy-");
                 tv_BookingDate_Time.Text = o.StartDate.Value.ToString("HH:mm");
 
-                if (o.Status == 0)
+                if (o.Status == (int)BeanStatusCode.WAITING)
                 {
                     // update Title when Waiting
                     if (o.ParentCateID == CmmFunction.getAppSetting("TUTOR_SERVICEID"))

@@ -7,6 +7,7 @@ using Android.Content;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
+using Alnefen.Bean;
 using Alnefen.Class;
 using Alnefen.DataProvider;
 using JalvoNo.Droid.Code.Class;
@@ -60,7 +61,7 @@ namespace JalvoNo.Droid.Code.Adapter
 
                 if (lst_parent[position].ParentCateID == CmmFunction.getAppSetting("TUTOR_SERVICEID"))
                 {
-                    if (lst_parent[position].Status == 0)
+                    if (lst_parent[position].Status == (int)BeanStatusCode.WAITING)
                     {
                         tv_name.Text = "Chờ kết nối đến chuyên gia";
                     }
@@ -69,23 +70,23 @@ namespace JalvoNo.Droid.Code.Adapter
                         tv_name.Text = lst_parent[position].WorkerName; 
                     }
 
-                    if (lst_parent[position].Status == 0)
+                    if (lst_parent[position].Status == (int)BeanStatusCode.WAITING)
                     {
                         tv_status.Text = "Đang tìm chuyên gia";
                     }
-                    if (lst_parent[position].Status == 1 || lst_parent[position].Status == 2 || lst_parent[position].Status == 3)
+                    if (lst_parent[position].Status == (int)BeanStatusCode.ACCEPTED || lst_parent[position].Status == (int)BeanStatusCode.CONFIRMED || lst_parent[position].Status == (int)BeanStatusCode.JOB_CONFIRMED)
                     {
                         tv_status.Text = "Đang giải đáp";
                         tv_status.SetTextColor(Color.ParseColor("#16b632"));
                     }
-                    if (lst_parent[position].Status == 4 || lst_parent[position].Status == 5)
+                    if (lst_parent[position].Status == (int)BeanStatusCode.FINISHED || lst_parent[position].Status == (int)BeanStatusCode.FINISHED_AUTO)
                     {
                         tv_status.Text = "Đã hoàn thành";
                     }
                 }
                 else
                 {
-                    if (lst_parent[position].Status == 0)
+                    if (lst_parent[position].Status == (int)BeanStatusCode.WAITING)
                     {
                         tv_name.Text = "Chờ kết nối đến nhân viên";
                     }
@@ -94,16 +95,16 @@ namespace JalvoNo.Droid.Code.Adapter
                         tv_name.Text = lst_parent[position].WorkerName;
                     }
 
-                    if (lst_parent[position].Status == 0)
+                    if (lst_parent[position].Status == (int)BeanStatusCode.WAITING)
                     {
                         tv_status.Text = "Đang tìm nhân viên";
                     }
-                    if (lst_parent[position].Status == 1 || lst_parent[position].Status == 2 || lst_parent[position].Status == 3)
+                    if (lst_parent[position].Status == (int)BeanStatusCode.ACCEPTED || lst_parent[position].Status == (int)BeanStatusCode.CONFIRMED || lst_parent[position].Status == (int)BeanStatusCode.JOB_CONFIRMED)
                     {
                         tv_status.Text = "Đang hỗ trợ";
                         tv_status.SetTextColor(Color.ParseColor("#16b632"));
                     }
-                    if (lst_parent[position].Status == 4 || lst_parent[position].Status == 5)
+                    if (lst_parent[position].Status == (int)BeanStatusCode.FINISHED || lst_parent[position].Status == (int)BeanStatusCode.FINISHED_AUTO)
                     {
                         tv_status.Text = "Đã hoàn thành";
                     }

@@ -136,7 +136,7 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             try
             {
-                if (order.Status == 1 || order.Status == 2 || order.Status == 3 || order.Status == 4 || order.Status == 5)
+                if (order.Status == (int)BeanStatusCode.ACCEPTED || order.Status == (int)BeanStatusCode.CONFIRMED || order.Status == (int)BeanStatusCode.JOB_CONFIRMED || order.Status == (int)BeanStatusCode.FINISHED || order.Status == (int)BeanStatusCode.FINISHED_AUTO)
                 {
                     ProviderUser pro = new ProviderUser();
                     var lst = new List<string>();
@@ -208,7 +208,7 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             try
             {
-                if (order.Status == 0)
+                if (order.Status == (int)BeanStatusCode.WAITING)
                 {
                     CmmDroidFunction.showProcessingDialog(CmmFunction.getTitle("ORDER_NOTICE_WAIT", "Xin đợi..."), Activity, false);
                     var flgCancelOrderWaiting = true;
@@ -641,7 +641,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     }
                 }
                 db.Close();
-                if (order.Status == 0)
+                if (order.Status == (int)BeanStatusCode.WAITING)
                 {
                     linear_3.Visibility = ViewStates.Gone;
                     linear_2.Visibility = ViewStates.Visible;

@@ -507,12 +507,12 @@ namespace JalvoNo.Droid.Code.Fragment
                         tv_moneyvoucher.Text = CmmFunction.formatNumberInt(order.PromotionValue.Value, "");
                     }
                     tv_total.Text =CmmFunction.formatNumberInt(order.Price + order.CustomerBonus, "")+"đ";
-                    if (order.Status == 1)
+                    if (order.Status == (int)BeanStatusCode.ACCEPTED)
                     {
                         tv_status.Text = "Chờ đón";
                         tv_status.SetBackgroundColor(Color.ParseColor("#00746b"));
                     }
-                    else if (order.Status == 2 || order.Status == 3)
+                    else if (order.Status == (int)BeanStatusCode.CONFIRMED || order.Status == (int)BeanStatusCode.JOB_CONFIRMED)
                     {
                         tv_status.Text = "Trong chuyến đi";
                         tv_status.SetBackgroundColor(Color.ParseColor("#00746b"));

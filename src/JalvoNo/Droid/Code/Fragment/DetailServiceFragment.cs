@@ -1998,7 +1998,7 @@ namespace JalvoNo.Droid.Code.Fragment
         /// </summary>
         private void BtnRateWorkerC_Click(object sender, EventArgs e)
         {
-            if ((orderObject != null) && (orderObject.Status == 4))
+            if ((orderObject != null) && (orderObject.Status == (int)BeanStatusCode.FINISHED))
             {
                 try
                 {

@@ -108,7 +108,7 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             CheckBox radio = sender as CheckBox;
 
-            var ord = lstTemp.FindAll(o => o.Status == 1).ToList();
+            var ord = lstTemp.FindAll(o => o.Status == (int)BeanStatusCode.ACCEPTED).ToList();
             this.SetStadeCheck(radio);
             this.SetData(ord);
 
@@ -118,15 +118,15 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             CheckBox radio = sender as CheckBox;
             SetStadeCheck(radio);
-            var ord = lstTemp.FindAll(o => o.Status == 3
-                || o.Status == 4 || o.Status == 5).ToList();
+            var ord = lstTemp.FindAll(o => o.Status == (int)BeanStatusCode.JOB_CONFIRMED
+                || o.Status == (int)BeanStatusCode.FINISHED || o.Status == (int)BeanStatusCode.FINISHED_AUTO).ToList();
             this.SetData(ord);
         }
 
         void CbCancelH_Click(object sender, EventArgs e)
         {
             CheckBox radio = sender as CheckBox;
-            var ord = lstTemp.FindAll(o => o.Status == -2 || o.Status == -1
+            var ord = lstTemp.FindAll(o => o.Status == -2 || o.Status == (int)BeanStatusCode.CANCELED
                || o.Status == 7 || o.Status == 6 || o.Status == 8).ToList();
             this.SetStadeCheck(radio);
             this.SetData(ord);
@@ -136,7 +136,7 @@ namespace JalvoNo.Droid.Code.Fragment
         {
             CheckBox radio = sender as CheckBox;
 
-            var ord = lstTemp.FindAll(o => o.Status == 2).ToList();
+            var ord = lstTemp.FindAll(o => o.Status == (int)BeanStatusCode.CONFIRMED).ToList();
             this.SetStadeCheck(radio);
             this.SetData(ord);
         }

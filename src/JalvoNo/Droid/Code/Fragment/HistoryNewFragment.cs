@@ -432,7 +432,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         List<OrderClone> orders = new List<OrderClone>();
                         foreach (var order in lst_parent)
                         {
-                            if (order.Status == 0)
+                            if (order.Status == (int)BeanStatusCode.WAITING)
                             {
                                 orders.Add(order);
                             }
@@ -484,7 +484,7 @@ namespace JalvoNo.Droid.Code.Fragment
                             List<OrderClone> orders = new List<OrderClone>();
                             foreach (var order in lst_parent)
                             {
-                                if (order.Status == 0)
+                                if (order.Status == (int)BeanStatusCode.WAITING)
                                 {
                                     orders.Add(order);
                                 }
@@ -596,7 +596,7 @@ namespace JalvoNo.Droid.Code.Fragment
                         {
                             if (Pa_order.ParentCateID == CmmFunction.getAppSetting("TUTOR_SERVICEID"))
                             {
-                                if (Pa_order.Status == 0)
+                                if (Pa_order.Status == (int)BeanStatusCode.WAITING)
                                 {
                                     mainAct.RunOnUiThread(() =>
                                     {
@@ -605,7 +605,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                         CmmDroidFunction.hideProcessingDialog();
                                     });
                                 }
-                                if (Pa_order.Status == 2 || Pa_order.Status == 3 || Pa_order.Status == 1)
+                                if (Pa_order.Status == (int)BeanStatusCode.CONFIRMED || Pa_order.Status == (int)BeanStatusCode.JOB_CONFIRMED || Pa_order.Status == (int)BeanStatusCode.ACCEPTED)
                                 {
                                     mainAct.RunOnUiThread(() =>
                                     {
@@ -614,7 +614,7 @@ namespace JalvoNo.Droid.Code.Fragment
                                         CmmDroidFunction.hideProcessingDialog();
                                     });
                                 }
-                                if (Pa_order.Status == 4 || Pa_order.Status == 5)
+                                if (Pa_order.Status == (int)BeanStatusCode.FINISHED || Pa_order.Status == (int)BeanStatusCode.FINISHED_AUTO)
                                 {
                                     mainAct.RunOnUiThread(() =>
                                     {
@@ -628,17 +628,17 @@ namespace JalvoNo.Droid.Code.Fragment
                             {
                                 mainAct.RunOnUiThread(() =>
                                 {
-                                    if (Pa_order.Status == 1 || Pa_order.Status == 2 || Pa_order.Status == 3)
+                                    if (Pa_order.Status == (int)BeanStatusCode.ACCEPTED || Pa_order.Status == (int)BeanStatusCode.CONFIRMED || Pa_order.Status == (int)BeanStatusCode.JOB_CONFIRMED)
                                     {
                                         CarDetailServiceFragment f2 = new CarDetailServiceFragment(Pa_order);
                                         mainAct.ShowFragment(FragmentManager, f2, "CarDetailService", 0);
                                     }
-                                    else if (Pa_order.Status == 4 || Pa_order.Status == 5)
+                                    else if (Pa_order.Status == (int)BeanStatusCode.FINISHED || Pa_order.Status == (int)BeanStatusCode.FINISHED_AUTO)
                                     {
                                         CarInfoServiceFragment f2 = new CarInfoServiceFragment(Pa_order);
                                         mainAct.ShowFragment(FragmentManager, f2, "CarDetailService", 0);
                                     }
-                                    else if (Pa_order.Status == 0)
+                                    else if (Pa_order.Status == (int)BeanStatusCode.WAITING)
                                     {
                                         CarDetailServiceFragment f2 = new CarDetailServiceFragment(Pa_order);
                                         mainAct.ShowFragment(FragmentManager, f2, "CarDetailService", 0);

@@ -788,7 +788,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 {
                     Alnefen.Bean.BeanOrder myOrder = obj[0];
 
-                    if (myOrder.Status == 1 || myOrder.Status == 3 || myOrder.Status == 2)
+                    if (myOrder.Status == (int)BeanStatusCode.ACCEPTED || myOrder.Status == (int)BeanStatusCode.JOB_CONFIRMED || myOrder.Status == (int)BeanStatusCode.CONFIRMED)
                     {
                         //Nếu là Order con(không phải Orderhead) thì trả về
                         BeanOrder orderFirst = obj.FirstOrDefault(o => o.ParentId != null);
@@ -1259,7 +1259,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     }
                     #endregion
                     
-                    if (orderMenu.Status == 0)// new(xe)
+                    if (orderMenu.Status == (int)BeanStatusCode.WAITING)// new(xe)
                     {
                         string sql = @"SELECT OD.*, OS.TitleWorker AS StatusTitle, CAT.ParentCategoryId AS ParentCateID
                                         FROM BeanOrder OD 

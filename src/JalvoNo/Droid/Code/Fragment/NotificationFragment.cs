@@ -130,14 +130,14 @@ namespace JalvoNo.Droid.Code.Fragment
             var o = lstOrder[0];
             if (o.ParentCateID == CmmFunction.getAppSetting("TUTOR_SERVICEID"))
             {
-                if (o.Status == 0)
+                if (o.Status == (int)BeanStatusCode.WAITING)
                     myActivity.ShowFragment(FragmentManager, new ChoKetNoiFragment(o), "choketnoi", 0);
                 else
                     myActivity.ShowFragment(FragmentManager, new ChatFragment(o, 2), "chat", 0);
             }
             else if (o.IsCar)
             {
-                if (o.Status == 4 || o.Status == 5)
+                if (o.Status == (int)BeanStatusCode.FINISHED || o.Status == (int)BeanStatusCode.FINISHED_AUTO)
                     myActivity.ShowFragment(FragmentManager, new CarInfoServiceFragment(o), "CarDetailService", 0);
                 else
                     myActivity.ShowFragment(FragmentManager, new CarDetailServiceFragment(o), "CarDetailService", 0);
