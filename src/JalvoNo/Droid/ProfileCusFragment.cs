@@ -310,7 +310,7 @@ namespace JalvoNo.Droid
                 }
                 if (!String.IsNullOrEmpty(birdDay.Text))
                 {
-                    user.Birthday = DateTime.ParseExact(birdDay.Text.Trim(), "dd/MM/yyyy", new System.Globalization.CultureInfo("vi-VN"));
+                    user.Birthday = CmmVariable.sysConfig.LangCode == "VN" ? DateTime.ParseExact(birdDay.Text.Trim(), "dd/MM/yyyy", new System.Globalization.CultureInfo("vi-VN")) : DateTime.ParseExact(birdDay.Text.Trim(), CmmVariable.M_WorkDateFormatDay, new System.Globalization.CultureInfo("en-US"));
                     lstCols.Add("Birthday");
                 }
                 user.ID = CmmVariable.sysConfig.UserId;
