@@ -685,7 +685,7 @@ namespace JalvoNo.Droid
 
 						break;
 						case 1:
-						if (nameInMgr != "Main")
+						if (nameInMgr != "Mail")
 						{
 							var mailBoxFragment = new MailBoxFragment();
 							ShowFragment(FragmentManager, mailBoxFragment, "Mail", 0);
