@@ -31,7 +31,7 @@ namespace JalvoNo.Droid.Code.Fragment
 
             DateTime currently = DateTime.ParseExact(_dtChoosen.Date.ToString(CmmVariable.M_WorkDateFormatDay), CmmVariable.M_WorkDateFormatDay,
                      new System.Globalization.CultureInfo("en-US"), System.Globalization.DateTimeStyles.None);
-            DatePickerDialog dialog = new DatePickerDialog(Activity, 2131493254,
+            DatePickerDialog dialog = new DatePickerDialog(Activity, Resource.Style.DatePickerTheme,
                 this, currently.Year, currently.Month - 1, currently.Day);
             dialog.DatePicker.MinDate = SetMinDate();
             dialog.DatePicker.MaxDate = SetMaxDate();
