@@ -248,6 +248,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 if (m_lst != null && m_lst.Count > 0)
                 {
                     string temp = "";
+                    tempSerID = "";
                     foreach (BeanServiceCategory sv in m_lst)
                     {
                         temp = temp + sv.Title + ", ";
