@@ -187,7 +187,8 @@ namespace JalvoNo.Droid.Code.Fragment
         private async void SetImage()
         {
 
-            var listFile = Newtonsoft.Json.JsonConvert.DeserializeObject<List<BeanFile>>(order.Files);
+            var listFile = string.IsNullOrEmpty(order.Files) ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<List<BeanFile>>(order.Files);
+            if (listFile == null || listFile.Count == 0) return;
             string url_hinh_anh = listFile[0].Path.Replace('\\', '/');
 
             Android.Net.Uri uri = Android.Net.Uri.Parse(CmmVariable.sysConfig.Domain + url_hinh_anh);
