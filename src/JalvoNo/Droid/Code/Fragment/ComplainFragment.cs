@@ -45,6 +45,8 @@ namespace JalvoNo.Droid.Code.Fragment
         public ComplainFragment(BeanOrder order)
         {
             this.order = order;
+            Arguments = new Bundle();
+            Arguments.PutString("order", Newtonsoft.Json.JsonConvert.SerializeObject(order));
         }
         public ComplainFragment()
         {
@@ -52,6 +54,7 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (order == null && Arguments != null) order = Newtonsoft.Json.JsonConvert.DeserializeObject<BeanOrder>(Arguments.GetString("order"));
         }
 
        
