@@ -42,6 +42,12 @@ namespace JalvoNo.Droid.Code.Fragment
             justOneID = _justOneID;
             this.dt = startdate;
             this.m_lst = lst;
+            Arguments = new Bundle();
+            Arguments.PutString("category", Newtonsoft.Json.JsonConvert.SerializeObject(beanServiceCategory));
+            Arguments.PutBoolean("justOne", _isJustOne);
+            Arguments.PutString("justOneID", _justOneID);
+            Arguments.PutLong("startdate", startdate.Ticks);
+            Arguments.PutString("lst", Newtonsoft.Json.JsonConvert.SerializeObject(lst));
         }
 
         int parentchossenID;
@@ -50,6 +56,14 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (beanServiceCategory == null && Arguments != null)
+            {
+                beanServiceCategory = Newtonsoft.Json.JsonConvert.DeserializeObject<BeanServiceCategory>(Arguments.GetString("category"));
+                justOne = Arguments.GetBoolean("justOne");
+                justOneID = Arguments.GetString("justOneID");
+                dt = new System.DateTime(Arguments.GetLong("startdate"));
+                m_lst = Newtonsoft.Json.JsonConvert.DeserializeObject<List<BeanServiceCategory>>(Arguments.GetString("lst"));
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
