@@ -1593,6 +1593,9 @@ namespace JalvoNo.Droid.Code.Fragment
                     var zoomBy = CameraUpdateFactory.ZoomTo(15);
                     mMap.AnimateCamera(zoomBy);
                     mMap.MyLocationEnabled = true;
+                    CmmDroidFunction.hideProcessingDialog();
+                    checkloading = false;
+                    SetData();
                 }
                 else if (string.IsNullOrEmpty(order.CarAddress) && !string.IsNullOrEmpty(order.Address))
                 {
@@ -1606,6 +1609,9 @@ namespace JalvoNo.Droid.Code.Fragment
                     var zoomBy = CameraUpdateFactory.ZoomTo(15);
                     mMap.AnimateCamera(zoomBy);
                     mMap.MyLocationEnabled = true;
+                    CmmDroidFunction.hideProcessingDialog();
+                    checkloading = false;
+                    SetData();
                 }
                 else if (!string.IsNullOrEmpty(order.CarAddress) && string.IsNullOrEmpty(order.Address))
                 {
@@ -1618,6 +1624,9 @@ namespace JalvoNo.Droid.Code.Fragment
                     var zoomBy = CameraUpdateFactory.ZoomTo(15);
                     mMap.AnimateCamera(zoomBy);
                     mMap.MyLocationEnabled = true;
+                    CmmDroidFunction.hideProcessingDialog();
+                    checkloading = false;
+                    SetData();
                 }
                 else
                 {
