@@ -1669,7 +1669,13 @@ namespace JalvoNo.Droid.Code.Fragment
                                     });
                                 }
                                 else {
-                                    CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAP_LB_ERROR", ""), CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""));
+                                    myActivity.RunOnUiThread(() => {
+                                        if (checkloading) {
+                                            CmmDroidFunction.hideProcessingDialog();
+                                            checkloading = false;
+                                        }
+                                        CmmDroidFunction.showDialog(_rootView.Context, CmmFunction.getTitle("MAP_LB_ERROR", ""), CmmFunction.getTitle("MAIN_ERROR_NOTICE", ""));
+                                    });
                                 }
                             }
                         });
