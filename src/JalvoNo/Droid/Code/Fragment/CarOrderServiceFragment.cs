@@ -546,14 +546,14 @@ namespace JalvoNo.Droid.Code.Fragment
                         {
                             km2.Text = "(" + e.order.CarOrverLongWay.Value + "km)";
                         }
-                        phivuotduong.Text = CmmFunction.formatNumberInt((e.order.CarOrverLongWay.Value * e.order.CarPriceOver.Value), "");
+                        phivuotduong.Text = CmmFunction.formatNumberInt((e.order.CarOrverLongWay.GetValueOrDefault() * e.order.CarPriceOver.GetValueOrDefault()), "");
                         giamgia.Text = "-" + CmmFunction.formatNumberInt(e.order.TotalPriceDiscount, "");
                         thuong.Text = CmmFunction.formatNumberInt(e.order.CustomerBonus, "");
                         if (e.order.PromotionValue.HasValue)
                         {
                             km.Text = CmmFunction.formatNumberInt(e.order.PromotionValue.Value, "");
                         }
-                        tt.Text = CmmFunction.formatNumberInt(e.order.Price + e.order.CustomerBonus - e.order.PromotionValue.Value - e.order.TotalPriceDiscount, "") + "đ";
+                        tt.Text = CmmFunction.formatNumberInt(e.order.Price + e.order.CustomerBonus - e.order.PromotionValue.GetValueOrDefault() - e.order.TotalPriceDiscount, "") + "đ";
                         if (PopupBill != null)
                         {
                             dig = new Dialog(_rootView.Context);
