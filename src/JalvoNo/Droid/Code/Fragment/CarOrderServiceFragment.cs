@@ -185,7 +185,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 GetMoneyCus(tv_okiafpay);
                 relayokiafpay.Click += (ee, vv) =>
                 {
-                    if (orderCheckMoney.Price <= moneyTK)
+                    if (orderCheckMoney != null && orderCheckMoney.Price <= moneyTK)
                     {
                         okiafpay = true;
                         img_okiafpay.Visibility = ViewStates.Visible;
