@@ -91,6 +91,8 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnDestroyView()
         {
             base.OnDestroyView();
+            JalvoNo.Droid.Code.Adapter.Events.ChooseService -= ChooseService;
+            JalvoNo.Droid.Code.Adapter.Events.DetailBill -= DetailBill;
             _rootView = null;
             if (mapFragment != null)
             {
