@@ -74,6 +74,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ThreeWorkers_TwoTook_WaitingDetailMarksBoth()
+		{
+			using (var p = new PhoneSession())
+			{
+				var id = (string)Book(p, "0919000124", 3)["ID"];
+				foreach (var w in new[] { W1, W2 }) p.Call("/worker/accept?order=" + id + "&worker=" + w);
+				OpenCard(p);
+				p.Until("tag=detailServices");
+				Assert.Contains("marker Trần Thị Bình", p.Until("marker Nguyễn Văn An"));
+			}
+		}
+
+		[Fact]
 		public void CallWorker_Dials()
 		{
 			using (var p = new PhoneSession())

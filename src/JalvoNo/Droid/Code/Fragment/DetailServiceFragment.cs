@@ -110,6 +110,11 @@ namespace JalvoNo.Droid.Code.Fragment
         /// GetInfoListUser, and it feeds the pager adapter, the map markers and the call button.
         /// </summary>
         List<BeanUser> lstuserAp;
+        /// <summary>
+        /// The GetInfoListUser lookup a constructor started; OnMapReady awaits it before it reads
+        /// lstuserAp.
+        /// </summary>
+        Task lookupUsers;
         public static string multiPhone = "";
         /// <summary>
         /// True when OnCreateView chose the pager layout; SetData and OnMapReady then leave the
@@ -171,8 +176,8 @@ namespace JalvoNo.Droid.Code.Fragment
         }
 
         /// <summary>
-        /// When no worker list is passed, GetInfoListUser starts a lookup that is not awaited, so
-        /// lstuserAp may still be null when OnCreateView and OnMapReady read it.
+        /// When no worker list is passed, GetInfoListUser starts a lookup kept in lookupUsers, so
+        /// lstuserAp may still be null when OnCreateView reads it; OnMapReady awaits it.
         /// </summary>
         public DetailServiceFragment(BeanOrder orderObject, BeanUser user, int _type, List<BeanUser> _lstUserAp = null)
         {
@@ -181,7 +186,7 @@ namespace JalvoNo.Droid.Code.Fragment
             type = _type;
             if (_lstUserAp == null)
             {
-                GetInfoListUser(orderObject.ListWorkers);
+                lookupUsers = GetInfoListUser(orderObject.ListWorkers);
             }
             else
                 lstuserAp = _lstUserAp;
@@ -469,22 +474,21 @@ namespace JalvoNo.Droid.Code.Fragment
         }
 
         /// <summary>
-        /// Splits a comma-separated id list, trims each id and asks ProviderUser for their details
-        /// on a worker thread. For example " a, b" becomes "a" and "b". A list without a comma,
-        /// such as a single id or ids separated only by ';', leaves lstuserAp unchanged, and errors
-        /// are swallowed.
+        /// Splits an id list separated by ',' or ';', trims each id and asks ProviderUser for their
+        /// details on a worker thread. For example " a; b" becomes "a" and "b". A single id leaves
+        /// lstuserAp unchanged, and errors are swallowed.
         /// </summary>
-        async void GetInfoListUser(string listWorkers)
+        async Task GetInfoListUser(string listWorkers)
         {
             try
             {
                 if (!string.IsNullOrEmpty(listWorkers))
                 {
-                    if (listWorkers.Contains(","))
+                    if (listWorkers.Contains(",") || listWorkers.Contains(";"))
                     {
                         Alnefen.DataProvider.ProviderUser p = new Alnefen.DataProvider.ProviderUser();
                         List<string> lstUser = new List<string>();
-                        string[] strs = listWorkers.Split(',');
+                        string[] strs = listWorkers.Split(',', ';');
                         for (int i = 0; i < strs.Length; i++)
                         {
                             lstUser.Add(strs[i].Trim());
@@ -1532,6 +1536,15 @@ namespace JalvoNo.Droid.Code.Fragment
                 // Runs after the avatar step, so the labels are filled even when the download
                 // failed, as long as nothing above threw.
                 SetData();
+
+                // A worker lookup still pending from the constructor is awaited first; a pager
+                // built before it came has its adapter set now.
+                if (lookupUsers != null)
+                {
+                    await lookupUsers;
+                    if (checkMulti && userT != null && pagerMultiPerson.Adapter == null && lstuserAp != null && lstuserAp.Count > 0)
+                        pagerMultiPerson.Adapter = new MultiPerAdapter(_rootView.Context, ((FragmentActivity)myActivity).SupportFragmentManager, lstuserAp, lstIdAvatarD);
+                }
 
                 // With more than one worker, each one gets a marker with a busy or free icon
                 // according to UserBusy and its own route from the customer's address. Otherwise
