@@ -2088,7 +2088,7 @@ namespace JalvoNo.Droid.Code.Fragment
         /// <summary>
         /// Opens the phone dialer with the worker's number; ACTION_DIAL leaves the call for the
         /// user to place. With several workers, currentTab picks the entry in lstuserAp; otherwise
-        /// the first worker is used. Exceptions such as an empty list are swallowed.
+        /// the assigned worker userT is used. Exceptions are swallowed.
         /// </summary>
         private void BtnCallWorker_Click(object sender, EventArgs e)
         {
@@ -2104,7 +2104,7 @@ namespace JalvoNo.Droid.Code.Fragment
                 {
                     if (orderObject != null)
                     {
-                        Android.Net.Uri uri = Android.Net.Uri.Parse("tel:" + lstuserAp[0].Mobile);
+                        Android.Net.Uri uri = Android.Net.Uri.Parse("tel:" + userT.Mobile);
                         Intent intent = new Intent(Intent.ActionDial, uri);
                         myActivity.StartActivity(intent);
                     }
