@@ -132,6 +132,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PeriodicOrder_ParentNotStored_CancelAllCountsSessions()
+		{
+			using (var p = new PhoneSession())
+			{
+				var id = (string)Book(p, "0919000125", 1, "tap cbPeriodic", "tap cbMon", "tap cbTue", "tap cbWeb", "tap cbThu", "tap cbFri", "tap cbSat", "tap cbSun",
+					"tap txtWorkerIDEndDateOrder", "type datePicker " + DateTime.Today.AddDays(4).ToString("yyyy-MM-dd"), "button OK")["ID"];
+				p.Call("/worker/accept?order=" + id);
+				p.Call("/admin/delete?table=BeanOrder&key=" + id);
+				OpenCard(p);
+				p.Until("tag=detailServices");
+				p.Do("tap btnCancelOrder");
+				Assert.Contains("Số đơn hủy: 3", p.Do("tap cbDelAll"));
+			}
+		}
+
+		[Fact]
 		public void WaitingOrder_CancelledFromDetail()
 		{
 			using (var p = new PhoneSession())

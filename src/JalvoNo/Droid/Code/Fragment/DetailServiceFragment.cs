@@ -697,24 +697,26 @@ namespace JalvoNo.Droid.Code.Fragment
                 {
                     cbDelAll.CheckedChange += delegate (object s, CompoundButton.CheckedChangeEventArgs v)
                     {
-                        // Checking the box switches the pop-up to the parent order. It counts that
-                        // parent's local child orders with status 1 or 2, shows the parent's id,
-                        // start date and schedule, and lets cancelOrderFee fetch the fee for the
-                        // whole parent. Unchecking shows the single-order fee in m_chager again
-                        // but leaves the parent's id, date and count on screen.
+                        // Checking the box switches the pop-up to the parent order, or to this
+                        // order when it has no parent. It counts that parent's local child orders
+                        // with status 1 or 2, shows the parent's id, start date and schedule (this
+                        // order's id and date when the parent is not stored locally), and lets
+                        // cancelOrderFee fetch the fee for the whole parent. Unchecking shows the
+                        // single-order fee in m_chager again but leaves the parent's id, date and
+                        // count on screen.
                         if (v.IsChecked)
                         {
                             SQLite.SQLiteConnection conn = new SQLite.SQLiteConnection(CmmVariable.M_DataPath, true);
                             string sql = string.Format("SELECT * FROM BeanOrder WHERE ParentID = ? AND (STATUS = 1 OR STATUS = 2)");
-                            List<BeanOrder> lstOrder = conn.Query<BeanOrder>(sql, orderObject.ParentId);
+                            List<BeanOrder> lstOrder = conn.Query<BeanOrder>(sql, orderObject.ParentId ?? orderObject.ID);
 
                             string sqlParent = string.Format("SELECT * FROM BeanOrder WHERE ID = ?");
-                            BeanOrder objParent = conn.Query<BeanOrder>(sqlParent, orderObject.ParentId)?.FirstOrDefault();
+                            BeanOrder objParent = conn.Query<BeanOrder>(sqlParent, orderObject.ParentId)?.FirstOrDefault() ?? orderObject;
                             lblOrderIDCancel.Text = objParent.OrderId;
                             lblStartDate.Text = ((DateTime)objParent.StartDate).ToString("dd/MM/yyyy HH:mm");
                             lblTypeOrder.Text = "Định kỳ: " + CmmFunction.calculatorPeriodic((int)orderObject.WeekDays);
                             lblNumOrder.Text = "Số đơn hủy: " + lstOrder.Count.ToString();
-                            cancelOrderFee(orderObject.ParentId, lblChargeCancel);
+                            cancelOrderFee(orderObject.ParentId ?? orderObject.ID, lblChargeCancel);
                         }
                         else
                         {
