@@ -185,8 +185,8 @@ namespace JalvoNo.Droid.Code.Fragment
         private BeanCarStation from = new BeanCarStation();
         private BeanCarStation to = new BeanCarStation();
         /// <summary>
-        /// Given a new SQLiteConnection on M_DataPath before most queries. Each new connection
-        /// simply replaces the previous one in this field.
+        /// Given a new SQLiteConnection on M_DataPath before most queries. Setting a new
+        /// connection closes the previous one; OnDestroyView sets it to null.
         /// </summary>
         private SQLiteConnection _con;
         private SQLiteConnection con
