@@ -1076,7 +1076,7 @@ namespace JalvoNo.Droid.Code.Fragment
                     }
                     myActivity.RunOnUiThread(() =>
                     {
-                        if (!string.IsNullOrEmpty(order.ServiceCategoryId) && (order.StartDate != null || order.IsReminder)
+                        if (!string.IsNullOrEmpty(order.ServiceCategoryId) && (order.StartDate != null || order.CarIsGoNow == true)
                             && !string.IsNullOrEmpty(order.Address) && !string.IsNullOrEmpty(order.CarAddress)
                             && order.CarRouteLong != 0 && !string.IsNullOrEmpty(order.ServiceCategoryId) && order.ServiceId != 0)
                         {
