@@ -32,6 +32,8 @@ namespace JalvoNo.Droid.Code.Fragment
         public MultiPerFragment(BeanUser _user)
         {
             user = _user;
+            Arguments = new Bundle();
+            Arguments.PutString("user", Newtonsoft.Json.JsonConvert.SerializeObject(_user));
         }
 
         public MultiPerFragment()
@@ -41,6 +43,7 @@ namespace JalvoNo.Droid.Code.Fragment
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (user == null && Arguments != null) user = Newtonsoft.Json.JsonConvert.DeserializeObject<BeanUser>(Arguments.GetString("user"));
         }
 
         internal static Android.Support.V4.App.Fragment NewInstance(BeanUser _user, List<KeyValuePair<string, Bitmap>> _lstIdAvatarD)
